@@ -1,0 +1,36 @@
+using Zaldaren.Design.Commands;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Quizmaker.Shared;
+using Resources = Zaldaren.Quizmaker.Shared.Resources;
+
+namespace Zaldaren.Quizmaker.Commands
+{
+    public class NewGradedQuestionItemCommand : NewQuestionCommand
+    {
+        protected override void OnExecute(params object[] values)
+        {
+            string msg = Resources.GetString(Resources.SharedStrings.SaveChangesQuestion);
+
+            // Same save prompt as the survey variant: Cancel leaves the current question open and
+            // creates nothing.
+            System.Windows.Forms.DialogResult result = DontShowAgainMessageBox.ShowWarningYesNoCancel(
+                msg, "Always save changes without prompt", DontShowAgainSetting.SaveChangesQuestion);
+
+            if (result == System.Windows.Forms.DialogResult.Cancel)
+                return;
+            else if (result == System.Windows.Forms.DialogResult.Yes)
+            {
+                Quizmaker.MainForm.EditQuestionForm.DoOK();
+            }
+            else if (result == System.Windows.Forms.DialogResult.No)
+            {
+                Quizmaker.MainForm.EditQuestionForm.DoCancel();
+            }
+
+            // Called without arguments, so any values passed to this command are not forwarded to
+            // the base.
+            base.OnExecute();
+        }
+
+    }
+}

@@ -1,0 +1,45 @@
+using Zaldaren.Design.Commands;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Quizmaker.Shared;
+using Resources = Zaldaren.Quizmaker.Shared.Resources;
+
+namespace Zaldaren.Quizmaker.Commands
+{
+    public class NewSurveyQuestionItemCommand : BaseCommand
+    {
+        protected override void OnUpdate()
+        {
+        }
+
+        protected override void OnExecute(params object[] values)
+        {
+            string msg = Resources.GetString(Resources.SharedStrings.SaveChangesQuestion);
+
+            // Cancel aborts entirely; Yes commits the open question and No discards it before the
+            // new survey question is created.
+            System.Windows.Forms.DialogResult result = DontShowAgainMessageBox.ShowWarningYesNoCancel(
+                msg, "Always save changes without prompt", DontShowAgainSetting.SaveChangesQuestion);
+
+            if (result == System.Windows.Forms.DialogResult.Cancel)
+                return;
+            else if (result == System.Windows.Forms.DialogResult.Yes)
+            {
+                Quizmaker.MainForm.EditQuestionForm.DoOK();
+            }
+            else if (result == System.Windows.Forms.DialogResult.No)
+            {
+                Quizmaker.MainForm.EditQuestionForm.DoCancel();
+            }
+
+            // Lets pending window messages run so the edit form finishes closing before the next
+            // command opens a new question.
+            System.Windows.Forms.Application.DoEvents();
+
+            // The cast throws if the registered "NewSurveyQuestion" command is not a
+            // NewSurveyQuestionCommand.
+            NewSurveyQuestionCommand c = (NewSurveyQuestionCommand)Design.Commands.Command.GetCommand("NewSurveyQuestion");
+            c.Execute();
+        }
+
+    }
+}

@@ -1,0 +1,6 @@
+using Zaldaren.Resources;
+using Zaldaren.Design;
+
+namespace Zaldaren.Quizmaker.Project.Commands
+{
+}

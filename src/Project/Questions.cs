@@ -1,0 +1,84 @@
+using System;
+using System.Runtime.Serialization;
+
+using Zaldaren.Collections;
+using Zaldaren.Design;
+
+namespace Zaldaren.Quizmaker.Project
+{
+	/// <summary>
+	///  A collection of Question slides.
+	/// </summary>
+	[Serializable]
+	public class Questions : Slides
+	{
+		public Questions(QuestionGroup questionGroup) : base(questionGroup) {}
+
+		public QuizProject QuizProject
+		{
+			get {return (QuizProject) base.Project;}
+		}
+
+		public QuestionGroup QuestionGroup
+		{
+			get {return (QuestionGroup)base.Scene;}
+		}
+
+		/// <summary>
+		/// With fixLinks true, the neighbours drop their link flags toward the removed question.
+		/// Their indexes are read before the removal.
+		/// </summary>
+		public void Remove(Question question, bool fixLinks)
+		{
+			if (fixLinks)
+			{
+				// handle previous slides link flag
+				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious) > 0 )
+				{					
+					if (question.Index > 0)
+					{	
+						((Question)base.InnerList[question.Index - 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToNext;
+					}
+				}
+						
+				// handle next slides link flag
+				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToNext) > 0)
+				{					
+					if (question.Index < base.InnerList.Count - 1)
+					{	
+						((Question)base.InnerList[question.Index + 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious;
+					}
+				}						
+			
+			}
+
+			base.Remove(question);
+			
+			// handle include count
+			if (this.QuestionGroup.Questions.Count < this.QuestionGroup.IncludeCount)
+			{
+				this.QuestionGroup.IncludeCount = -1;
+			}
+		}
+
+		public new Question[] ToArray()
+		{
+			Question[] ar = new Question[Count];
+			CopyTo(ar, 0);
+			return ar;
+		}
+
+		#region Serialization
+
+		protected Questions(SerializationInfo info, StreamingContext context) : base(info, context)
+		{
+
+		}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData (info, context);
+		}
+		#endregion
+	}
+}

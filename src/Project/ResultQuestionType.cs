@@ -1,0 +1,12 @@
+namespace Zaldaren.Quizmaker.Project
+{
+    /// <summary>
+    /// Which results slide applies: passing, failing or survey.
+    /// </summary>
+    public enum ResultQuestionType
+    {
+        pass,
+        fail,
+        survey
+    }
+}
