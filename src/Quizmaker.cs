@@ -130,6 +130,18 @@ namespace Zaldaren.Quizmaker
         }
 
         /// <summary>
+        /// The decision of the current slide; null when there is no current slide.
+        /// </summary>
+        public static Zaldaren.Design.Shapes.IDecision CurrentDecision
+        {
+            get
+            {
+                Slide slide = Zaldaren.Design.Project.CurrentSlide;
+                return slide != null ? slide.Decision : null;
+            }
+        }
+
+        /// <summary>
         /// Picks the editor for the current slide's type, and for some types a different editor
         /// when it is a survey or multiple-response question. Unmatched types leave the edit
         /// control unchanged.

@@ -1,7 +1,6 @@
 using Zaldaren.Design;
 using Zaldaren.Design.Commands;
 
-using StockResources = Zaldaren.Quizmaker.Resources.StockResources;
 using StockImages = Zaldaren.Quizmaker.Shared.Resources.SharedImages;
 using SandRibbon = Divelements.SandRibbon;
 

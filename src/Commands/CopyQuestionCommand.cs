@@ -129,12 +129,12 @@ namespace Zaldaren.Quizmaker.Commands
 
 		protected override void OnExecute(params object[] values)
 		{
-			Command.GetCommand("CopyQuestion").Execute();
+			Design.Commands.Command.GetCommand("CopyQuestion").Execute();
 
 			if (RibbonChunkEdit.QuestionListMode == RibbonChunkEdit.SelectionMode.Group)
-				Command.GetCommand("DeleteQuestionGroup").Execute(true);
+				Design.Commands.Command.GetCommand("DeleteQuestionGroup").Execute(true);
 			else
-				Command.GetCommand("DeleteQuestion").Execute(true);
+				Design.Commands.Command.GetCommand("DeleteQuestion").Execute(true);
 		}
 
 		protected override void OnUpdate()

@@ -47,7 +47,7 @@ namespace Zaldaren.Quizmaker.Commands
             Zaldaren.Design.Commands.BaseCommand.History.BeginTransaction("Change Media");
             try
             {
-                Command.GetCommand("RibbonSwfFromFile").Execute();
+                Design.Commands.Command.GetCommand("RibbonSwfFromFile").Execute();
 
 				SWF newSwf = null;
 				foreach (Shape shape in Zaldaren.Design.Project.CurrentSlide.Shapes)
@@ -76,7 +76,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 Zaldaren.Design.Commands.BaseCommand.History.Commit();
             }
-            Command.GetCommand("DecisionMediaImage").Update();
+            Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
 		}
 	}
 }

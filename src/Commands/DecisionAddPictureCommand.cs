@@ -9,7 +9,6 @@ using Zaldaren.Design.UI.Ribbon;
 using Zaldaren.Design.Commands;
 using Zaldaren.Design.Commands.Ribbon;
 
-using Zaldaren.Quizmaker.UI;
 
 namespace Zaldaren.Quizmaker.Commands
 {
@@ -121,7 +120,7 @@ namespace Zaldaren.Quizmaker.Commands
                 Zaldaren.Design.Commands.BaseCommand.History.Commit();
             }
             // The media button is refreshed so that its thumbnail and state show the change.
-            Command.GetCommand("DecisionMediaImage").Update();
+            Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
 		}
 
 		protected override void OnUpdate()

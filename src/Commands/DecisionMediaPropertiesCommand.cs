@@ -4,7 +4,6 @@ using Zaldaren.Design.Commands.Ribbon;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Controls;
 
-using Zaldaren.Quizmaker.UI;
 
 namespace Zaldaren.Quizmaker.Commands
 {
@@ -50,7 +49,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 Zaldaren.Design.Shapes.Picture picture = BaseMediaCommand.GetCurrentPicture();
 				if(picture != null)
-                    Command.GetCommand("DecisionAddPicture").Execute();
+                    Design.Commands.Command.GetCommand("DecisionAddPicture").Execute();
             }
 		}
 	}

@@ -33,7 +33,7 @@ namespace Zaldaren.Quizmaker.Commands
 
 		protected override void OnExecute(params object[] values)
 		{
-			Placeholder placeholder = Quizmaker.CurrentQuestion.GetPlaceholder(PlaceholderType.Movie);
+			Placeholder placeholder = Quizmaker.CurrentQuestion.GetPlaceholder(PlaceholderType.Media);
 			Shape shape = null;
 			// The media shape is looked up only when no movie placeholder is still free. A free
 			// placeholder means no media occupies it.
@@ -41,7 +41,7 @@ namespace Zaldaren.Quizmaker.Commands
 			{
 				foreach (Shape tempShape in Quizmaker.CurrentQuestion.Shapes)
 				{
-					if (tempShape.PlaceholderType == PlaceholderType.Movie)
+					if (tempShape.PlaceholderType == PlaceholderType.Media)
 					{
 						shape = tempShape;
 						break;
@@ -67,7 +67,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 Zaldaren.Design.Commands.BaseCommand.History.Commit();
             }
-            Command.GetCommand("DecisionMediaImage").Update();
+            Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
 		}
 	}
 }

@@ -5,7 +5,6 @@ using Zaldaren.Design;
 using Zaldaren.Design.Commands;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Windows.Forms;
-using Zaldaren.Quizmaker.UI;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Quizmaker.Commands;
 

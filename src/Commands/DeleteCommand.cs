@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using Zaldaren.Design.Commands;
 using Zaldaren.Design;
 using Zaldaren.Design.Shapes;
-using Zaldaren.Design.Timeline.Model;
 using Zaldaren.Windows.Forms;
 using SandRibbon = Divelements.SandRibbon;
 

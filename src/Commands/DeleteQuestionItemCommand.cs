@@ -2,10 +2,10 @@ using Zaldaren.Design.Commands;
 using Zaldaren.Design.Shapes.Decisions;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Quizmaker.Shared;
-using Resources = Zaldaren.Quizmaker.Shared.Resources;
 
 namespace Zaldaren.Quizmaker.Commands
 {
+    using Resources = Zaldaren.Quizmaker.Shared.Resources;
     public class DeleteQuestionItemCommand : DeleteQuestionCommand
     {
         protected override void OnExecute(params object[] values)

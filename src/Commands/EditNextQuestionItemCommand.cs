@@ -4,10 +4,10 @@ using Zaldaren.Design;
 using Zaldaren.Design.Commands;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Quizmaker.Shared;
-using Resources = Zaldaren.Quizmaker.Shared.Resources;
 
 namespace Zaldaren.Quizmaker.Commands
 {
+    using Resources = Zaldaren.Quizmaker.Shared.Resources;
     public class EditNextQuestionItemCommand : BaseCommand
     {
         public EditNextQuestionItemCommand()

@@ -4,17 +4,16 @@ using System.Windows.Forms;
 
 using SandRibbon = Divelements.SandRibbon;
 using Zaldaren.Design;
+using Zaldaren.Design.Commands;
 using Zaldaren.Design.UI;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Quizmaker.Forms;
 using Zaldaren.Quizmaker.Project;
-using StockResources = Zaldaren.Quizmaker.Resources.StockResources;
 using StockImages = Zaldaren.Quizmaker.Shared.Resources.SharedImages;
 
 using CoreCommand = Zaldaren.Design.Commands.Command;
 using CommonSettings = Zaldaren.Design.Workspace;
 using CommonUI = Zaldaren.Design.UI;
-using MainForm = Zaldaren.Quizmaker.UI.MainForm;
 
 namespace Zaldaren.Quizmaker.Commands
 {
@@ -116,15 +115,15 @@ namespace Zaldaren.Quizmaker.Commands
 							{
 								lastQuestion = Quizmaker.CurrentQuestionGroup.Questions[insertIndex] as Question;
 								// Not anti-link?
-								if((lastQuestion.Link & GridListItemLinkType.Anti) == 0)
+								if((lastQuestion.Link & GridListItemLinkType.Below) == 0)
 									break; // break out
 							}
 							insertIndex++;
 
 							// We're inserting at the top, 
-							if(insertIndex < 1 && lastQuestion != null && (lastQuestion.Link & GridListItemLinkType.Predecessor) > 0)
+							if(insertIndex < 1 && lastQuestion != null && (lastQuestion.Link & GridListItemLinkType.Above) > 0)
 							{
-								lastQuestion.Link = lastQuestion.Link ^ GridListItemLinkType.Predecessor;
+								lastQuestion.Link = lastQuestion.Link ^ GridListItemLinkType.Above;
 							}
 							Question newQuestion = null;
 							bool showConfirmPromote = false;

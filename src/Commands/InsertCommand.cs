@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
 using Zaldaren.Design;
+using Zaldaren.Design.Commands;
 using Zaldaren.Windows.Forms;
 
 namespace Zaldaren.Quizmaker.Commands

@@ -7,7 +7,6 @@ using Zaldaren.Drawing;
 using Zaldaren.Design;
 using Zaldaren.Design.UI;
 using Zaldaren.Design.Shapes;
-using Zaldaren.Design.Drawing;
 using Zaldaren.Design.Commands;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Quizmaker.Project;

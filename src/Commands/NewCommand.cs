@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Zaldaren.Design;
 using Zaldaren.Design.Commands;
 using Zaldaren.Quizmaker.Forms;
-using StockResources = Zaldaren.Quizmaker.Resources.StockResources;
 using StockImages = Zaldaren.Quizmaker.Shared.Resources.SharedImages;
 using CoreCommand = Zaldaren.Design.Commands.Command;
 
@@ -35,7 +34,7 @@ namespace Zaldaren.Quizmaker.Commands
 			// A non-empty string argument skips the dialog and creates the quiz from that path.
 			// Otherwise the dialog supplies the path, size, tab and template, and a cancel aborts.
 			string path = string.Empty;
-			string templatePath = string.Empty;
+			string title = string.Empty;
 			Size size = Workspace.Settings.DefaultProjectSize;
 
 			int newQuizTab = Shared.QMSettings.DefaultNewQuizTabIndex;
@@ -43,7 +42,7 @@ namespace Zaldaren.Quizmaker.Commands
 			if(values == null || values.Length == 0 || !(values[0] is string) || values[0].ToString().Length == 0)
 			{
 				// Must select path / size
-				if(!NewQuizDialog.ShowNewQuizDialog(ref path, ref size, ref newQuizTab, ref templatePath))
+				if(!NewQuizDialog.ShowNewQuizDialog(ref path, ref size, ref newQuizTab, ref title))
 					return;
 			}
 			else // Use the path
@@ -80,6 +79,8 @@ namespace Zaldaren.Quizmaker.Commands
 					// Tab 1 of the new-quiz dialog means survey. Surveys start with feedback
 					// turned off.
 					Quizmaker.Quiz.Quizproject.Properties.IsSurvey = (newQuizTab == 1);
+					if(title.Length > 0)
+						Quizmaker.Quiz.Quizproject.Properties.Title = title;
 					if(Quizmaker.Quiz.Quizproject.Properties.IsSurvey)
 						Quizmaker.Quiz.Quizproject.Properties.DefaultProvideFeedback = false;
 					Quizmaker.View = Views.Results;

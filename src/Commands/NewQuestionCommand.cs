@@ -198,10 +198,10 @@ namespace Zaldaren.Quizmaker.Commands
 				// closed, as its own action.
 				if (Quizmaker.RequestDelete)
 				{
-					Command.GetCommand("DeleteQuestion").Execute(true);
+					Design.Commands.Command.GetCommand("DeleteQuestion").Execute(true);
 				}
 
-				Command.NotifyCurrentSlideChanged();
+				Design.Commands.Command.NotifyCurrentSlideChanged();
 			}
 		}
 
@@ -231,14 +231,14 @@ namespace Zaldaren.Quizmaker.Commands
 					// Example: current index 4 gives index 5; if question 4 is forward-locked and
 					// 5 equals the scene's slide count minus one, the new question goes to index 4
 					// instead.
-					if (((q1.Link & GridListItemLinkType.ForwardLocked) > 0) && (question.Index == q1.Scene.Slides.Count - 1))
+					if (((q1.Link & GridListItemLinkType.Below) > 0) && (question.Index == q1.Scene.Slides.Count - 1))
 					{
 						//can't link to a forward-locked referenced question at the end of a scene, so add it before
 						question.Index = currIndex;
 					}
 					else
 					{
-						q1.Link &= ~GridListItemLinkType.ForwardLocked;
+						q1.Link &= ~GridListItemLinkType.Below;
 					}
 				}
 
@@ -246,7 +246,7 @@ namespace Zaldaren.Quizmaker.Commands
 				//backward-linked, we need to uncheck it, since the new question is 
 				//inserted between it and the referenced question.
 				if (question.Index < question.QuestionGroup.Questions.Count - 1)
-					(question.QuestionGroup.Questions[question.Index + 1] as Question).Link &= ~GridListItemLinkType.BackwardLocked;
+					(question.QuestionGroup.Questions[question.Index + 1] as Question).Link &= ~GridListItemLinkType.Above;
 			}
 		}
 	}

@@ -1,10 +1,10 @@
 using Zaldaren.Design.Commands;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Quizmaker.Shared;
-using Resources = Zaldaren.Quizmaker.Shared.Resources;
 
 namespace Zaldaren.Quizmaker.Commands
 {
+    using Resources = Zaldaren.Quizmaker.Shared.Resources;
     public class NewSurveyQuestionItemCommand : BaseCommand
     {
         protected override void OnUpdate()
@@ -24,7 +24,7 @@ namespace Zaldaren.Quizmaker.Commands
                 return;
             else if (result == System.Windows.Forms.DialogResult.Yes)
             {
-                Quizmaker.MainForm.EditQuestionForm.DoOK();
+                Quizmaker.MainForm.EditQuestionForm.DoOK(true);
             }
             else if (result == System.Windows.Forms.DialogResult.No)
             {

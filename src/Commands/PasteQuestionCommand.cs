@@ -3,16 +3,13 @@ using System.Collections;
 using System.Windows.Forms;
 using Zaldaren;
 using Zaldaren.Collections;
-using Zaldaren.Documents;
 using Zaldaren.Design;
 using Zaldaren.Design.Commands;
-using Zaldaren.Design.Services;
 using Zaldaren.Resources;
 using Zaldaren.Web;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Quizmaker.Shared;
-using Zaldaren.Quizmaker.Shared.Services;
 
 namespace Zaldaren.Quizmaker.Commands
 {
@@ -104,7 +101,7 @@ namespace Zaldaren.Quizmaker.Commands
 						// pasted questions don't join its chain.
 						Question existingQuestion = Quizmaker.CurrentQuestionGroup.Questions[index-1] as Question;
 						if (existingQuestion != null)
-							existingQuestion.Link &= ~GridListItemLinkType.Child; // Turn off the last child link.
+							existingQuestion.Link &= ~GridListItemLinkType.Below; // Turn off the last child link.
 					}
 
 					CopyGroupData copy = null;
@@ -152,7 +149,7 @@ namespace Zaldaren.Quizmaker.Commands
 							// When loose questions are pasted, the first one loses its parent
 							// link. A pasted group keeps its links as they were copied.
 							if (cnt == 0 && copy == null)
-								newQuestion.Link &= ~GridListItemLinkType.Parent;
+								newQuestion.Link &= ~GridListItemLinkType.Above;
 
 							cnt++;
 
@@ -176,14 +173,14 @@ namespace Zaldaren.Quizmaker.Commands
 					}
 
 					if (lastQuestion != null && copy == null)
-						lastQuestion.Link &= ~GridListItemLinkType.Child; // Turn off the last child link.
+						lastQuestion.Link &= ~GridListItemLinkType.Below; // Turn off the last child link.
 					
 					// Link the next slide, if needed.
 					if (index < Quizmaker.CurrentQuestionGroup.Questions.Count && copy == null)
 					{
 						Question existingQuestion = Quizmaker.CurrentQuestionGroup.Questions[index] as Question;
 						if (existingQuestion != null)
-							existingQuestion.Link &= ~GridListItemLinkType.Parent; // Turn off the last parent link.
+							existingQuestion.Link &= ~GridListItemLinkType.Above; // Turn off the last parent link.
 					}
 
 					// Assets and byte buffers are paired by position. The i-th buffer belongs to

@@ -1,7 +1,6 @@
 using Zaldaren.Design;
 using Zaldaren.Design.Commands;
 using Zaldaren.Design.Commands.Ribbon;
-using Zaldaren.Design.UI.MainForm;
 using Zaldaren.Quizmaker.Project;
 
 namespace Zaldaren.Quizmaker.Commands

@@ -1,8 +1,8 @@
 using Zaldaren.Design.Commands;
-using Forms = System.Windows.Forms;
 
 namespace Zaldaren.Quizmaker.Commands
 {
+    using Forms = System.Windows.Forms;
     /// <summary>
     /// Ribbon group caption for quiz commands, shown only in Simple view.
     /// </summary>
@@ -26,7 +26,7 @@ namespace Zaldaren.Quizmaker.Commands
         protected override void OnUpdate()
         {
             this.Enabled = (Quizmaker.Quiz != null);
-            this.Visible = (Quizmaker.View == Design.Views.Simple);
+            this.Visible = (Quizmaker.View == Design.Views.Edit);
         }
     }
 
@@ -53,7 +53,7 @@ namespace Zaldaren.Quizmaker.Commands
         protected override void OnUpdate()
         {
             this.Enabled = (Quizmaker.Quiz != null);
-            this.Visible = (Quizmaker.View == Design.Views.Simple);
+            this.Visible = (Quizmaker.View == Design.Views.Edit);
         }
 
         protected override void OnUndo()
@@ -85,7 +85,7 @@ namespace Zaldaren.Quizmaker.Commands
         protected override void OnUpdate()
         {
             this.Enabled = (Quizmaker.Quiz != null);
-            this.Visible = (Quizmaker.View == Design.Views.Simple);
+            this.Visible = (Quizmaker.View == Design.Views.Edit);
         }
 
         protected override void OnUndo()
@@ -126,7 +126,7 @@ namespace Zaldaren.Quizmaker.Commands
             // slide.
             if (View == Design.Views.Normal && Design.Project.CurrentSlide != null)
             {
-                this.Text = Design.Project.CurrentSlide.Name;
+                this.Text = Design.Project.CurrentSlide.DisplayName;
             }
             else
             {

@@ -1,5 +1,4 @@
 using Zaldaren.Design.Commands;
-using Zaldaren.Design.UI.Dialogs;
 
 namespace Zaldaren.Quizmaker.Commands
 {

@@ -5,10 +5,10 @@ using Zaldaren.Quizmaker.Project;
 using Zaldaren.Quizmaker.Shared;
 using Divelements.SandRibbon;
 using Command = Zaldaren.Design.Commands.Command;
-using Resources = Zaldaren.Quizmaker.Shared.Resources;
 
 namespace Zaldaren.Quizmaker.Commands
 {
+	using Resources = Zaldaren.Quizmaker.Shared.Resources;
 	public class RibbonEditFormViewFormCommand : Zaldaren.Design.Commands.Ribbon.RibbonEditFormViewFormCommand
 	{
         public RibbonEditFormViewFormCommand()

@@ -3,7 +3,6 @@ using Zaldaren.Design.UI.Ribbon;
 using Divelements.SandRibbon;
 using System.Drawing;
 using Zaldaren.Quizmaker.Project;
-using Shared;
 
 namespace Zaldaren.Quizmaker.Commands
 {

@@ -75,7 +75,7 @@ namespace Zaldaren.Quizmaker.Commands
                    if (BaseCommand.History.InTransaction)
                        BaseCommand.History.Commit();
                }
-               Command.GetCommand("DecisionMediaImage").Update();
+               Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
 
 				return;
 			}

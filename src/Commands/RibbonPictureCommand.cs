@@ -10,7 +10,7 @@ namespace Zaldaren.Quizmaker.Commands
         {
             // In the design view with the normal layout, the picture goes to the question's media
             // area. Otherwise the plain slide insert runs.
-            if (BaseCommand.View == Zaldaren.Design.Views.Design && Quizmaker.CurrentQuestion != null && Quizmaker.CurrentQuestion.LayoutMode == Project.QuestionLayoutMode.Normal)
+            if (BaseCommand.View == Zaldaren.Design.Views.Design && Quizmaker.CurrentQuestion != null && Quizmaker.CurrentQuestion.LayoutMode == Zaldaren.Quizmaker.Project.QuestionLayoutMode.Normal)
 			{
 				Zaldaren.Design.Commands.Command.GetCommand("DecisionAddPicture").Execute();
 				return;

@@ -36,7 +36,7 @@ namespace Zaldaren.Quizmaker.Commands
                     Quizmaker.MainForm.EditQuestionForm.View == Views.Slide)
                     Quizmaker.MainForm.EditQuestionForm.NotifyViewChanging();
 
-                Command.GetCommand("RibbonPreviewSlide").Execute();
+                Design.Commands.Command.GetCommand("RibbonPreviewSlide").Execute();
             }
             else
             {

@@ -1,7 +1,6 @@
 using Zaldaren.Design.Commands;
 using Zaldaren.Design.UI;
 using Zaldaren.Design;
-using Zaldaren.Quizmaker.UI;
 using StockResources = Zaldaren.Resources.StockResources;
 using StockImages = Zaldaren.Resources.StockImages;
 

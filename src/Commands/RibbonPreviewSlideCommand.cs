@@ -1,7 +1,6 @@
 using Zaldaren.Design;
 using Zaldaren.Design.Commands;
 using Zaldaren.Design.UI;
-using Zaldaren.Quizmaker.UI;
 
 
 namespace Zaldaren.Quizmaker.Commands

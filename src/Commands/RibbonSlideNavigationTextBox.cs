@@ -7,7 +7,6 @@ using Zaldaren.Design.Commands.Ribbon;
 using Zaldaren.Design.UI;
 using Zaldaren.Design.UI.Ribbon;
 using Zaldaren.Quizmaker.Project;
-using Zaldaren.Design.Drawing;
 using Divelements.SandRibbon;
 using Zaldaren.Windows.Forms;
 

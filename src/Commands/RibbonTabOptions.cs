@@ -5,13 +5,13 @@ using Zaldaren.Windows.Forms;
 using Zaldaren.Design.Commands.Ribbon;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Decisions;
-using Zaldaren.Design.Tools;
 using Zaldaren.Resources;
 using Zaldaren.Quizmaker.Publish;
 using Zaldaren.Quizmaker.Project;
 
 namespace Zaldaren.Quizmaker.Commands
 {
+	using Project = Zaldaren.Design.Project;
 	/// <summary>
 	/// Ribbon tab that holds the question options; it is shown only while the form view is active
 	/// and the current question is not a results question.

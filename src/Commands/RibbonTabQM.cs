@@ -8,13 +8,7 @@ using Zaldaren.Design.Commands.Ribbon;
 using System.Windows.Forms;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Decisions;
-using Zaldaren.Design.Shapes.Decisions.Timelines;
-using Zaldaren.Design.Tools;
-using Zaldaren.Design.Shapes.Tools;
 
-using Zaldaren.Quizmaker.Props;
-using Zaldaren.Quizmaker.Dialogs;
-using Zaldaren.Quizmaker.Forms.Controls.Shapes;
 using Zaldaren.Quizmaker.Forms.Controls;
 using Zaldaren.Quizmaker.Publish;
 using Zaldaren.Quizmaker;
@@ -387,13 +381,13 @@ namespace Zaldaren.Quizmaker.Commands
 				case RibbonChunkEdit.SelectionMode.Question:
 					// Single and multiple questions both go to DeleteQuestion, which is expected
 					// to act on the whole selection.
-					Command.GetCommand("DeleteQuestion").Execute();
+					Design.Commands.Command.GetCommand("DeleteQuestion").Execute();
 					break;
 				case RibbonChunkEdit.SelectionMode.Questions:
-					Command.GetCommand("DeleteQuestion").Execute();
+					Design.Commands.Command.GetCommand("DeleteQuestion").Execute();
 					break;
 				case RibbonChunkEdit.SelectionMode.Group:
-					Command.GetCommand("DeleteQuestionGroup").Execute();
+					Design.Commands.Command.GetCommand("DeleteQuestionGroup").Execute();
 					break;
 				case RibbonChunkEdit.SelectionMode.None:
 					break;

@@ -15,7 +15,7 @@ namespace Zaldaren.Quizmaker.Commands
 			if(Quizmaker.Quiz.InDialogMode)
 			{
 				if(View != Views.Slide)
-					Quizmaker.MainForm.EditControl.NotifyViewIsChanging(); // To save the flags
+					Quizmaker.MainForm.EditControl.NotifyViewChanging(); // To save the flags
 				Quizmaker.Quiz.MainHistory.Commit();
 				Quizmaker.Quiz.MainHistory.Add(Quizmaker.CurrentQuestion, "Edit Question");
 			}

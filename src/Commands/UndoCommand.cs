@@ -3,7 +3,6 @@ using Zaldaren.Design.Commands;
 using Zaldaren.Design.UI;
 using Zaldaren.Windows.Forms;
 
-using StockResources = Zaldaren.Quizmaker.Resources.StockResources;
 using StockImages = Zaldaren.Quizmaker.Shared.Resources.SharedImages;
 using SandRibbon = Divelements.SandRibbon;
 
@@ -27,7 +26,7 @@ namespace Zaldaren.Quizmaker.Commands
 			// are committed first, unless a rich text box owns the undo binding.
 			if(BaseCommand.View==Views.Results && Quizmaker.Quiz.InDialogMode && BaseCommand.History.InTransaction)
 			{ 
-				PlainRichTextBox Control = Ribbon.FormatterContext.UndoRedoBinding as PlainRichTextBox;
+				PlainRichTextBox Control = Zaldaren.Design.UI.Ribbon.FormatterContext.UndoRedoBinding as PlainRichTextBox;
 				if(Control==null)
 					Quizmaker.MainForm.EditQuestionForm.EditControl.CommitGridList();
 			}

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 
-using Zaldaren.Design.Commands.MediaLibrary;
 using Zaldaren.Design.UI.Decision;
 using Zaldaren.Design.UI.Ribbon.Popups;
 using Zaldaren.Quizmaker.Commands;
@@ -16,16 +15,10 @@ using Divelements.SandRibbon;
 
 namespace Zaldaren.Quizmaker.Forms
 {
-	using Zaldaren.Design.Commands.Scenes;
 	using Zaldaren.Design.UI.Ribbon;
 	using Zaldaren.Design;
-	using Zaldaren.Quizmaker.Commands.Ribbon;
 	using Zaldaren.Quizmaker.Forms.Options;
-	using Zaldaren.Quizmaker.Controls.Dialog.Forms;
-	using Zaldaren.Design.UI.Ribbon.QuickAccess;
 	using Zaldaren.Design.Commands.Ribbon.ApplicationMenu;
-	using Zaldaren.Quizmaker.Controls.Dialog.Commands;
-	using Zaldaren.Quizmaker.Commands.Ribbon.Home;
 
 	/// <summary>
 	/// Summary description for EditQuestionForm.

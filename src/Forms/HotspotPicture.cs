@@ -5,17 +5,15 @@ using System.Drawing.Imaging;
 using System.Data;
 using System.Windows.Forms;
 using Zaldaren.Design;
-using Zaldaren.Design.Interfaces;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Controls;
 using Zaldaren.Design.Shapes.Decisions;
-using Zaldaren.Design.Timeline;
-using Zaldaren.Design.Timeline.Model;
 using Zaldaren.Design.UI;
 using Zaldaren.Design.UI.Decision;
 using Zaldaren.Drawing.Imaging;
 
 namespace Zaldaren.Quizmaker.Forms {
+    using Project = Zaldaren.Design.Project;
     internal class HotspotPicture : Panel {
         private HotspotControl ctrl = null;
         private Image sizehandleround;
@@ -68,9 +66,9 @@ namespace Zaldaren.Quizmaker.Forms {
             base.Dispose(disposing);
         }
 
-        private Image SizeHandleRound { get { if (sizehandleround == null) { sizehandleround = Quizmaker.Shared.Resources.GetTempImage(Quizmaker.Shared.Resources.SharedImages.pbDragRound); } return sizehandleround; } }
+        private Image SizeHandleRound { get { if (sizehandleround == null) { sizehandleround = Shared.Resources.GetTempImage(Shared.Resources.SharedImages.pbDragRound); } return sizehandleround; } }
 
-        private Image SizeHandleSquare { get { if (sizehandlesquare == null) { sizehandlesquare = Quizmaker.Shared.Resources.GetTempImage(Quizmaker.Shared.Resources.SharedImages.pbDragSquare); } return sizehandlesquare; } }
+        private Image SizeHandleSquare { get { if (sizehandlesquare == null) { sizehandlesquare = Shared.Resources.GetTempImage(Shared.Resources.SharedImages.pbDragSquare); } return sizehandlesquare; } }
 
 
         public void UpdateImage() {
@@ -233,7 +231,7 @@ namespace Zaldaren.Quizmaker.Forms {
 
                     // What is the mouse position?
 
-                    Point pt = Control.MousePosition;
+                    Point pt = System.Windows.Forms.Control.MousePosition;
                     pt = PointToClient(pt);
 
                     // Draw selected/moused over shape last with bounding box/handles
@@ -388,7 +386,7 @@ namespace Zaldaren.Quizmaker.Forms {
         private void DrawPolygon(Graphics g) {
             if (polypoints == null || polypoints.Count == 0) return;
 
-            Point pt = Control.MousePosition;
+            Point pt = System.Windows.Forms.Control.MousePosition;
             pt = PointToClient(pt);
 
             using (Pen p = new Pen(whitecolor))
@@ -679,7 +677,7 @@ namespace Zaldaren.Quizmaker.Forms {
         /// shape is selected.
         /// </summary>
         private void CreatePolygon() {
-            DecisionBase db = Project.CurrentSlide.Decision as DecisionBase;
+            Zaldaren.Design.Shapes.DecisionBase db = Project.CurrentSlide.Decision as Zaldaren.Design.Shapes.DecisionBase;
             if (db != null) {
                 db.History.BeginTransaction("Create Hotspot");
 
@@ -711,7 +709,7 @@ namespace Zaldaren.Quizmaker.Forms {
         /// </summary>
         private void CreateShape(Point endpoint) {
             Rectangle location = RectFromPoints(createpoint, endpoint);
-            DecisionBase db = Project.CurrentSlide.Decision as DecisionBase;
+            Zaldaren.Design.Shapes.DecisionBase db = Project.CurrentSlide.Decision as Zaldaren.Design.Shapes.DecisionBase;
             if (db != null) {
                 db.History.BeginTransaction("Add Hotspot");
                 Shape sizer = null;

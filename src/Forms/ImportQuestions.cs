@@ -50,8 +50,8 @@ namespace Zaldaren.Quizmaker.Forms
             // get rid of 'preview' button
             this.buttonPreview.Hide();
 
-            this.buttonCheckAll.Image = Resources.GetTempImage(Resources.SharedImages.SelectAll); ;// "SelectAll";
-			this.buttonCheckNone.Image = Resources.GetTempImage(Resources.SharedImages.SelectNone);// "SelectNone";
+            this.buttonCheckAll.Image = Shared.Resources.GetTempImage(Shared.Resources.SharedImages.SelectAll); ;// "SelectAll";
+			this.buttonCheckNone.Image = Shared.Resources.GetTempImage(Shared.Resources.SharedImages.SelectNone);// "SelectNone";
 
             this.buttonCheckAll.Tooltip = "Check all questions";
 			this.buttonCheckNone.Tooltip = "Uncheck all questions";
@@ -62,7 +62,7 @@ namespace Zaldaren.Quizmaker.Forms
 			this.Title = "Import Questions";
 			this.Text = "Import Questions";
 			this.HelpLinkText = "Learn more about importing questions";
-			this.Content = Resources.GetString(Resources.SharedStrings.HelpText_ImportQuestions);
+			this.Content = Shared.Resources.GetString(Shared.Resources.SharedStrings.HelpText_ImportQuestions);
 
 			// Column keys such as "questionInclude" must match the names the grid reads from each
 			// question; the Import column drives Question.Include.
@@ -312,8 +312,8 @@ namespace Zaldaren.Quizmaker.Forms
 
 			// Loading swaps ProjectFile.Current, so the main list is held still to avoid redrawing
 			// against the wrong project; the finally block always re-enables it.
-			Zaldaren.Quizmaker.MainForm.QuestionList.SuspendUpdates = true;
-			Zaldaren.Quizmaker.MainForm.QuestionList.Enabled = false;
+			Zaldaren.Quizmaker.Quizmaker.MainForm.QuestionList.SuspendUpdates = true;
+			Zaldaren.Quizmaker.Quizmaker.MainForm.QuestionList.Enabled = false;
 			
 			try
 			{
@@ -436,8 +436,8 @@ namespace Zaldaren.Quizmaker.Forms
 			}
 			finally
 			{
-				Zaldaren.Quizmaker.MainForm.QuestionList.Enabled = true;
-				Zaldaren.Quizmaker.MainForm.QuestionList.SuspendUpdates = false;
+				Zaldaren.Quizmaker.Quizmaker.MainForm.QuestionList.Enabled = true;
+				Zaldaren.Quizmaker.Quizmaker.MainForm.QuestionList.SuspendUpdates = false;
 			}
 
 			return true;

@@ -102,7 +102,7 @@ namespace Zaldaren.Quizmaker.Forms {
 
 			public Answer Answer { get { return this.answer; } }
 			public string Text { get { return this.text; } set { this.text = value; } }
-			public GridListItemLinkType Link { get { return GridListItemLinkType.Browse; } set { ; } }
+			public GridListItemLinkType Link { get { return GridListItemLinkType.None; } set { ; } }
 			public bool Visible { get { return true; } set { ; } }
 			public GridListItemValues Values { 
 				get {

@@ -152,7 +152,7 @@ namespace Zaldaren.Quizmaker.Forms
 
 			// The title box is shown only under automation with a non-empty title; otherwise the
 			// tab is cut off at the box's top edge so it stays hidden.
-			if (Runtime.Remoting.Automation.Automated && !string.IsNullOrEmpty(title))
+			if (Zaldaren.Runtime.Remoting.Automation.Automated && !string.IsNullOrEmpty(title))
 				ShowTitle(title);
 			else
 				this.Height = textBoxTitle.Top;

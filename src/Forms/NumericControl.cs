@@ -8,13 +8,11 @@ using System.Drawing.Text;
 using Zaldaren;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Windows.Forms.Spelling;
-using Zaldaren.Web.Controls;
 using Zaldaren.Design;
 using Zaldaren.Design.UI.Decision;
 using Zaldaren.Design.UI.Ribbon;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Decisions;
-using Zaldaren.Design.Database;
 using Zaldaren.Quizmaker.Project;
 
 namespace Zaldaren.Quizmaker.Forms
@@ -1654,8 +1652,8 @@ namespace Zaldaren.Quizmaker.Forms
 	
 			// Selecting Any disables the first number. Only Range and Excluded use the second
 			// number and its "and" label.
-			spinAs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem != NumericAnswerValueType.Any);
-			spinBs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.Range || (NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.Excluded);
+			spinAs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem != NumericAnswerValueType.None);
+			spinBs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.Between || (NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.NotBetween);
 			labels[index].Enabled = spinBs[index].Enabled;
 
 			// Only a change the user commits reaches the model. Loading from the question never
@@ -1699,8 +1697,8 @@ namespace Zaldaren.Quizmaker.Forms
 			ComboBoxEx combo = sender as ComboBoxEx;
 			ArrayList indexer = new ArrayList(combos);
 			int index = indexer.IndexOf(sender);
-			spinAs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem != NumericAnswerValueType.Any);
-			spinBs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.Range || (NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.Excluded);
+			spinAs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem != NumericAnswerValueType.None);
+			spinBs[index].Enabled = ((NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.Between || (NumericAnswerValueType)combo.SelectedItem == NumericAnswerValueType.NotBetween);
 			labels[index].Enabled = spinBs[index].Enabled;
 			spinPoints[index].Enabled = spinAs[index].Enabled;
 			feedbacks[index].Enabled = spinAs[index].Enabled;

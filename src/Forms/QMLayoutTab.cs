@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Zaldaren.Design;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Design.Publish.Player;
+using Zaldaren.Windows.Forms;
 
 namespace Zaldaren.Quizmaker.Forms
 {

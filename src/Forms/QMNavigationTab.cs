@@ -6,6 +6,7 @@ namespace Zaldaren.Quizmaker.Forms
 	using System.Windows.Forms;
 
   using Zaldaren.Design.Publish.Player;
+  using Zaldaren.Windows.Forms;
   using Zaldaren.Drawing;
 
 

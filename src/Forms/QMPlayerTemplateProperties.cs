@@ -97,28 +97,28 @@ namespace Zaldaren.Quizmaker.Forms
           switch ( template.QuestionNumberingStyle )
           {
             case QuestionNumberingStyle.none:
-              text = template.GetTemplateString( PlayerTemplateStrings.FrameTitle );
+              text = template.GetTemplateString( PlayerTemplateStrings.Information );
               break;
             case QuestionNumberingStyle.questionX:
-              text = template.GetTemplateString( PlayerTemplateStrings.Question ) + " &_CurNavIndex;";
+              text = template.GetTemplateString( PlayerTemplateStrings.QuestionLabel ) + " &_CurNavIndex;";
               break;
             case QuestionNumberingStyle.questionXofY:
-              text = template.GetTemplateString( PlayerTemplateStrings.Question ) + " &_CurNavIndex; ";
-              text = text + template.GetTemplateString( PlayerTemplateStrings.Of ) + " &_NavCount;";
+              text = template.GetTemplateString( PlayerTemplateStrings.QuestionLabel ) + " &_CurNavIndex; ";
+              text = text + template.GetTemplateString( PlayerTemplateStrings.OfLabel ) + " &_NavCount;";
               break;
             case QuestionNumberingStyle.X:
               text = "&_CurNavIndex;";
               break;
             case QuestionNumberingStyle.XofY:
               text = "&_CurNavIndex; ";
-              text = text + template.GetTemplateString( PlayerTemplateStrings.Of ) + " &_NavCount;";
+              text = text + template.GetTemplateString( PlayerTemplateStrings.OfLabel ) + " &_NavCount;";
               break;
           }
 
           if ( template.DisplayNavPanel )
           {
             ccNavPane navpane = control as ccNavPane;
-            navpane.BlankSlideText = template.GetTemplateString( PlayerTemplateStrings.Question );
+            navpane.BlankSlideText = template.GetTemplateString( PlayerTemplateStrings.QuestionLabel );
             navpane.PointsAwarded.Enabled = template.DisplayNavPanelPointsAwarded;
             navpane.QuestionPoints.Enabled = template.DisplayNavPanelPointValue;
 

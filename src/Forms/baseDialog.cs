@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Zaldaren.Shared;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Web;
 using Zaldaren.Runtime.Remoting;

@@ -5,7 +5,6 @@ using Zaldaren.Design;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.UI.Decision;
 using Zaldaren.Quizmaker.Project;
-using Zaldaren.Rtf;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Windows.Forms.Spelling;
 
@@ -60,7 +59,7 @@ namespace Zaldaren.Quizmaker.Forms
 
 		private void richTextBoxBodyText_OnRemoveHyperLink(object sender, EventArgs e)
 		{
-			Zaldaren.Design.UI.Decision.DecisionBase.RemoveHyperlink(sender, (RichTextBoxEx) richTextBoxBodyText);
+			Zaldaren.Design.UI.Decision.DecisionBase.RemoveHyperlink(sender, (Zaldaren.Windows.Forms.Spelling.RichTextBoxEx) richTextBoxBodyText);
 		}
 
 		private void richTextBoxBodyText_OnOpenHyperLink(object sender, EventArgs e)

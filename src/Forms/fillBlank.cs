@@ -10,7 +10,6 @@ using Zaldaren.Design.UI.Decision;
 using Zaldaren.Drawing;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Resources;
-using Zaldaren.Rtf;
 using Zaldaren.Windows.Forms;
 
 namespace Zaldaren.Quizmaker.Forms
@@ -49,7 +48,7 @@ namespace Zaldaren.Quizmaker.Forms
 		private void InitializeComponent()
 		{
 			this.panelCaseSensitive = new PanelEx();
-			this.checkBoxCaseSensitive = new Zaldaren.Windows.Forms.CheckBoxEx();
+			this.checkBoxCaseSensitive = new CheckBoxEx();
 			this.panelQuestion.SuspendLayout();
 			this.panelBottom.SuspendLayout();
 			this.panelFill.SuspendLayout();

@@ -18,7 +18,7 @@ namespace Zaldaren.Quizmaker.Forms {
 	/// Editor panel for Likert questions. The grid holds the statements, and the Scale... button
 	/// opens a dialog for the scale labels.
 	/// </summary>
-	public class likert : DecisionBase {
+	public class likert : Zaldaren.Design.UI.Decision.DecisionBase {
 
 		private ZaldarenButton imageButtonScale;
 		private PanelEx panelScale;

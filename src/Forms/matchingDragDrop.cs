@@ -14,7 +14,7 @@ namespace Zaldaren.Quizmaker.Forms {
 	/// <summary>
 	/// Editor panel for drag-and-drop matching. Each grid row holds a choice and its match.
 	/// </summary>
-	public class matchingDragDrop : DecisionBase {
+	public class matchingDragDrop : Zaldaren.Design.UI.Decision.DecisionBase {
 
 		private System.ComponentModel.Container components = null;
 		/// <summary>

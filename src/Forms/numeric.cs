@@ -15,7 +15,7 @@ namespace Zaldaren.Quizmaker.Forms {
 	/// Editor panel for numeric questions. It hides the base choices grid and hosts a
 	/// NumericControl in its place inside panelFill.
 	/// </summary>
-	public class numeric : DecisionBase {
+	public class numeric : Zaldaren.Design.UI.Decision.DecisionBase {
 
 		private System.ComponentModel.Container components = null;
 
@@ -55,9 +55,9 @@ namespace Zaldaren.Quizmaker.Forms {
 			// unchanged.
 			if (this.Decision == null) return;
 
-			// For the Numeric type the control is hidden and a fixed explanatory label is shown
+			// For a survey (How Many) the control is hidden and a fixed explanatory label is shown
 			// instead, under the "How Many" title.
-			if (this.Decision.Type == DecisionType.Numeric) {
+			if (this.Decision.Type == DecisionType.Survey) {
 				this.DecisionTypeTitle = "How Many";
 				this.numericControl.Hide();
 				this.labelEnterChoices.Show();

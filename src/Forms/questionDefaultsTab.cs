@@ -6,9 +6,7 @@ using Zaldaren;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Drawing;
 using Zaldaren.Quizmaker.Project;
-using Zaldaren.Design.Shared;
 
-using Zaldaren.Quizmaker.Properties;
 
 namespace Zaldaren.Quizmaker.Forms
 {
@@ -73,7 +71,7 @@ namespace Zaldaren.Quizmaker.Forms
             this.labelExPointsAwarded = new Zaldaren.Windows.Forms.LabelEx();
             this.labelExAttemptsPermitted = new Zaldaren.Windows.Forms.LabelEx();
             this.checkBoxShuffle = new CheckBoxEx();
-            this.spinButtonPoints = new Zaldaren.Windows.Forms.SpinButtonEx();
+            this.spinButtonPoints = new SpinButtonEx();
             this.comboBoxAttempts = new ComboBoxEx();
             this.panelExTop.SuspendLayout();
             this.panelMain.SuspendLayout();

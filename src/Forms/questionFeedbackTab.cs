@@ -541,7 +541,7 @@ namespace Zaldaren.Quizmaker.Forms
             this.spinButtonPoints.Value = this.Properties.DefaultPoints;
             this.checkBoxShuffle.Checked = this.Properties.DefaultShuffleAnswers;
             this.checkBoxAllowSkip.Checked = this.Properties.DefaultAllowSkip;
-            this.fontComboBoxPrompts.SelectedText = this.Properties.PromptFontName;
+            this.fontComboBoxPrompts.SelectedItem = this.Properties.PromptFontName;
 
             // Create and default the combo box
             DecisionAttempts attempts = this.Properties.DefaultAttempts;

@@ -3,15 +3,11 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Shared;
-using Zaldaren.Quizmaker.Properties;
-using Zaldaren.Design.UI.Text;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design;
 using Zaldaren.Drawing;
 using Zaldaren.Design.UI.Decision;
 using Zaldaren.Quizmaker.Project;
-using Zaldaren.Quizmaker.Resources;
 
 namespace Zaldaren.Quizmaker.Forms 
 {
@@ -20,7 +16,7 @@ namespace Zaldaren.Quizmaker.Forms
 	/// result. Each control writes its value straight into the ResultsDecision as soon as it
 	/// changes.
 	/// </summary>
-	public class results : DecisionBase
+	public class results : Zaldaren.Design.UI.Decision.DecisionBase
 	{
 		private System.ComponentModel.IContainer components;
 		private CheckBoxEx checkBoxDisplayPassingScore;
@@ -513,7 +509,7 @@ namespace Zaldaren.Quizmaker.Forms
 			base.PerformValidationAction(res);
 			// When validation reports an empty email address, focus moves to the address box so
 			// the author can fill it in.
-			if (res == DecisionValidationResult.emailAddressEmpty)
+			if (res == DecisionValidationResult.InvalidEmailAddress)
 			{
 				this.ActiveControl = this.textBoxEmail;
 				this.textBoxEmail.Focus();

@@ -8,7 +8,6 @@ using Zaldaren.Design.Shapes.Decisions;
 using Zaldaren.Design.UI.Decision;
 using Zaldaren.Drawing;
 using Zaldaren.Resources;
-using Zaldaren.Rtf;
 using Zaldaren.Windows.Forms;
 
 namespace Zaldaren.Quizmaker.Forms

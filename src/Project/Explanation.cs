@@ -4,11 +4,8 @@ using Zaldaren;
 using Zaldaren.Design;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Controls;
-using Zaldaren.Design.Resources;
-using Zaldaren.Design.Timeline.Model;
 using Zaldaren.Drawing;
 using Zaldaren.Drawing.Imaging;
-using Zaldaren.Design.Scripting;
 
 using Zaldaren.Design.Publish.Player;
 using Zaldaren.Chico;
@@ -174,7 +171,7 @@ namespace Zaldaren.Quizmaker.Project
         public override DecisionValidationResult Validate()
         {
             // don't require a body
-            return DecisionValidationResult.Done;
+            return DecisionValidationResult.Ok;
         }
 
         protected override void InitializeComponent()
@@ -209,7 +206,7 @@ namespace Zaldaren.Quizmaker.Project
                 for (int i = 0; i < choiceCount; i++)
                 {
                     Choices.Add();
-                    IChoice choice = Choices[0];
+                    IChoice choice = Choices[i];
                 }
             }
 
@@ -246,8 +243,8 @@ namespace Zaldaren.Quizmaker.Project
 
             // Handles are not persisted as None, so they are reset after loading; layer may still
             // be null at this point.
-            if (this.layer != null)
-                this.layer.SizeHandles = Handles.None;
+            if (this.Layer != null)
+                this.Layer.SizeHandles = Handles.None;
         }
 
         public override void SetObjectData(SerializationInfo info, StreamingContext context)

@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Drawing;
 using Zaldaren.Design.Shapes.Decisions;
-using Zaldaren.Design.Timeline.Model;
 
 namespace Zaldaren.Quizmaker.Project
 {

@@ -4,13 +4,9 @@ using System.Windows.Forms;
 
 using Zaldaren.Design;
 using Zaldaren.Design.Commands;
-using Zaldaren.Design.Preview;
 using Zaldaren.Design.Publish.Player;
 using Zaldaren.Design.UI;
-using Zaldaren.Quizmaker.Dialogs;
-using Zaldaren.Quizmaker.History;
 using Zaldaren.Quizmaker.Project.Conversion;
-using Zaldaren.Quizmaker.UI;
 using Zaldaren.Resources;
 using Zaldaren.Runtime;
 using Zaldaren.Runtime.Serialization;

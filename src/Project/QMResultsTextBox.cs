@@ -4,7 +4,6 @@ using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Zaldaren.Design;
 using Zaldaren.Design.Shapes;
-using Zaldaren.Design.Timeline.Model;
 using Zaldaren.Drawing.Text;
 using Zaldaren.Drawing;
 using Zaldaren.Design.Publish.Player;
@@ -15,7 +14,7 @@ using Zaldaren.Runtime.Serialization;
 namespace Zaldaren.Quizmaker.Project
 {
 	[Serializable]
-	public class QMResultsTextBox : TextBox, IChoice
+	public class QMResultsTextBox : Zaldaren.Design.Shapes.TextBox, IChoice
 	{
 		#region Constructors
 
@@ -58,7 +57,7 @@ namespace Zaldaren.Quizmaker.Project
 					case ResultsTextBoxType.reviewText:
 					case ResultsTextBoxType.emailText:
 					case ResultsTextBoxType.printText:
-						vAlign = VerticalAlign.top;
+						vAlign = VerticalAlign.Top;
 						break;
 				}
 
@@ -80,7 +79,7 @@ namespace Zaldaren.Quizmaker.Project
 					case ResultsTextBoxType.reviewText:
 					case ResultsTextBoxType.emailText:
 					case ResultsTextBoxType.printText:
-						halign = HorizontalAlign.center;
+						halign = HorizontalAlign.Center;
 						break;
 				}
 
@@ -355,10 +354,10 @@ namespace Zaldaren.Quizmaker.Project
 				// Any alignment other than middle or bottom, including top, maps to Top.
 				switch ( VerticalAlign )
 				{
-					case VerticalAlign.middle:
+					case VerticalAlign.Middle:
 						od.TextData.VAlign = VAlignType.Middle;
 						break;
-					case VerticalAlign.bottom:
+					case VerticalAlign.Bottom:
 						od.TextData.VAlign = VAlignType.Bottom;
 						break;
 					default:

@@ -5,10 +5,8 @@ using Zaldaren.Chico;
 using Zaldaren.Collections;
 using Zaldaren.Design;
 using Zaldaren.Design.Commands;
-using Zaldaren.Design.Html;
 using Zaldaren.Design.Publish.Player;
 using Zaldaren.Design.Shapes;
-using Zaldaren.Design.Text;
 using Zaldaren.Design.Triggers;
 using Zaldaren.Drawing;
 using Zaldaren.Runtime.Serialization;
@@ -17,7 +15,6 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Runtime.Serialization;
 using System.Threading;
-using Zaldaren.Design.Timeline.Model;
 
 namespace Zaldaren.Quizmaker.Project
 {
@@ -274,7 +271,7 @@ namespace Zaldaren.Quizmaker.Project
 
     public DecisionAttempts Attempts
     {
-      get { return Decision != null ? Decision.Attempts : DecisionAttempts.FirstOnly; }
+      get { return Decision != null ? Decision.Attempts : DecisionAttempts.One; }
       set { if (Decision != null) Decision.Attempts = value; }
     }
 
@@ -763,8 +760,8 @@ namespace Zaldaren.Quizmaker.Project
     {
       ccSlide o = base.GetSlideObject(service);
       o.Name = QuestionTypeDescription;
-      o.LinkNext = (Link & GridListItemLinkType.Next) > 0;
-      o.LinkPrev = (Link & GridListItemLinkType.Previous) > 0;
+      o.LinkNext = (Link & GridListItemLinkType.Below) > 0;
+      o.LinkPrev = (Link & GridListItemLinkType.Above) > 0;
       // A link pointing past the end of the group, or before its start, marks the slide for
       // shuffle inclusion.
       if (o.LinkNext && Index == Scene.Slides.Count - 1)

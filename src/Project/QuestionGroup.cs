@@ -12,14 +12,11 @@ using Zaldaren.Design;
 using Zaldaren.Design.Commands;
 using Zaldaren.Design.Publish.Player;
 using Zaldaren.Design.UI;
-using Zaldaren.Quizmaker.History;
 using Zaldaren.Quizmaker.Project;
-using Zaldaren.Quizmaker.UI;
 using Zaldaren.Resources;
 using Zaldaren.Runtime;
 using Zaldaren.Runtime.Serialization;
 using Zaldaren.Windows.Forms;
-using Zaldaren.Quizmaker.UI.Docking;
 
 
 namespace Zaldaren.Quizmaker.Project

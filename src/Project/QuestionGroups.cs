@@ -3,7 +3,6 @@ using System.Runtime.Serialization;
 
 using Zaldaren.Collections;
 using Zaldaren.Design;
-using Zaldaren.Quizmaker.History;
 
 namespace Zaldaren.Quizmaker.Project
 {

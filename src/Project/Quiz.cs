@@ -3,7 +3,6 @@ using Zaldaren.Design;
 using Zaldaren.Chico;
 using Zaldaren.IO.Storage;
 using Zaldaren.Design.Shapes;
-using Zaldaren.Design.Layouts;
 using Zaldaren.Design.Shapes.Controls;
 using Zaldaren.Design.Shapes.Decisions;
 using Zaldaren.Design.Publish.Player;
@@ -15,10 +14,7 @@ using Zaldaren.Web;
 using System.IO;
 using System.Web;
 using Zaldaren.Design.Commands;
-using Zaldaren.Layouts;
 using System.Diagnostics.CodeAnalysis;
-using Zaldaren.Globalization;
-using Quizmaker;
 using Zaldaren.Quizmaker.Project;
 using System.Runtime.Serialization;
 
@@ -57,7 +53,7 @@ namespace Zaldaren.Quizmaker.Project
 
     private void history_Activate(object sender, HistoryEventArgs e)
     {
-      global::Quizmaker.MainForm.EditQuestionForm.UpdateQuestion(e);
+      Quizmaker.MainForm.EditQuestionForm.UpdateQuestion(e);
     }
 
     protected override HistoryContext CreateHistoryContextInstance()

@@ -16,49 +16,29 @@ using Divelements.SandRibbon;
 using Zaldaren;
 using Zaldaren.Collections;
 using Zaldaren.Design;
-using Zaldaren.Design.Interactions;
 using Zaldaren.Design.Publish;
-using Zaldaren.Design.Repositories;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Controls;
-using Zaldaren.Design.Timings;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Windows.Forms.Spelling;
 using Zaldaren.Resources;
 using Zaldaren.Runtime;
 using Zaldaren.Runtime.Remoting;
 using Zaldaren.Runtime.Serialization;
-using Zaldaren.Services;
-using Zaldaren.SoundNarration;
 using Zaldaren.Windows;
-using Zaldaren.Windows.Tasks;
 
 
 
 using Zaldaren.Chico;
 using Zaldaren.Design.Publish.Player;
 using Zaldaren.Design.Publish.Services;
-using Zaldaren.Design.Tools;
 using Zaldaren.Drawing;
 using Zaldaren.Drawing.Imaging;
 using Zaldaren.Quizmaker;
 using Zaldaren.Quizmaker.Commands;
 using Zaldaren.Quizmaker.Forms;
-using Zaldaren.Quizmaker.Gaming;
-using Zaldaren.Quizmaker.ImportExport;
-using Zaldaren.Quizmaker.Interactions;
-using Zaldaren.Quizmaker.Layouts;
-using Zaldaren.Quizmaker.Properties;
-using Zaldaren.Quizmaker.Repositories.TextWrap;
-using Zaldaren.Quizmaker.Shapes.Interactions;
-using Zaldaren.Quizmaker.Text;
-using Zaldaren.Quizmaker.Text.Formatting;
-using Zaldaren.Quizmaker.Text.Formatting.Dialog;
-using Zaldaren.Quizmaker.Timings;
-using Zaldaren.Quizmaker.Video;
 using Microsoft.Win32.SafeHandles;
 using Zaldaren.Design.Publish.Services.UploadService;
-using Zaldaren.Design.ProTran;
 
 namespace Zaldaren.Quizmaker.Project
 {
@@ -129,7 +109,7 @@ namespace Zaldaren.Quizmaker.Project
         }
       }
 
-      Commands.Command.EditQuestion.Execute(new object[] { context, e });     
+      Zaldaren.Quizmaker.Commands.Command.EditQuestion.Execute(new object[] { context, e });     
     }
 
     protected override void AddBlocksToSpellCheck(BlockCollection blocks)

@@ -63,20 +63,20 @@ namespace Zaldaren.Quizmaker.Project
 			set 
 			{
 				// Results slide visibility is reapplied on every set, even when the value is
-				// unchanged, and only the last question group is searched. Fail and undefined
+				// unchanged, and only the last question group is searched. Fail
 				// results slides show for graded quizzes, all others for surveys.
 				foreach (Question question in this.quizproject.QuestionGroups[this.quizproject.QuestionGroups.Count-1].Slides)
 				{
-					if(question is Zaldaren.Quizmaker.ResultsQuestion)
+					if(question is ResultsQuestion)
 					{
-						Zaldaren.Quizmaker.ResultsDecision decision = question.Decision as Zaldaren.Quizmaker.ResultsDecision;
-						if(decision.ResultQuestionType == Zaldaren.Quizmaker.ResultQuestionType.fail || decision.ResultQuestionType == Zaldaren.Quizmaker.ResultQuestionType.undefined)
+						ResultsDecision decision = question.Decision as ResultsDecision;
+						if(decision.ResultQuestionType == ResultQuestionType.fail)
 						{
-							(decision.Slide as Zaldaren.Quizmaker.ResultsQuestion).Visible = !value;
+							(decision.Slide as ResultsQuestion).Visible = !value;
 						}
 						else
 						{
-							(decision.Slide as Zaldaren.Quizmaker.ResultsQuestion).Visible = value;
+							(decision.Slide as ResultsQuestion).Visible = value;
 						}
 					}
 				}

@@ -18,7 +18,6 @@ using Zaldaren.Drawing;
 using Zaldaren.Drawing.Imaging;
 using Zaldaren.Reflection;
 using Zaldaren.Runtime.Serialization;
-using Zaldaren.Runtime.Xml.Linq;
 
 namespace Zaldaren.Quizmaker.Project
 {
@@ -180,7 +179,7 @@ namespace Zaldaren.Quizmaker.Project
 				{
 					// These settings only mark the item dirty; they change no shapes.
 					includePrintName = value;
-					((CollectionItem)this).MakeDirty();
+					MakeDirty();
 				}
 			}
 		}
@@ -198,7 +197,7 @@ namespace Zaldaren.Quizmaker.Project
 				if (emailAddress != value)
 				{
 					emailAddress = value;
-					((CollectionItem)this).MakeDirty();
+					MakeDirty();
 				}
 			}
 		}
@@ -216,7 +215,7 @@ namespace Zaldaren.Quizmaker.Project
 				if (showreviewresponses != value)
 				{
 					showreviewresponses = value;
-					((CollectionItem)this).MakeDirty();
+					MakeDirty();
 				}
 			}
 		}
@@ -245,7 +244,7 @@ namespace Zaldaren.Quizmaker.Project
 				if (finishUrl != value)
 				{
 					finishUrl = value;
-					((CollectionItem)this).MakeDirty();
+					MakeDirty();
 				}
 			}
 		}
@@ -986,12 +985,12 @@ namespace Zaldaren.Quizmaker.Project
 				ccCondition condition = new ccCondition();
 				ccCompare statement = new ccCompare();
 				statement.ValueA = "_CompletionResult";
-				statement.TypeA = Zaldaren.Chico.ValueType.variable;
+				statement.TypeA = Zaldaren.Chico.ValueType.Variable;
 				string result = "_PassStatus";
 				if (this.ResultQuestionType == ResultQuestionType.fail)
 					result = "_FailStatus";
 				statement.ValueB = result;
-				statement.TypeB = Zaldaren.Chico.ValueType.variable;
+				statement.TypeB = Zaldaren.Chico.ValueType.Variable;
 				condition.Statement = statement;
 
 				return condition;

@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Zaldaren;
 using Zaldaren.Design.Shapes;
-using Zaldaren.Design.Plugins;
 using Zaldaren.Windows.Forms;
 using Zaldaren.Design;
 using System.Drawing;

@@ -58,7 +58,7 @@ namespace Zaldaren.Quizmaker.Publish
                     if (group.IsResultsGroup)
                         continue;
 
-                    word.TypeText(String.Format("{0}\n", group.DisplayName, WordStyles.Heading1));
+                    word.TypeText(String.Format("{0}\n", group.Name), WordStyles.Heading1);
 
                     // Numbering restarts at 1 in each group, and the progress bar tracks position
                     // within the current group.
@@ -275,7 +275,7 @@ namespace Zaldaren.Quizmaker.Publish
             word.AddValueToTable(table, row, 2, String.Format("{0}", template.DisplayQuestionCumulativeScore ? "Yes" : "No"), WordStyles.Default | WordStyles.Bold);
 
             word.AddValueToTable(table, ++row, 1, "Display Passing Score", WordStyles.Default | WordStyles.Bold);
-            word.AddValueToTable(table, row, 2, String.Format("{0}", template.DisplayQuestionPointValue ? "Yes" : "No"), WordStyles.Default | WordStyles.Bold);
+            word.AddValueToTable(table, row, 2, String.Format("{0}", (Quizmaker.Quiz.Quizproject.ResultsQuestionPass.Decision as ResultsDecision).DisplayPassingScore ? "Yes" : "No"), WordStyles.Default | WordStyles.Bold);
 
             // Surveys have a single results slide, while quizzes have separate pass and fail
             // slides, so the rows differ. The cast relies on each results decision being a
@@ -320,7 +320,7 @@ namespace Zaldaren.Quizmaker.Publish
                     if (group.IsResultsGroup)
                         continue;
 
-                    word.TypeText(String.Format("{0}\n", group.DisplayName, WordStyles.Heading1));
+                    word.TypeText(String.Format("{0}\n", group.Name), WordStyles.Heading1);
 
                     int i = 1;
                     foreach (Question question in group.Slides)

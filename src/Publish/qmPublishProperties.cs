@@ -239,12 +239,12 @@ namespace Zaldaren.Quizmaker.Publish
             this.linkLabelQuality.Text = Target.UI != null ? this.GetOptimizationString(Target.UI.AudioSettingsXml) : string.Empty;
 
             // A survey has no passing score, so the word "Survey" replaces the percentage.
-            if (Quiz.Quizproject.Properties.IsSurvey)
+            if (Quizmaker.Quiz.Quizproject.Properties.IsSurvey)
                 this.linkLabelPassingScore.Text = "Survey";
             else
-                this.linkLabelPassingScore.Text = string.Format("{0}%", Quiz.Quizproject.Properties.PassingScore);
+                this.linkLabelPassingScore.Text = string.Format("{0}%", Quizmaker.Quiz.Quizproject.Properties.PassingScore);
 
-            this.linkLabelPlayerTemplate.Text = Quiz.Project.PlayerTemplate.Name;
+            this.linkLabelPlayerTemplate.Text = Quizmaker.Quiz.Project.PlayerTemplate.Name;
         }
 
         private string GetOptimizationString(string xml)
@@ -415,7 +415,7 @@ namespace Zaldaren.Quizmaker.Publish
             if (PublishCompression.ShowPublishCompression(ref xml, Target) == DialogResult.OK && Target.UI != null)
             {
                 Target.UI.AudioSettingsXml = xml;
-                Quiz.Project.MakeDirty();
+                Quizmaker.Quiz.Project.MakeDirty();
                 InitDialog();
             }
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Zaldaren.Windows.Forms;
+using Zaldaren.Design.Publish;
 using System.Drawing;
 
 namespace Zaldaren.Quizmaker.Publish
@@ -91,7 +92,7 @@ namespace Zaldaren.Quizmaker.Publish
         {
             // The selection comes from the project's saved publish settings, so the combo items
             // must stay in index order: 0 for full details, 1 for questions only.
-            this.comboBoxTypes.SelectedIndex = qmPublishProperties.GetWordPublishIndex (Quiz.Project.PublishSettings);
+            this.comboBoxTypes.SelectedIndex = qmPublishProperties.GetWordPublishIndex (Quizmaker.Quiz.Project.PublishSettings);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using Zaldaren.Design;
 using Zaldaren.Design.UI;
 using Zaldaren.Design.UI.Options;
 using Zaldaren.Windows.Forms;
-using Zaldaren.Quizmaker.Properties;
 
 
 namespace Zaldaren.Quizmaker.Forms.Options

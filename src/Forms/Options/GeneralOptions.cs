@@ -6,7 +6,6 @@ using Zaldaren.Design;
 using Zaldaren.Design.UI.Options;
 using Zaldaren.Resources;
 using Zaldaren.Quizmaker.Shared;
-using Zaldaren.Quizmaker.Properties;
 
 namespace Zaldaren.Quizmaker.Forms.Options
 {
@@ -35,8 +34,8 @@ namespace Zaldaren.Quizmaker.Forms.Options
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 
-			// Item order matters: GetState and SetState map index 0 to Views.Form and index 1 to
-			// Views.FormEdit.
+			// Item order matters: GetState and SetState map index 0 to Views.FormView and index 1 to
+			// Views.Slide.
 			comboBoxView.Items.Add("Form View");
 			comboBoxView.Items.Add("Slide View");
 		}
@@ -210,11 +209,11 @@ namespace Zaldaren.Quizmaker.Forms.Options
 			
 			QMSettings.DefaultShowAttemptsColumn = checkBoxShowAttempts.Checked;
 
-			// Any index other than 0, including -1 when nothing is selected, saves FormEdit.
+			// Any index other than 0, including -1 when nothing is selected, saves Slide.
 			if (comboBoxView.SelectedIndex == 0)
-				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.Form;
+				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.FormView;
 			else
-				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.FormEdit;
+				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.Slide;
 		}
 
 		public override void SetState(string state)
@@ -225,7 +224,7 @@ namespace Zaldaren.Quizmaker.Forms.Options
 			checkBoxShowAttempts.Checked = QMSettings.DefaultShowAttemptsColumn;
 
 			// Edit form view
-			if (QMSettings.DefaultEditFormView == Zaldaren.Design.Views.Form)
+			if (QMSettings.DefaultEditFormView == Zaldaren.Design.Views.FormView)
 				comboBoxView.SelectedIndex = 0;
 			else
 				comboBoxView.SelectedIndex = 1;

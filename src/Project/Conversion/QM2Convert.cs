@@ -3,7 +3,6 @@ using Zaldaren.Design;
 using Zaldaren.Design.Publish;
 using Zaldaren.Design.Publish.Player;
 using Zaldaren.Design.Shapes;
-using Zaldaren.Design.Timeline.Model;
 using Zaldaren.Drawing;
 using Zaldaren.Windows.Forms;
 using Microsoft.Win32;
@@ -279,7 +278,7 @@ namespace Zaldaren.Quizmaker.Project.Conversion
             q.Project.PlayerTemplate.Name = title;
             // The player template gets a unique file name built from the quiz title with invalid
             // path characters stripped, so an existing template is never overwritten.
-            string withoutExtension = Path.Combine(q.Project.PlayerTemplate.TemplatesLocalPath, Zaldaren.IO.FileHelper.StipInvalidChars(title) + q.Project.PlayerTemplate.FileExtension);
+            string withoutExtension = Path.Combine(q.Project.PlayerTemplate.TemplatesLocalPath, Zaldaren.IO.FileHelper.StipInvalidChars(title) + PlayerTemplate.FileExtension);
             q.Project.PlayerTemplate.FileName = Zaldaren.IO.FileHelper.GetUniqueFileName(withoutExtension);
             // hasIntro must be set before GetMainGroup or GetResultsGroup is used, because it
             // shifts every group index by one.
@@ -981,7 +980,7 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                 shape = new Zaldaren.Design.Shapes.Picture((Slide)question, path);
             shape.Placeholder = ((Shape)placeholder).Placeholder;
             shape.Center(((Shape)placeholder).Location);
-            ((CollectionItem)placeholder).Owner = (SerializedCollectionBase)null;
+            placeholder.Owner = null;
         }
 
         private static string FixString(string s)
@@ -1151,10 +1150,10 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                                 ((INumericAnswer)numericQuestion.Decision.Choices[i]).ValueType = NumericAnswerValueType.NotEqualTo;
                                 continue;
                             case "7":
-                                ((INumericAnswer)numericQuestion.Decision.Choices[i]).ValueType = NumericAnswerValueType.InBetween;
+                                ((INumericAnswer)numericQuestion.Decision.Choices[i]).ValueType = NumericAnswerValueType.Between;
                                 continue;
                             case "8":
-                                ((INumericAnswer)numericQuestion.Decision.Choices[i]).ValueType = NumericAnswerValueType.NotInBetween;
+                                ((INumericAnswer)numericQuestion.Decision.Choices[i]).ValueType = NumericAnswerValueType.NotBetween;
                                 continue;
                             default:
                                 continue;
@@ -1336,7 +1335,7 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                 else if (!string.IsNullOrEmpty(attempts) && char.IsNumber(attempts, 0))
                     question.Attempts = (DecisionAttempts)int.Parse(attempts);
                 ((TimeManagerCollectionItem)question).ClearSelection();
-                question.LayoutQuestion(true, (Zaldaren.Design.Shapes.Point[])null);
+                question.LayoutQuestion(true, null);
                 // Reading Thumbnail forces it to be generated; the value itself is discarded.
                 object thumbnail = question.Thumbnail;
             }

@@ -4,7 +4,6 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
 	using Zaldaren.Design.Commands;
     using Zaldaren.Diagnostics;
 	using Zaldaren.Quizmaker.Project;
-	using Zaldaren.Quizmaker.Resources;
 	using Zaldaren.Quizmaker.Shared;
 	using Zaldaren.Quizmaker.Utils;
 	using Zaldaren.Reflection;
@@ -746,7 +745,7 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
             return base.IsValid(fileName);
         }
 
-        public override bool Generate(Project project, ref string outputFileName, ref string props)
+        public override bool Generate(Zaldaren.Design.Project project, ref string outputFileName, ref string props)
         {
             return base.Generate(project, ref outputFileName, ref props);
         }

@@ -1,0 +1,27 @@
+using System;
+
+namespace Zaldaren.Design
+{
+    /// <summary>An object's identifier changed (for example on a clone).</summary>
+    public class GuidChangedEventArgs : EventArgs
+    {
+        private readonly Guid oldGuid;
+        private readonly Guid newGuid;
+
+        public GuidChangedEventArgs(Guid oldGuid, Guid newGuid)
+        {
+            this.oldGuid = oldGuid;
+            this.newGuid = newGuid;
+        }
+
+        public Guid OldGuid
+        {
+            get { return oldGuid; }
+        }
+
+        public Guid NewGuid
+        {
+            get { return newGuid; }
+        }
+    }
+}

@@ -1,0 +1,60 @@
+namespace Zaldaren.Design.Publish.Player
+{
+    /// <summary>
+    /// The texts of the player a template lets the author change. The numbers are stored in templates
+    /// and read from old quiz files, so members keep their place.
+    /// </summary>
+    public enum PlayerTemplateStrings
+    {
+        Information = 0,
+        Previous,
+        Next,
+        QuestionLabel,
+        Points,
+        Correct,
+        Incorrect,
+        Submit,
+        Finish,
+        ReviewQuiz,
+        SubmitAll,
+        OfLabel,
+        DropDownSelect,
+        SurveyResult,
+        ReviewText,
+        RetakeQuiz,
+        SubmitAllTitle,
+        SubmitIncompleteBody,
+        PointsAwarded,
+        QuestionPoints,
+        CumulativeScore,
+        TimeRemaining,
+        Status,
+        Yes,
+        No,
+        Ok,
+        IncompleteBody,
+        SubmitAllBody,
+        TimeUpTitle,
+        TimeUpBody,
+        NothingSelectedTitle,
+        NothingSelectedBody,
+        Unanswered,
+        Answered,
+        Skipped,
+        BlankSlide,
+        YourScore,
+        PassingScore,
+        PrintResults,
+        ReviewQuestion,
+        Passed,
+        ReviewQuizSurvey,
+        CloseWindow,
+        Failed,
+        EmailResults,
+        QuizTitle,
+        Feedback,
+        ReviewTextSurvey,
+        RetakeSurvey,
+        PrintPrompt
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace Zaldaren.Design
+{
+    public delegate void SceneEventHandler(object sender, SceneEventArgs e);
+
+    /// <summary>Tells which scene an event is about.</summary>
+    public class SceneEventArgs : EventArgs
+    {
+        private readonly Scene scene;
+
+        public SceneEventArgs(Scene scene)
+        {
+            this.scene = scene;
+        }
+
+        public Scene Scene
+        {
+            get { return scene; }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Zaldaren.Design.Shapes
+{
+    /// <summary>
+    /// The kind of content a decision's choices hold.
+    /// </summary>
+    public enum ChoiceType
+    {
+        Text,
+        Number,
+        DropDown,
+        DraggableImage
+    }
+}

@@ -1,0 +1,22 @@
+using System;
+
+namespace Zaldaren.Design
+{
+    public delegate void SlideEventHandler(object sender, SlideEventArgs e);
+
+    /// <summary>Tells which slide an event is about.</summary>
+    public class SlideEventArgs : EventArgs
+    {
+        private readonly Slide slide;
+
+        public SlideEventArgs(Slide slide)
+        {
+            this.slide = slide;
+        }
+
+        public Slide Slide
+        {
+            get { return slide; }
+        }
+    }
+}

@@ -1,0 +1,409 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Zaldaren.Design.Shapes;
+using Zaldaren.Windows.Forms;
+using Zaldaren.Windows.Forms.Spelling;
+
+namespace Zaldaren.Design.UI.Decision
+{
+    /// <summary>
+    /// The Form view editor of the current question: the question text on top, the choices grid
+    /// in the middle and the question-level feedback grid at the bottom. The editor of each
+    /// question type derives from it and builds its grid columns in InitGridList.
+    /// </summary>
+    public class DecisionBase : UserControl
+    {
+        protected PanelEx panelQuestion;
+        protected PanelEx panelQuestionLabel;
+        protected LabelEx labelQuestion;
+        protected LabelEx labelExMedia;
+        protected ConstantFontTextBox richTextBoxQuestion;
+        protected PanelEx panelFill;
+        protected PanelEx panelChoicesLabel;
+        protected LabelEx labelEnterChoices;
+        protected GridList gridList;
+        protected PanelEx panelBottom;
+        protected PanelEx panelBottomLabel;
+        protected LabelEx labelBottom;
+        protected GridList gridListFeedback;
+        /// <summary>Set while the editor writes into the decision, so refreshes it causes are skipped.</summary>
+        protected bool updating;
+
+        private string decisionTypeTitle = string.Empty;
+        private bool isSurvey;
+        private IDecision decision;
+        private object spellingContext;
+        private IBlock spellingBlock;
+
+        public DecisionBase()
+        {
+            InitializeComponent();
+            richTextBoxQuestion.Leave += delegate { if (!updating) OnRichTextBoxQuestionLeave(); };
+            panelQuestion.Resize += delegate { SizeTextBox(); };
+            labelExMedia.Click += delegate { if (MediaClick != null) MediaClick(this, EventArgs.Empty); };
+            InitGridList();
+            InitFeedbackGridList();
+        }
+
+        private void InitializeComponent()
+        {
+            panelQuestion = new PanelEx();
+            panelQuestionLabel = new PanelEx();
+            labelQuestion = new LabelEx();
+            labelExMedia = new LabelEx();
+            richTextBoxQuestion = new ConstantFontTextBox();
+            panelFill = new PanelEx();
+            panelChoicesLabel = new PanelEx();
+            labelEnterChoices = new LabelEx();
+            gridList = new GridList();
+            panelBottom = new PanelEx();
+            panelBottomLabel = new PanelEx();
+            labelBottom = new LabelEx();
+            gridListFeedback = new GridList();
+            SuspendLayout();
+
+            labelQuestion.Text = "ENTER THE &QUESTION:";
+            labelQuestion.Location = new Point(0, 6);
+            labelQuestion.Size = new Size(400, 20);
+            labelExMedia.Size = new Size(64, 64);
+            labelExMedia.Visible = false;
+            labelExMedia.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            panelQuestionLabel.Controls.Add(labelExMedia);
+            panelQuestionLabel.Controls.Add(labelQuestion);
+            panelQuestionLabel.Dock = DockStyle.Top;
+            panelQuestionLabel.Height = 30;
+            richTextBoxQuestion.Multiline = true;
+            richTextBoxQuestion.TabIndex = 0;
+            panelQuestion.Controls.Add(richTextBoxQuestion);
+            panelQuestion.Controls.Add(panelQuestionLabel);
+            panelQuestion.Dock = DockStyle.Top;
+            panelQuestion.Height = 130;
+
+            labelEnterChoices.Text = "ENTER THE &CHOICES:";
+            labelEnterChoices.Dock = DockStyle.Fill;
+            labelEnterChoices.TextAlign = ContentAlignment.MiddleLeft;
+            panelChoicesLabel.Controls.Add(labelEnterChoices);
+            panelChoicesLabel.Dock = DockStyle.Top;
+            panelChoicesLabel.Height = 30;
+            gridList.Dock = DockStyle.Fill;
+            gridList.ShowHeader = true;
+            gridList.ShowScrollbar = true;
+            gridList.TabIndex = 1;
+            panelFill.Controls.Add(gridList);
+            panelFill.Controls.Add(panelChoicesLabel);
+            panelFill.Dock = DockStyle.Fill;
+
+            labelBottom.Text = "FEEDBACK:";
+            labelBottom.Dock = DockStyle.Fill;
+            labelBottom.TextAlign = ContentAlignment.MiddleLeft;
+            panelBottomLabel.Controls.Add(labelBottom);
+            panelBottomLabel.Dock = DockStyle.Top;
+            panelBottomLabel.Height = 30;
+            gridListFeedback.Dock = DockStyle.Fill;
+            gridListFeedback.ShowHeader = true;
+            gridListFeedback.TabIndex = 2;
+            panelBottom.Controls.Add(gridListFeedback);
+            panelBottom.Controls.Add(panelBottomLabel);
+            panelBottom.Dock = DockStyle.Bottom;
+            panelBottom.Height = 120;
+
+            Controls.Add(panelFill);
+            Controls.Add(panelBottom);
+            Controls.Add(panelQuestion);
+            Size = new Size(688, 480);
+            ResumeLayout(false);
+        }
+
+        /// <summary>Raised when the media thumbnail beside the question text is clicked.</summary>
+        public event EventHandler MediaClick;
+
+        /// <summary>The question type shown as the editor's title, e.g. "Multiple Choice".</summary>
+        public string DecisionTypeTitle
+        {
+            get { return decisionTypeTitle; }
+            set { decisionTypeTitle = value; }
+        }
+
+        /// <summary>Whether the editor edits a survey question (no correct answers, no points).</summary>
+        public bool IsSurvey
+        {
+            get { return isSurvey; }
+            set { isSurvey = value; }
+        }
+
+        /// <summary>The decision of the current slide, as last loaded by UpdateDecision.</summary>
+        public IDecision Decision
+        {
+            get { return decision; }
+        }
+
+        /// <summary>The object holding a misspelling the editor should show (a decision, choice or answer).</summary>
+        public object SpellingContext
+        {
+            get { return spellingContext; }
+            set { spellingContext = value; }
+        }
+
+        /// <summary>The misspelt text block inside SpellingContext.</summary>
+        public IBlock SpellingBlock
+        {
+            get { return spellingBlock; }
+            set { spellingBlock = value; }
+        }
+
+        /// <summary>Whether the media thumbnail beside the question text is shown.</summary>
+        public bool MediaVisible
+        {
+            get { return labelExMedia.Visible; }
+        }
+
+        /// <summary>The bounds of the media thumbnail inside the question panel.</summary>
+        public Rectangle MediaRectangle
+        {
+            get { return labelExMedia.Bounds; }
+        }
+
+        /// <summary>Shows the question's media thumbnail, or hides it when image is null.</summary>
+        public void SetMedia(Image image)
+        {
+            labelExMedia.Image = image;
+            labelExMedia.Visible = image != null;
+            if (image != null)
+                labelExMedia.Location = new Point(panelQuestionLabel.Width - labelExMedia.Width, 0);
+            SizeTextBox();
+        }
+
+        /// <summary>Builds the columns of the choices grid. The default is a correct column and a choice column.</summary>
+        protected virtual void InitGridList()
+        {
+            GridListColumn correct = new GridListColumn("Correct", "decisionCorrect", GridListItemDisplayType.Checkbox, 57, false);
+            GridListColumn text = new GridListColumn("Choice", "decisionText", GridListItemDisplayType.EditConverted, 50, true);
+            text.DeleteItemOnNull = true;
+            if (IsSurvey)
+                gridList.Columns = new GridListColumn[] { text };
+            else
+                gridList.Columns = new GridListColumn[] { correct, text };
+        }
+
+        private void InitFeedbackGridList()
+        {
+            GridListColumn type = new GridListColumn("Feedback", "feedbackType", GridListItemDisplayType.String, 120, false);
+            GridListColumn text = new GridListColumn("Text", "feedbackText", GridListItemDisplayType.RtfText, 50, true);
+            gridListFeedback.Columns = new GridListColumn[] { type, text };
+        }
+
+        /// <summary>Reloads the editor from the current slide's decision.</summary>
+        public void UpdateDecision()
+        {
+            UpdateDecision(null);
+        }
+
+        /// <summary>Reloads the editor from the current slide's decision after a change in the history.</summary>
+        public virtual void UpdateDecision(HistoryEventArgs e)
+        {
+            if (updating)
+                return;
+            Slide slide = Project.CurrentSlide;
+            decision = slide != null ? slide.Decision : null;
+            updating = true;
+            try
+            {
+                if (decision == null)
+                {
+                    richTextBoxQuestion.Text = string.Empty;
+                    gridList.Group = null;
+                    gridListFeedback.Group = null;
+                    return;
+                }
+                if (!richTextBoxQuestion.Focused)
+                    SetRtf(richTextBoxQuestion, decision.Text);
+                DecisionTranslator group = gridList.Group as DecisionTranslator;
+                if (group == null || !group.Shows(decision))
+                    gridList.Group = new DecisionTranslator(decision);
+                else
+                    gridList.Invalidate();
+                gridListFeedback.Group = new FeedbackTranslator(decision, IsSurvey);
+                ShowAnswerFeedbackColumn(!IsSurvey && decision.FeedbackType == FeedbackType.ChoiceLevel);
+                ShowPointsColumn(!IsSurvey && decision.ScoreType == ScoreType.Points, !IsSurvey);
+            }
+            finally
+            {
+                updating = false;
+            }
+        }
+
+        private static void SetRtf(RichTextBox box, string text)
+        {
+            if (text != null && text.StartsWith("{\\rtf"))
+                box.Rtf = text;
+            else
+                box.Text = text == null ? string.Empty : text;
+        }
+
+        /// <summary>Shows or hides the per-choice feedback column.</summary>
+        public virtual void ShowAnswerFeedbackColumn(bool show)
+        {
+            ShowColumn("decisionFeedback", show);
+        }
+
+        /// <summary>Shows or hides the per-choice points column; the question-level points live on the ribbon.</summary>
+        public virtual void ShowPointsColumn(bool showAnswerLevel, bool showQuestionLevel)
+        {
+            ShowColumn("decisionPoints", showAnswerLevel);
+        }
+
+        private void ShowColumn(string dataID, bool show)
+        {
+            if (gridList.Columns == null)
+                return;
+            foreach (GridListColumn column in gridList.Columns)
+                if (column.DataID == dataID)
+                    column.Visible = show;
+            gridList.Invalidate();
+        }
+
+        /// <summary>Writes the question text back into the decision when the text box loses focus.</summary>
+        protected virtual void OnRichTextBoxQuestionLeave()
+        {
+            SaveQuestionText();
+        }
+
+        private void SaveQuestionText()
+        {
+            if (decision == null || decision.Text == richTextBoxQuestion.Rtf)
+                return;
+            updating = true;
+            try
+            {
+                decision.Text = richTextBoxQuestion.Rtf;
+            }
+            finally
+            {
+                updating = false;
+            }
+        }
+
+        /// <summary>Ends any edit in progress in the grids so its value reaches the decision.</summary>
+        public void CommitGridList()
+        {
+            gridList.CommitEdit();
+            gridListFeedback.CommitEdit();
+        }
+
+        /// <summary>Saves what is being edited before the view changes, is saved or is closed.</summary>
+        public void NotifyViewChanging()
+        {
+            CommitGridList();
+            SaveQuestionText();
+        }
+
+        /// <summary>Moves the focus to the part of the editor that failed validation.</summary>
+        public virtual void PerformValidationAction(DecisionValidationResult res)
+        {
+            if (gridList.Visible)
+                gridList.Focus();
+            else
+                richTextBoxQuestion.Focus();
+        }
+
+        /// <summary>Places the question text box under its label, leaving room for the media thumbnail.</summary>
+        protected virtual void SizeTextBox()
+        {
+            int top = panelQuestionLabel.Height;
+            int width = panelQuestion.ClientSize.Width - panelQuestion.DockPadding.Left - panelQuestion.DockPadding.Right;
+            if (MediaVisible)
+                width -= MediaRectangle.Width + 8;
+            richTextBoxQuestion.Bounds = new Rectangle(panelQuestion.DockPadding.Left, top, Math.Max(width, 0), Math.Max(panelQuestion.ClientSize.Height - top - panelQuestion.DockPadding.Bottom, 0));
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SizeTextBox();
+            if (spellingContext != null)
+                FocusSpellingContext();
+        }
+
+        /// <summary>Selects the misspelt text given by SpellingContext and SpellingBlock.</summary>
+        protected virtual void FocusSpellingContext()
+        {
+            if (spellingContext == null || decision == null)
+                return;
+            int begin = 0;
+            int length = 0;
+            if (spellingBlock != null)
+                spellingBlock.GetRange(ref begin, ref length);
+            if (spellingContext == decision)
+            {
+                richTextBoxQuestion.Focus();
+                richTextBoxQuestion.Select(begin, length);
+                return;
+            }
+            foreach (IGridListItem item in gridList.Items)
+            {
+                ChoiceTranslator ct = item as ChoiceTranslator;
+                if (ct != null && ct.Choice == spellingContext)
+                {
+                    gridList.Focus();
+                    gridList.SelectedItem = ct;
+                    gridList.EditSelectedItem("decisionText", begin, length);
+                    return;
+                }
+            }
+        }
+
+        /// <summary>The hyperlinks of the shape whose text the given box edits: the question text by default.</summary>
+        public virtual HyperlinkTable SelectedHyperlinkTableFromRichTextBox(RichTextBoxEx textBox)
+        {
+            Zaldaren.Design.Shapes.DecisionBase d = decision as Zaldaren.Design.Shapes.DecisionBase;
+            if (textBox == richTextBoxQuestion && d != null && d.TitleBox != null)
+                return d.TitleBox.Hyperlinks;
+            return null;
+        }
+
+        /// <summary>Adds a hyperlink to the selected text of the active editor.</summary>
+        public static void AddHyperlink()
+        {
+            // PENDING(job 8): the hyperlink dialog.
+        }
+
+        /// <summary>Edits the hyperlink under the caret of the active editor.</summary>
+        public static void EditHyperlink()
+        {
+            // PENDING(job 8): the hyperlink dialog.
+        }
+
+        /// <summary>Opens the link text selected in the box that raised the event.</summary>
+        public static void OpenHyperlink(object sender)
+        {
+            RichTextBox box = sender as RichTextBox;
+            if (box != null && box.SelectedText.Trim().Length > 0)
+                System.Diagnostics.Process.Start(box.SelectedText.Trim());
+        }
+
+        /// <summary>Copies the link text selected in the box that raised the event.</summary>
+        public static void CopyHyperlink(object sender)
+        {
+            RichTextBox box = sender as RichTextBox;
+            if (box != null && box.SelectedText.Length > 0)
+                Clipboard.SetText(box.SelectedText);
+        }
+
+        /// <summary>Removes the hyperlink under the caret of the given box.</summary>
+        public static void RemoveHyperlink(object sender, RichTextBoxEx textBox)
+        {
+            // PENDING(job 8): remove the link from the shape's hyperlink table.
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                gridList.Group = null;
+                gridListFeedback.Group = null;
+            }
+            base.Dispose(disposing);
+        }
+    }
+}

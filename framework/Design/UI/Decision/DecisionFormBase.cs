@@ -1,0 +1,296 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Xml;
+using Zaldaren.Design.Commands;
+using Zaldaren.Design.Shapes;
+using Zaldaren.Design.UI.Ribbon;
+using Zaldaren.Windows.Forms;
+
+namespace Zaldaren.Design.UI.Decision
+{
+    /// <summary>
+    /// The question editor window: a ribbon with a Close chunk (OK, Cancel) first and a Preview
+    /// chunk last on every tab, and the editor of the current question (EditControl) in Form
+    /// view or the slide in Slide view. It is shown as a dialog; OK keeps the changes, Cancel
+    /// gives DialogResult.Cancel so the caller can revert them.
+    /// </summary>
+    public class DecisionFormBase : MainFormBase
+    {
+        private const string CloseChunkXml = "<chunks><Close command='DecisionFormCloseChunk'><button>AcceptChangesAndCloseItem</button><button>CancelChangesAndCloseItem</button></Close></chunks>";
+        private const string PreviewChunkXml = "<chunks><Preview command='DecisionFormPreviewChunk'><button>RibbonPreview</button></Preview></chunks>";
+        private const string RibbonXml = "<ribbon><appmenu/><tabs><Home command='RibbonTabHome'/><Insert command='RibbonTabInsert'/><Design command='RibbonTabDesign'/></tabs></ribbon>";
+        private const string PropertiesTabXml = "<Properties command='RibbonTabProperties'>"
+            + "<EditFormPropertiesDisplayGraded command='RibbonChunkEditFormPropertiesDisplayGraded'><layout direction='Vertical'><custom>RibbonFeedbackType</custom><custom>RibbonScoreType</custom><custom>RibbonShuffleType</custom></layout></EditFormPropertiesDisplayGraded>"
+            + "<EditFormPropertiesDisplaySurvey command='RibbonChunkEditFormPropertiesDisplaySurvey'><layout direction='Vertical'><custom>RibbonFeedbackTypeSurvey</custom><custom>RibbonShuffleTypeSurvey</custom><custom>RibbonUserMaySkipCombo</custom></layout></EditFormPropertiesDisplaySurvey>"
+            + "<EditFormPropertiesAttempts command='RibbonChunkEditFormPropertiesAttempts'><custom>RibbonAttempts</custom></EditFormPropertiesAttempts>"
+            + "<EditFormPropertiesDisplayBlank command='RibbonChunkEditFormPropertiesDisplayBlank'><custom>RibbonSlideNavigationTextField</custom></EditFormPropertiesDisplayBlank>"
+            + "<EditFormPropertiesChoices command='RibbonChunkEditFormPropertiesChoices'><button>RibbonAddChoiceOptions</button><button>RibbonRemoveChoiceOptions</button><button>RibbonAddHotspotChoice</button></EditFormPropertiesChoices>"
+            + "</Properties>";
+
+        private static DecisionFormBase instance;
+
+        private readonly Panel formPanel;
+        private readonly ArrayList populatedTabs = new ArrayList();
+        private DecisionBase editControl;
+        private Stage stage;
+        private bool isNew;
+
+        public DecisionFormBase()
+        {
+            instance = this;
+            formPanel = new Panel();
+            formPanel.Dock = DockStyle.Fill;
+            formPanel.AutoScroll = true;
+            Controls.Add(formPanel);
+            formPanel.BringToFront();
+            Size = new Size(840, 720);
+            StartPosition = FormStartPosition.CenterParent;
+            ShowInTaskbar = false;
+            MinimizeBox = false;
+        }
+
+        /// <summary>The editor window last made.</summary>
+        public static DecisionFormBase Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>Ends the grid edits in progress in the editor window, if there is one.</summary>
+        public static void CommitGridList()
+        {
+            if (instance != null && instance.editControl != null)
+                instance.editControl.CommitGridList();
+        }
+
+        /// <summary>The editor of the current question, shown in Form view; the previous one is disposed.</summary>
+        public virtual DecisionBase EditControl
+        {
+            get { return editControl; }
+            set
+            {
+                if (editControl == value)
+                    return;
+                if (editControl != null)
+                {
+                    editControl.MediaClick -= EditControlMediaClick;
+                    formPanel.Controls.Remove(editControl);
+                    editControl.Dispose();
+                }
+                editControl = value;
+                if (editControl == null)
+                    return;
+                editControl.Dock = DockStyle.Fill;
+                editControl.MediaClick += EditControlMediaClick;
+                formPanel.Controls.Add(editControl);
+                UpdateDecision();
+            }
+        }
+
+        /// <summary>The command that shows the question's media thumbnail in the editor and runs when it is clicked.</summary>
+        protected virtual CommandBase MediaCommand
+        {
+            get { return null; }
+        }
+
+        private void EditControlMediaClick(object sender, EventArgs e)
+        {
+            if (MediaCommand != null)
+                MediaCommand.Execute();
+        }
+
+        /// <summary>Whether the question being edited was just inserted.</summary>
+        public bool IsNew
+        {
+            get { return isNew; }
+            set { isNew = value; }
+        }
+
+        /// <summary>Whether the focused text box has selected text to copy.</summary>
+        public bool CanCopy
+        {
+            get
+            {
+                TextBoxBase box = ActiveControl as TextBoxBase;
+                Control control = ActiveControl;
+                while (box == null && control is ContainerControl)
+                {
+                    control = ((ContainerControl)control).ActiveControl;
+                    box = control as TextBoxBase;
+                }
+                return box != null && box.SelectionLength > 0;
+            }
+        }
+
+        /// <summary>The canvas of the Slide view; it shows the slide the slide view is given.</summary>
+        public Stage Stage
+        {
+            get
+            {
+                if (stage == null)
+                {
+                    stage = new Stage();
+                    stage.Dock = DockStyle.Fill;
+                    stage.Slide = SlideView.Slide;
+                    SlideView.Controls.Add(stage);
+                    SlideView.Invalidated += delegate { if (stage.Slide != SlideView.Slide) stage.Slide = SlideView.Slide; };
+                }
+                return stage;
+            }
+        }
+
+        /// <summary>Reloads the editor from the current question.</summary>
+        public void UpdateDecision()
+        {
+            UpdateDecision(null);
+        }
+
+        /// <summary>Reloads the editor and the media thumbnail after a change in the history.</summary>
+        public void UpdateDecision(HistoryEventArgs e)
+        {
+            if (editControl == null)
+                return;
+            editControl.UpdateDecision(e);
+            CommandBase media = MediaCommand;
+            if (media != null)
+            {
+                media.Update();
+                editControl.SetMedia(media.Visible ? media.Image : null);
+            }
+        }
+
+        /// <summary>Saves what is being edited before the view changes or the project is saved.</summary>
+        public void NotifyViewChanging()
+        {
+            if (editControl != null)
+                editControl.NotifyViewChanging();
+            if (View == Views.Slide)
+                SlideView.Commit();
+        }
+
+        /// <summary>Checks the current decision; on a problem tells the user, shows the place and returns false.</summary>
+        public bool ValidateDecision()
+        {
+            NotifyViewChanging();
+            Slide slide = Project.CurrentSlide;
+            IDecision decision = slide != null ? slide.Decision : null;
+            if (decision == null)
+                return true;
+            DecisionValidationResult result = decision.Validate();
+            if (result == DecisionValidationResult.Ok)
+                return true;
+            MessageBoxEx.ShowWarning(GetValidationMessage(decision, result));
+            if (View != Views.FormView)
+                View = Views.FormView;
+            if (editControl != null)
+                editControl.PerformValidationAction(result);
+            return false;
+        }
+
+        private static string GetValidationMessage(IDecision decision, DecisionValidationResult result)
+        {
+            switch (result)
+            {
+                case DecisionValidationResult.NoChoices:
+                    return "Please enter at least one choice.";
+                case DecisionValidationResult.NoCorrectChoice:
+                    return "Please mark the correct choice.";
+                case DecisionValidationResult.InvalidEmailAddress:
+                    return "Please specify an email address.";
+            }
+            return result.ToString();
+        }
+
+        /// <summary>Keeps the changes and closes the editor; with validate, only when the question is complete.</summary>
+        public virtual void DoOK(bool validate)
+        {
+            if (validate)
+            {
+                if (!ValidateDecision())
+                    return;
+            }
+            else
+            {
+                NotifyViewChanging();
+            }
+            DialogResult = DialogResult.OK;
+        }
+
+        /// <summary>Closes the editor with DialogResult.Cancel; the caller reverts the changes.</summary>
+        public virtual void DoCancel()
+        {
+            DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>Form view shows the editor; the other views show the slide view.</summary>
+        public override Views View
+        {
+            get { return base.View; }
+            set
+            {
+                base.View = value;
+                formPanel.Visible = value == Views.FormView;
+                if (value == Views.FormView)
+                    formPanel.BringToFront();
+                else if (value == Views.Slide)
+                    Stage.Parent.BringToFront();
+            }
+        }
+
+        protected override XmlDocument GetRibbonXml()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(RibbonXml);
+            return doc;
+        }
+
+        /// <summary>The XML of the decision's Properties tab (feedback, score, shuffle, attempts, choices).</summary>
+        protected XmlDocument GetPropertiesTabXml()
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(PropertiesTabXml);
+            return doc;
+        }
+
+        protected override void PopulateRibbonTabs(XmlNode node)
+        {
+            base.PopulateRibbonTabs(node);
+            foreach (RibbonTab tab in populatedTabs)
+                DoPopulateRibbonChunks(tab, LoadChunks(PreviewChunkXml));
+            populatedTabs.Clear();
+        }
+
+        /// <summary>Puts the Close chunk first on the tab; the Preview chunk is put last once the tab is complete.</summary>
+        protected override void AddChunksAfterCloseChunk(RibbonTab tab, XmlNode node)
+        {
+            int count = tab.Chunks.Count;
+            DoPopulateRibbonChunks(tab, LoadChunks(CloseChunkXml));
+            if (tab.Chunks.Count > count)
+                tab.Chunks.SetChildIndex(tab.Chunks[tab.Chunks.Count - 1], 0);
+            populatedTabs.Add(tab);
+            base.AddChunksAfterCloseChunk(tab, node);
+        }
+
+        private static XmlNode LoadChunks(string xml)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.LoadXml(xml);
+            return doc.DocumentElement;
+        }
+
+        protected override void OnClosing(System.ComponentModel.CancelEventArgs e)
+        {
+            if (DialogResult == DialogResult.OK && editControl != null)
+                editControl.NotifyViewChanging();
+            base.OnClosing(e);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (instance == this)
+                instance = null;
+            base.Dispose(disposing);
+        }
+    }
+}

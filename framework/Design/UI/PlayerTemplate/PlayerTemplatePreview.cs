@@ -1,0 +1,87 @@
+using System.Collections;
+using System.IO;
+using System.Windows.Forms;
+using AxShockwaveFlashObjects;
+using Zaldaren.Chico;
+using Zaldaren.Design.Publish.Player;
+using Template = Zaldaren.Design.Publish.Player.PlayerTemplate;
+
+namespace Zaldaren.Design.UI.PlayerTemplate
+{
+    /// <summary>
+    /// Shows a template in the player: sample content in the template's frame, written to a temporary
+    /// folder and given to the player movie with the template's settings as movie variables.
+    /// </summary>
+    public class PlayerTemplatePreview : UserControl
+    {
+        private readonly AxShockwaveFlash swf = new AxShockwaveFlash();
+        private readonly Hashtable flashVariables = new Hashtable();
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "templatepreview");
+
+        public PlayerTemplatePreview()
+        {
+            swf.Dock = DockStyle.Fill;
+            Controls.Add(swf);
+        }
+
+        /// <summary>The variables the movie was given last.</summary>
+        public IDictionary FlashVariables
+        {
+            get { return flashVariables; }
+        }
+
+        /// <summary>
+        /// Writes the template's sample content and shows it in the player.
+        /// </summary>
+        public void Generate(Template playerTemplate)
+        {
+            if (playerTemplate == null)
+                return;
+            Directory.CreateDirectory(folder);
+            PlayerTemplatePublishContent content = new PlayerTemplatePublishContent(playerTemplate, folder);
+            EnableFrameContent(content, content.Content, playerTemplate);
+            string fileName = Path.Combine(folder, "preview.xml");
+            CreatePlayerXmlInstance(content).Save(fileName);
+            flashVariables.Clear();
+            flashVariables["content"] = fileName;
+            SetFlashVariables(swf, playerTemplate, string.Empty);
+            swf.Text = playerTemplate.Name;
+        }
+
+        /// <summary>Creates the writer of the preview content's XML.</summary>
+        protected virtual PlayerXml CreatePlayerXmlInstance(PlayerTemplatePublishContent contentProvider)
+        {
+            return new PlayerXml(contentProvider);
+        }
+
+        /// <summary>
+        /// Gives the movie the template's frame, font and colours; programs add their own switches.
+        /// </summary>
+        public virtual void SetFlashVariables(AxShockwaveFlash swf, Template playerTemplate, string colorsXml)
+        {
+            flashVariables["frame"] = playerTemplate.Frame;
+            flashVariables["font"] = playerTemplate.FontName;
+            flashVariables["colors"] = colorsXml;
+            EnableFrameControl(swf, "timelimit", playerTemplate.DisplayTimer);
+        }
+
+        /// <summary>Shows or hides a control of the frame in the movie.</summary>
+        protected void EnableFrameControl(AxShockwaveFlash swf, string name, bool enabled)
+        {
+            flashVariables[name + "_enabled"] = enabled;
+        }
+
+        /// <summary>
+        /// Sets the frame controls of the content from the template; programs adjust their own.
+        /// </summary>
+        public virtual void EnableFrameContent(IPublishService service, ccContent content, Template playerTemplate)
+        {
+            content.Title = playerTemplate.GetTemplateString(PlayerTemplateStrings.QuizTitle);
+            foreach (ccFrameControl control in content.Display.Frame.Controls)
+            {
+                if (control is ccTimelimit)
+                    control.Enabled = playerTemplate.DisplayTimer;
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Text;
+
+namespace Zaldaren.Web.Mail
+{
+    /// <summary>
+    /// Writes an e-mail in the user's mail program.
+    /// </summary>
+    public static class Email
+    {
+        /// <summary>
+        /// Opens a new message with the subject and body; the files to attach are named in the body.
+        /// </summary>
+        public static void Send(string subject, string body, string[] files, bool zip, string zipFileName)
+        {
+            StringBuilder text = new StringBuilder(body ?? string.Empty);
+            if (files != null && files.Length > 0)
+            {
+                text.Append("\r\n\r\nAttach:");
+                // PENDING(job 11): zipping the attachments into zipFileName when zip is set.
+                foreach (string file in files)
+                    text.Append("\r\n").Append(file);
+            }
+            Browser.OpenLink("mailto:?subject=" + Uri.EscapeDataString(subject ?? string.Empty) + "&body=" + Uri.EscapeDataString(text.ToString()));
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections;
+
+namespace Zaldaren.Windows.Forms.Spelling
+{
+    /// <summary>
+    /// The blocks of text a spelling check goes through, in order.
+    /// </summary>
+    public class BlockCollection : CollectionBase
+    {
+        public IBlock this[int index]
+        {
+            get { return (IBlock)List[index]; }
+        }
+
+        public int Add(IBlock block)
+        {
+            return List.Add(block);
+        }
+    }
+}

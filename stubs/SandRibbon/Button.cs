@@ -1,0 +1,66 @@
+// Stands in for Divelements.SandRibbon (a commercial ribbon control library that no package
+// registry serves): a small ribbon built on Windows Forms controls.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Divelements.SandRibbon
+{
+    /// <summary>
+    /// A clickable ribbon or menu button. With a popup it opens the popup below itself instead
+    /// of raising Click; a click closes the popup or drop-down the button sits in.
+    /// </summary>
+    public class Button : WidgetBase
+    {
+        /// <summary>Popup opened by the button, or null.</summary>
+        public Popup Popup { get; set; }
+
+        /// <summary>In a menu, a change of group name starts a new group under a separator line.</summary>
+        public string GroupName { get; set; }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            Size s = base.GetPreferredSize(proposedSize);
+            return Popup == null ? s : new Size(s.Width + 8, s.Height);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            if (Popup != null)
+            {
+                int x = Width - 8, y = Height - 8;
+                e.Graphics.FillPolygon(Enabled ? Brushes.Black : SystemBrushes.GrayText,
+                    new[] { new Point(x, y), new Point(x + 5, y), new Point(x + 2, y + 3) });
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            if (e.Button == MouseButtons.Left && ClientRectangle.Contains(e.Location) && Enabled)
+                PerformClick();
+        }
+
+        public void PerformClick()
+        {
+            if (Popup != null)
+            {
+                Popup.Show(this, new Point(0, Height));
+                return;
+            }
+            CloseOwningDropDown(this);
+            OnClick(EventArgs.Empty);
+        }
+
+        /// <summary>Closes the popup or drop-down that holds the control, if any.</summary>
+        public static void CloseOwningDropDown(Control control)
+        {
+            for (Control c = control.Parent; c != null; c = c.Parent)
+            {
+                ToolStripDropDown d = c as ToolStripDropDown;
+                if (d != null) { d.Close(ToolStripDropDownCloseReason.ItemClicked); return; }
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+// Stands in for Divelements.SandRibbon (a commercial ribbon control library that no package
+// registry serves): a small ribbon built on Windows Forms controls.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Divelements.SandRibbon
+{
+    /// <summary>
+    /// A ribbon combo box: shows the selected item's text and drops down a list of gallery
+    /// buttons; clicking one selects it.
+    /// </summary>
+    public class ComboBox : WidgetBase
+    {
+        private readonly ToolStripDropDown dropDown = new ToolStripDropDown();
+        private readonly FlowLayoutPanel list = new FlowLayoutPanel();
+        private readonly ToolStripControlHost host;
+        private WidgetBase selectedItem;
+        private Size displaySize = new Size(100, 22);
+
+        public ComboBox()
+        {
+            list.FlowDirection = FlowDirection.TopDown;
+            list.WrapContents = false;
+            list.AutoScroll = true;
+            list.BackColor = SystemColors.Window;
+            list.ControlAdded += delegate(object sender, ControlEventArgs e) { e.Control.Tag = this; };
+            host = new ToolStripControlHost(list) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
+            dropDown.Padding = Padding.Empty;
+            dropDown.Items.Add(host);
+            DropDownSize = new Size(100, 200);
+        }
+
+        public event EventHandler SelectedItemChanged;
+
+        public Control.ControlCollection Items
+        {
+            get { return list.Controls; }
+        }
+
+        public WidgetBase SelectedItem
+        {
+            get { return selectedItem; }
+            set
+            {
+                if (selectedItem == value) return;
+                selectedItem = value;
+                Invalidate();
+                OnSelectedItemChanged(EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Size of the box on the ribbon.</summary>
+        public Size DisplaySize
+        {
+            get { return displaySize; }
+            set { displaySize = value; Relayout(); }
+        }
+
+        /// <summary>Size of the drop-down list.</summary>
+        public Size DropDownSize
+        {
+            get { return host.Size; }
+            set { host.Size = value; list.Size = value; }
+        }
+
+        /// <summary>When true the items take the whole width of the drop-down.</summary>
+        public bool Stretch { get; set; }
+
+        protected virtual void OnSelectedItemChanged(EventArgs e)
+        {
+            if (SelectedItemChanged != null) SelectedItemChanged(this, e);
+        }
+
+        public override Size GetPreferredSize(Size proposedSize)
+        {
+            return displaySize;
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            if (e.Button != MouseButtons.Left || !Enabled) return;
+            int width = DropDownSize.Width - SystemInformation.VerticalScrollBarWidth;
+            foreach (Control c in list.Controls)
+                if (Stretch) { c.AutoSize = false; c.Size = new Size(width, c.GetPreferredSize(Size.Empty).Height); }
+            dropDown.Show(this, new Point(0, Height));
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            Rectangle r = new Rectangle(0, 0, Width - 1, Height - 1);
+            e.Graphics.FillRectangle(Enabled ? SystemBrushes.Window : SystemBrushes.Control, r);
+            e.Graphics.DrawRectangle(SystemPens.ControlDark, r);
+            Rectangle t = new Rectangle(3, 0, Width - 18, Height);
+            TextRenderer.DrawText(e.Graphics, selectedItem == null ? string.Empty : selectedItem.Text, Font, t,
+                Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.HidePrefix);
+            int x = Width - 12, y = Height / 2 - 1;
+            e.Graphics.FillPolygon(Enabled ? Brushes.Black : SystemBrushes.GrayText,
+                new[] { new Point(x, y), new Point(x + 7, y), new Point(x + 3, y + 4) });
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) dropDown.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}
