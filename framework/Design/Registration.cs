@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -7,11 +9,14 @@ namespace Zaldaren.Design
 {
     /// <summary>
     /// The product's registration (licence) check. A registration is a file "registration.xml"
-    /// with a name and a key, in the product's folder under the common application data folder;
-    /// only the registration process writes it. Without one the program does not start.
+    /// with a name and a key (the maker's signature of the product and name), in the product's
+    /// folder under the common application data folder; only the registration process writes it.
+    /// Without one the program does not start.
     /// </summary>
     public sealed class Registration
     {
+        private const string MakerKey = "<RSAKeyValue><Modulus>h743lkhu+9BWnVRGHY8adurVHIC+4BsI/XAzLPnBsjDcc7ZxEB94tvTvBNYdYbDLMT4BFpGLney0hNL2juy7u2MbmXpugB309oblRucLjiT2MXKpI1NkbajUV8N3RPYSY0FcUbL5U/Nr2o7Z1mxs12iDA4zVaYCZN9Zy6G5RbpE=</Modulus><Exponent>AQAB</Exponent></RSAKeyValue>";
+
         private Registration()
         {
         }
@@ -39,12 +44,17 @@ namespace Zaldaren.Design
                 XmlDocument doc = new XmlDocument();
                 doc.Load(file);
                 XmlElement root = doc.DocumentElement;
-                return root != null && root.Name == "registration"
-                    && root.GetAttribute("product") == product
-                    && root.GetAttribute("name").Trim().Length > 0
-                    && root.GetAttribute("key").Trim().Length > 0;
+                if (root == null || root.Name != "registration" || root.GetAttribute("product") != product)
+                    return false;
+                // The key is the maker's signature of the product and the registered name.
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(MakerKey);
+                    byte[] data = Encoding.UTF8.GetBytes(product + "|" + root.GetAttribute("name"));
+                    return rsa.VerifyData(data, new SHA1CryptoServiceProvider(), Convert.FromBase64String(root.GetAttribute("key")));
+                }
             }
-            catch (XmlException)
+            catch (Exception)
             {
                 return false;
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
 using Zaldaren.Design.Shapes;
@@ -334,7 +335,8 @@ namespace Zaldaren.Design.UI.Decision
             int length = 0;
             if (spellingBlock != null)
                 spellingBlock.GetRange(ref begin, ref length);
-            if (spellingContext == decision)
+            Zaldaren.Design.Shapes.DecisionBase d = decision as Zaldaren.Design.Shapes.DecisionBase;
+            if (spellingContext == decision || (d != null && spellingContext == d.TitleBox))
             {
                 richTextBoxQuestion.Focus();
                 richTextBoxQuestion.Select(begin, length);
@@ -374,26 +376,58 @@ namespace Zaldaren.Design.UI.Decision
             // PENDING(job 8): the hyperlink dialog.
         }
 
-        /// <summary>Opens the link text selected in the box that raised the event.</summary>
+        /// <summary>Opens the address of the hyperlink at the caret of the box that raised the event.</summary>
         public static void OpenHyperlink(object sender)
         {
-            RichTextBox box = sender as RichTextBox;
-            if (box != null && box.SelectedText.Trim().Length > 0)
-                System.Diagnostics.Process.Start(box.SelectedText.Trim());
+            HyperlinkTable table;
+            TextHyperlink link = FindHyperlink(sender as RichTextBoxEx, out table);
+            if (link != null && link.Link.Length > 0)
+                Zaldaren.Web.Browser.OpenLink(link.Link);
         }
 
-        /// <summary>Copies the link text selected in the box that raised the event.</summary>
+        /// <summary>Copies the address of the hyperlink at the caret of the box that raised the event.</summary>
         public static void CopyHyperlink(object sender)
         {
-            RichTextBox box = sender as RichTextBox;
-            if (box != null && box.SelectedText.Length > 0)
-                Clipboard.SetText(box.SelectedText);
+            HyperlinkTable table;
+            TextHyperlink link = FindHyperlink(sender as RichTextBoxEx, out table);
+            if (link != null && link.Link.Length > 0)
+                Clipboard.SetText(link.Link);
         }
 
-        /// <summary>Removes the hyperlink under the caret of the given box.</summary>
+        /// <summary>Removes the hyperlink at the caret of the box, leaving its text as plain text.</summary>
         public static void RemoveHyperlink(object sender, RichTextBoxEx textBox)
         {
-            // PENDING(job 8): remove the link from the shape's hyperlink table.
+            HyperlinkTable table;
+            TextHyperlink link = FindHyperlink(textBox, out table);
+            if (link == null)
+                return;
+            table.Remove(link.Id);
+            int start = textBox.SelectionStart;
+            int length = textBox.SelectionLength;
+            textBox.Select(link.Position, link.Length);
+            textBox.SelectionUnderlined = false;
+            textBox.SelectionColor = textBox.ForeColor;
+            textBox.Select(start, length);
+        }
+
+        /// <summary>The hyperlink of the open editor's table that holds the caret of the box, or null.</summary>
+        private static TextHyperlink FindHyperlink(RichTextBoxEx textBox, out HyperlinkTable table)
+        {
+            table = null;
+            DecisionFormBase form = DecisionFormBase.Instance;
+            if (textBox == null || form == null || form.EditControl == null)
+                return null;
+            table = form.EditControl.SelectedHyperlinkTableFromRichTextBox(textBox);
+            if (table == null)
+                return null;
+            int caret = textBox.SelectionStart;
+            foreach (DictionaryEntry entry in table)
+            {
+                TextHyperlink link = entry.Value as TextHyperlink;
+                if (link != null && caret >= link.Position && caret <= link.Position + link.Length)
+                    return link;
+            }
+            return null;
         }
 
         protected override void Dispose(bool disposing)
