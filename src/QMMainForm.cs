@@ -30,12 +30,12 @@ namespace Zaldaren.Quizmaker
 			"<Insert command=\"RibbonChunkInsert\"><button>RibbonInsertGraded</button><button>RibbonInsertSurvey</button>" +
 			"<layout direction=\"Vertical\"><button>RibbonInsertBlankSlide</button><button>RibbonInsertQuestionGroup</button><button>RibbonImportQuestions</button></layout></Insert>" +
 			"<Edit command=\"RibbonChunkEdit\"><button>RibbonEditQuestion</button>" +
-			"<layout direction=\"Vertical\"><button>RibbonDeleteItem</button><button>RibbonMoveItem</button><button>RibbonConnectQuestion</button></layout></Edit>" +
+			"<layout direction=\"Vertical\"><button>RibbonDeleteItem</button><button>RibbonMoveItem</button><button>RibbonConnectQuestion</button></layout><layout direction=\"Vertical\"><button>Undo</button><button>Redo</button></layout></Edit>" +
 			"<Group command=\"RibbonChunkRandomize\"><button>RibbonShuffleQuestions</button>" +
 			"<layout direction=\"Vertical\"><button>RibbonIncludeCountLabel</button><custom>RibbonIncludeCount</custom><button>RibbonMoveQuestionGroup</button></layout></Group>" +
 			"<Results command=\"RibbonChunkResults\"><button>RibbonShowResults</button>" +
 			"<layout direction=\"Vertical\"><button>RibbonEditPassResult</button><button>RibbonEditFailResult</button><button>RibbonEditSurveyResult</button></layout></Results>" +
-			"<Quiz command=\"RibbonChunkQuiz\"><button>RibbonQuizProperties</button><button>RibbonPreview</button><button>RibbonPublish</button></Quiz>" +
+			"<Quiz command=\"RibbonChunkQuiz\"><button>RibbonQuizProperties</button><layout direction=\"Vertical\"><button>RibbonPreview</button><button>RibbonPreviewSelectSlide</button></layout><button>RibbonPublish</button></Quiz>" +
 			"<Proofing command=\"RibbonChunkMainFormProofing\"><button>RibbonSpelling</button></Proofing>" +
 			"</Home></tabs></ribbon>";
 
@@ -46,9 +46,20 @@ namespace Zaldaren.Quizmaker
 		private bool freeze;
 		private bool importing;
 
+		private Windows.Forms.CommandBase slideNumber;
+
 		public QMMainForm()
 		{
 			InitializeComponent();
+			// The status text shows the SlideNumber command's text.
+			slideNumber = Design.Commands.Command.GetCommand("SlideNumber");
+			if (slideNumber != null)
+				slideNumber.Changed += new EventHandler(slideNumber_Changed);
+		}
+
+		private void slideNumber_Changed(object sender, EventArgs e)
+		{
+			StatusText = slideNumber.Visible ? slideNumber.Text : string.Empty;
 		}
 
 		private void InitializeComponent()
@@ -60,7 +71,7 @@ namespace Zaldaren.Quizmaker
 			this.Controls.Add(this.quizView);
 			// In front, so the ribbon and status bar dock first and the list fills the rest.
 			this.quizView.BringToFront();
-			this.ClientSize = new Size(800, 600);
+			this.ClientSize = new Size(1180, 720);
 			this.Name = "QMMainForm";
 			this.Text = Application.ProductName;
 			this.ResumeLayout(false);
@@ -71,6 +82,8 @@ namespace Zaldaren.Quizmaker
 			if (disposing)
 			{
 				WatchProjectFile(null);
+				if (slideNumber != null)
+					slideNumber.Changed -= new EventHandler(slideNumber_Changed);
 				if (editQuestionForm != null)
 				{
 					editQuestionForm.Dispose();
@@ -139,12 +152,15 @@ namespace Zaldaren.Quizmaker
 		}
 
 		/// <summary>
-		/// Rebuilds the question list from the current quiz, unless the form is frozen.
+		/// Rebuilds the question list from the current quiz, unless the form is frozen; the
+		/// commands that follow the list's selection are updated.
 		/// </summary>
 		public void UpdateQuestionList()
 		{
-			if (!freeze)
-				quizView.UpdateQuestionList();
+			if (freeze)
+				return;
+			quizView.UpdateQuestionList();
+			Design.Commands.Command.NotifyCurrentSlideChanged();
 		}
 
 		public override void UpdateCaption()
@@ -189,11 +205,32 @@ namespace Zaldaren.Quizmaker
 		{
 			if (success)
 			{
+				View = Views.Edit;
 				WatchProjectFile(ProjectFile.Current);
 				UpdateCaption();
 				UpdateQuestionList();
+				Design.Commands.Command.Notify(Design.Commands.ProjectEvent.QuizOpenEvent);
 			}
 			return success;
+		}
+
+		/// <summary>
+		/// A file that is no quiz is refused with the program's own message.
+		/// </summary>
+		protected override void ShowOpenError(string path)
+		{
+			MessageBoxEx.ShowWarning(string.Format(Shared.Resources.GetString(Shared.Resources.SharedStrings.Msg_QuizCannotBeOpened), path));
+		}
+
+		/// <summary>
+		/// After the quiz is closed the list is empty.
+		/// </summary>
+		public override void CloseProject()
+		{
+			base.CloseProject();
+			WatchProjectFile(null);
+			UpdateQuestionList();
+			Design.Commands.Command.Notify(Design.Commands.ProjectEvent.QuizCloseEvent);
 		}
 
 		private void WatchProjectFile(ProjectFile file)
@@ -215,6 +252,12 @@ namespace Zaldaren.Quizmaker
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml(RibbonXml);
 			return doc;
+		}
+
+		/// <summary>The application menu's Options show the program's own options.</summary>
+		protected override void OnShowOptions(EventArgs e)
+		{
+			Forms.Options.AppOptions.Show(ProjectFile.Current != null ? ProjectFile.Current.Project : null);
 		}
 	}
 }

@@ -259,6 +259,8 @@ namespace Zaldaren.Quizmaker
 					//Associate project with list
 					questionGrid.Project = Quizmaker.Quiz.Quizproject;
 				}
+				else if(Quizmaker.Quiz == null)
+					questionGrid.Project = null;
 					
 
 				
@@ -387,6 +389,8 @@ namespace Zaldaren.Quizmaker
         void questionGrid_ItemsMoved(object sender, GridList.ItemsMovedEventArgs args)
 		{
 			Quizmaker.History.BeginTransaction("Move Questions");
+			// Taking a question out of its group clears the current slide; it is current again after.
+			Project.Question current = Quizmaker.CurrentQuestion;
 
 			try
 			{
@@ -413,14 +417,17 @@ namespace Zaldaren.Quizmaker
 						group.Questions.Add(question);
                     }
                 }
-                
+                if (current != null)
+                    Quizmaker.CurrentQuestion = current;
 			}
 			finally
 			{
-				// Commits until no transaction is open, which also closes the one opened in
-				// questionGrid_MoveBeginning.
-				while(Quizmaker.History.InTransaction)
+				// Commits this transaction and, after a drop, the one opened in
+				// questionGrid_MoveBeginning; a command's own transaction stays open.
+				Quizmaker.History.Commit();
+				if (dropping)
 					Quizmaker.History.Commit();
+				dropping = false;
 			}
 		}
 
@@ -448,19 +455,22 @@ namespace Zaldaren.Quizmaker
 		#endregion
 
 		#region Keyboard Events
+		private bool dropping;
+
 		/// <summary>
-		/// Opens a history transaction when a drag starts; questionGrid_ItemsMoved later commits
-		/// every open transaction.
+		/// Opens a history transaction when dragged rows are dropped; questionGrid_ItemsMoved
+		/// later commits it.
 		/// </summary>
 		private void questionGrid_MoveBeginning(object sender, EventArgs e)
 		{
             Quizmaker.History.BeginTransaction("Move Questions");
+            dropping = true;
         }
 		
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData) 
 		{
-			//Edit Selected question on RETURN
-			if(keyData == Keys.Return && questionGrid.SelectedItem != null)
+			//Edit Selected question on RETURN (in a cell being edited it ends the edit instead)
+			if(keyData == Keys.Return && questionGrid.SelectedItem != null && questionGrid.Focused)
 				Commands.Command.EditQuestion.Execute(Quizmaker.CurrentQuestion);
 
 			// Return still passes to the base so normal key handling continues.

@@ -4,14 +4,12 @@ using Zaldaren.Quizmaker.Project;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    public class QuizTests
+    public class QuizTests : MainFormTest
     {
         [Test]
         public void NewQuizHoldsTheResultsGroupWithPassFailAndSurveySlides()
         {
-            Quiz quiz = new Quiz();
-            ProjectFile.Current = quiz;
-            Assert.That(quiz.Create(), Is.True);
+            Quiz quiz = Quizmaker.Quiz;
 
             QuestionGroup results = null;
             foreach (QuestionGroup group in quiz.Quizproject.QuestionGroups)

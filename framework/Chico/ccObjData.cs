@@ -1,17 +1,25 @@
 namespace Zaldaren.Chico
 {
     /// <summary>
-    /// What a stage object shows: the exported file and, for text, its text data.
+    /// What a stage object shows: the exported file (or its media file), its sound and, for text, its text data.
     /// </summary>
     public class ccObjData
     {
         private string fileName = string.Empty;
         private ccTextData textData = new ccTextData();
+        private string soundFileName;
 
         public string FileName
         {
             get { return fileName; }
             set { fileName = value; }
+        }
+
+        /// <summary>The sound played with the object, or null.</summary>
+        public string SoundFileName
+        {
+            get { return soundFileName; }
+            set { soundFileName = value; }
         }
 
         public ccTextData TextData

@@ -6,6 +6,7 @@ namespace Zaldaren.Chico
     public class ccTextData
     {
         private TextType type = TextType.Static;
+        private string text = string.Empty;
         private string varText = string.Empty;
         private VAlignType vAlign = VAlignType.Top;
 
@@ -13,6 +14,13 @@ namespace Zaldaren.Chico
         {
             get { return type; }
             set { type = value; }
+        }
+
+        /// <summary>The plain text shown.</summary>
+        public string Text
+        {
+            get { return text; }
+            set { text = value; }
         }
 
         /// <summary>HTML with variable references, used when Type is Variable.</summary>

@@ -19,8 +19,7 @@ namespace Zaldaren.Design
         {
             if (scene != null && scene.Project != null)
                 Project.CurrentScene = scene;
-            if (slide != null && slide.Project != null)
-                Project.CurrentSlide = slide;
+            Project.CurrentSlide = slide != null && slide.Project != null ? slide : null;
         }
     }
 }

@@ -44,6 +44,14 @@ namespace Zaldaren.Design
         {
             this.projectFile = projectFile;
             scenes = CreateScenesInstance();
+            SetDefaultTheme();
+        }
+
+        /// <summary>New slides of the project follow the first theme the program accepted.</summary>
+        private void SetDefaultTheme()
+        {
+            Theme[] themes = Themes.Resolved;
+            defaultTheme = themes.Length > 0 ? themes[0] : null;
         }
 
         protected Project(SerializationInfo info, StreamingContext context)
@@ -80,6 +88,7 @@ namespace Zaldaren.Design
                 if (currentSlide != null && currentSlide.Scene != value)
                     currentSlide = null;
                 Command.Notify(ProjectEvent.Scenes | ProjectEvent.GroupSelected);
+                Command.NotifyCurrentSlideChanged();
             }
         }
 
@@ -291,10 +300,29 @@ namespace Zaldaren.Design
                 projectFile.MakeDirty();
         }
 
-        /// <summary>Whether any slide branches to another one instead of going on in order.</summary>
+        /// <summary>Whether any decision, or a choice of one, branches to the end instead of going on in order.</summary>
         public bool HasBranching
         {
-            get { return false; } // PENDING(job 22): branches of decisions and triggers.
+            get
+            {
+                foreach (Scene scene in scenes)
+                {
+                    foreach (Slide slide in scene.Slides)
+                    {
+                        IDecision d = slide.Decision;
+                        if (d == null)
+                            continue;
+                        if (d.CorrectFeedbackBranch.OverrideGotoEnd || d.IncorrectFeedbackBranch.OverrideGotoEnd)
+                            return true;
+                        foreach (IChoice c in d.Choices)
+                        {
+                            if (c is Shapes.Controls.ButtonBase && ((Shapes.Controls.ButtonBase)c).Branch.OverrideGotoEnd)
+                                return true;
+                        }
+                    }
+                }
+                return false;
+            }
         }
 
         public virtual bool Supports(ProjectFeature feature)
@@ -330,15 +358,25 @@ namespace Zaldaren.Design
             return placeHolder != null && placeHolder.PlaceholderType == placeHolderType;
         }
 
-        /// <summary>Fills a placeholder with new content of the given type.</summary>
+        /// <summary>Fills a placeholder with a picture or movie from a file the user picks.</summary>
         public virtual void AddContent(Placeholder placeHolder, PlaceholderType placeHolderType)
         {
-            // PENDING(job 10): the media dialogs that make the content.
+            Slide slide = placeHolder.Slide;
+            string path = Commands.Ribbon.RibbonInsertFileCommand.ChooseFile("Insert " + placeHolderType, "Pictures and Movies|*.png;*.jpg;*.jpeg;*.gif;*.bmp;*.swf;*.flv|All Files (*.*)|*.*",
+                "picture or movie", delegate (byte[] data) { return Commands.Ribbon.RibbonInsertFileCommand.IsPicture(data) || Commands.Ribbon.RibbonMovieFromFileCommand.IsMovie(data); });
+            if (path == null)
+                return;
+            Shape shape = Commands.Ribbon.RibbonInsertFileCommand.IsPicture(System.IO.File.ReadAllBytes(path)) ? new Picture(slide, path) : Commands.Ribbon.RibbonMovieFromFileCommand.AddVideo(slide, path, false);
+            shape.Placeholder = placeHolder.Placeholder;
+            shape.Center(placeHolder.Location);
+            if (placeHolder.Owner != null)
+                placeHolder.Owner = null;
+            shape.Select();
         }
 
+        /// <summary>Fills a decision placeholder; a project whose slides offer one overrides it (a quiz's do not).</summary>
         public virtual void AddDecision(Placeholder placeHolder)
         {
-            // PENDING(job 5): the decision gallery.
         }
 
         #endregion
@@ -355,7 +393,49 @@ namespace Zaldaren.Design
 
         protected virtual void AddBlocksToSpellCheck(BlockCollection blocks)
         {
-            // PENDING(job 20): the slides' text blocks.
+            foreach (Scene scene in Scenes)
+                foreach (Slide slide in scene.Slides)
+                    AddBlocksToSpellCheck(blocks, slide, SpellingLinkClicked);
+        }
+
+        /// <summary>
+        /// A block for each text box (question text, choices: the text as typed, without fields
+        /// filled in) and each answer (matches, scale labels) of the slide. Following its link calls linkClicked with the text's owner, and
+        /// reads the text again when it was edited.
+        /// </summary>
+        public void AddBlocksToSpellCheck(BlockCollection blocks, Slide slide, Action<object, SpellingLinkClickedEventArgs> linkClicked)
+        {
+            ArrayList answers = new ArrayList();
+            foreach (Shape shape in slide.Shapes)
+            {
+                Shapes.Controls.TextBoxBase box = shape as Shapes.Controls.TextBoxBase;
+                if (box != null)
+                    AddSpellingBlock(blocks, slide, box, delegate { return Answer.GetPlainText(box.Text); }, linkClicked);
+                IChoice choice = shape as IChoice;
+                Shapes.Controls.LikertScale scale = shape as Shapes.Controls.LikertScale;
+                AnswerCollection list = choice != null ? choice.Answers : scale != null ? scale.ScaleItems : null;
+                if (list == null)
+                    continue;
+                foreach (Answer a in list)
+                    if (!answers.Contains(a))
+                    {
+                        answers.Add(a);
+                        AddSpellingBlock(blocks, slide, a, delegate { return a.PlainText; }, linkClicked);
+                    }
+            }
+        }
+
+        private static void AddSpellingBlock(BlockCollection blocks, Slide slide, object context, Func<string> text, Action<object, SpellingLinkClickedEventArgs> linkClicked)
+        {
+            StringTextBlock block = new StringTextBlock(text());
+            block.Link = slide.SpellingContextLinkText;
+            block.OnLinkClicked += delegate(object sender, SpellingLinkClickedEventArgs e)
+            {
+                linkClicked(context, e);
+                if (e.Recheck)
+                    block.TextToSpellCheck = text();
+            };
+            blocks.Add(block);
         }
 
         /// <summary>The user clicked the link of a misspelling; its slide becomes current.</summary>
@@ -432,6 +512,7 @@ namespace Zaldaren.Design
         public virtual void OnDeserialization(object sender)
         {
             scenes.Project = this;
+            SetDefaultTheme();
         }
 
         public HistoryState Save()

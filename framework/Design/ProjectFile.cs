@@ -122,13 +122,14 @@ namespace Zaldaren.Design
             return new HistoryContext();
         }
 
-        /// <summary>Makes a new empty project.</summary>
+        /// <summary>Makes a new project with one empty scene.</summary>
         public virtual bool Create()
         {
             history.Suspend();
             try
             {
                 project = CreateProjectInstance();
+                project.Scenes.New();
                 assets = new Assets();
                 fileName = string.Empty;
                 isDirty = false;

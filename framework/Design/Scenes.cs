@@ -153,7 +153,7 @@ namespace Zaldaren.Design
                 project.ProjectFile.MakeDirty();
                 project.ProjectFile.RaiseSceneChanged(scene);
             }
-            Command.Notify(ProjectEvent.Scenes);
+            Command.Notify(ProjectEvent.Scenes | ProjectEvent.ItemDeleted);
         }
 
         #region Serialization

@@ -590,6 +590,12 @@ namespace Zaldaren.Design
             return meta;
         }
 
+        /// <summary>Draws the shape at its place on the slide (the slide's thumbnail).</summary>
+        internal void PaintTo(Graphics g, PaintState state)
+        {
+            Paint(g, Location, state);
+        }
+
         /// <summary>Draws the shape in the given bounds with its appearance.</summary>
         protected virtual void Paint(Graphics g, RectangleF bounds, PaintState state)
         {
@@ -610,7 +616,7 @@ namespace Zaldaren.Design
         {
             ccStageObject stageobj = new ccStageObject();
             stageobj.Name = Guid.ToString("D");
-            string fileName = stageobj.Name;
+            string fileName = stageobj.Name + ".png";
             RectangleF bounds = Location;
             if (ShouldExport(service, fileName))
                 bounds = Export(service, fileName, stageobj);
@@ -624,10 +630,15 @@ namespace Zaldaren.Design
             return !IsNonVisual;
         }
 
-        /// <summary>Writes the shape's file for the player; returns the bounds it covers.</summary>
+        /// <summary>Writes the shape's picture for the player into the content folder; returns the bounds it covers.</summary>
         protected virtual RectangleF Export(IPublishService service, string fileName, ccStageObject stageObj)
         {
-            // PENDING(job 22): the player files of shapes are written by the publishing job.
+            using (Bitmap image = new Bitmap(Math.Max(1, (int)Math.Ceiling(Width)), Math.Max(1, (int)Math.Ceiling(Height))))
+            {
+                using (Graphics g = Graphics.FromImage(image))
+                    Paint(g, new RectangleF(0, 0, Width, Height), PaintState.Normal);
+                image.Save(Path.Combine(service.ContentFolder, fileName), System.Drawing.Imaging.ImageFormat.Png);
+            }
             return Location;
         }
 
@@ -642,8 +653,18 @@ namespace Zaldaren.Design
         protected virtual ccObjData CreateObjectDataInstance(ccStageObject stageobj, IPublishService service, string fileName)
         {
             ccObjData od = new ccObjData();
-            od.FileName = fileName;
+            od.FileName = Asset != null ? ExportAsset(service, Asset) : fileName;
+            if (Audio.Guid != Guid.Empty && Assets != null && Assets.FindAsset(Audio.Guid) != null)
+                od.SoundFileName = ExportAsset(service, Assets.FindAsset(Audio.Guid));
             return od;
+        }
+
+        /// <summary>Copies the media file into the content folder under its Guid; returns its name there.</summary>
+        private static string ExportAsset(IPublishService service, Asset asset)
+        {
+            string name = asset.Guid.ToString("D") + Path.GetExtension(asset.FileName);
+            File.WriteAllBytes(Path.Combine(service.ContentFolder, name), asset.GetBuffer());
+            return name;
         }
 
         #endregion

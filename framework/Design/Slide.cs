@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Threading;
@@ -244,7 +245,40 @@ namespace Zaldaren.Design
                 if (layout == value)
                     return;
                 History.Add(this, "Change Layout");
+                // Shapes in a placeholder of the old layout take the new one's of the same type;
+                // the slide's copies of the old layout's empty placeholders give way to copies of
+                // the new layout's remaining ones.
+                Shape[] all = shapes.ToArray();
+                PlaceholderType[] types = new PlaceholderType[all.Length];
+                for (int i = 0; i < all.Length; i++)
+                    types[i] = all[i].PlaceholderGuid == Guid.Empty ? PlaceholderType.None : all[i].PlaceholderType;
                 layout = value;
+                ArrayList taken = new ArrayList();
+                for (int i = 0; i < all.Length; i++)
+                {
+                    if (types[i] == PlaceholderType.None)
+                        continue;
+                    if (all[i] is Placeholder)
+                    {
+                        shapes.Remove(all[i]);
+                        continue;
+                    }
+                    Placeholder p = value == null ? null : value.GetPlaceholder(types[i]);
+                    all[i].Placeholder = p;
+                    taken.Add(p);
+                }
+                if (value != null)
+                {
+                    foreach (Shape s in value.Shapes.ToArray())
+                    {
+                        Placeholder p = s as Placeholder;
+                        if (p == null || taken.Contains(p))
+                            continue;
+                        Placeholder copy = new Placeholder(this, p.PlaceholderType);
+                        copy.Placeholder = p;
+                        copy.SetBounds(p.Location);
+                    }
+                }
                 MakeDirty();
                 OnLayoutApplied(new LayoutSlideEventArgs(value, true));
             }
@@ -299,7 +333,7 @@ namespace Zaldaren.Design
             get { return new Size(96, 72); }
         }
 
-        /// <summary>The slide's placeholder of the given type, else the one its layout has.</summary>
+        /// <summary>The slide's own free placeholder of the given type (content that fills one takes it off the slide), or null.</summary>
         public Placeholder GetPlaceholder(PlaceholderType type)
         {
             foreach (Shape s in shapes)
@@ -308,7 +342,7 @@ namespace Zaldaren.Design
                 if (p != null && p.PlaceholderType == type)
                     return p;
             }
-            return layout == null || layout == this ? null : layout.GetPlaceholder(type);
+            return null;
         }
 
         /// <summary>The slide's own placeholder that stands for the given layout placeholder.</summary>
@@ -359,8 +393,15 @@ namespace Zaldaren.Design
             Bitmap image = new Bitmap(size.Width, size.Height);
             using (Graphics g = Graphics.FromImage(image))
             {
-                // PENDING(job 8): the slide's shapes are drawn by the Slide view canvas.
                 g.Clear(Color.White);
+                // The shapes, back to front, scaled from the slide's size.
+                g.ScaleTransform((float)size.Width / Size.Width, (float)size.Height / Size.Height);
+                foreach (Shape s in shapes.ToArray())
+                {
+                    if (!s.IsNonVisual)
+                        s.PaintTo(g, state);
+                }
+                g.ResetTransform();
                 g.DrawRectangle(Pens.Gray, 0, 0, size.Width - 1, size.Height - 1);
             }
             return image;
@@ -401,7 +442,11 @@ namespace Zaldaren.Design
             o.Id = guid.ToString("D");
             o.Name = Title;
             o.Title = Title;
-            // PENDING(job 22): the shapes' stage objects and the decision's interaction.
+            foreach (Shape shape in shapes)
+                o.StageObjects.Add(shape.GetStageObject(service, o));
+            DecisionBase decision = Decision as DecisionBase;
+            if (decision != null)
+                o.Interaction = decision.GetInteractionObject(service, o);
             return o;
         }
 

@@ -155,7 +155,7 @@ namespace Zaldaren.Design
                 file.MakeDirty();
                 file.RaiseSlideChanged(slide);
             }
-            Command.Notify(ProjectEvent.Slides);
+            Command.Notify(ProjectEvent.Slides | ProjectEvent.ItemDeleted);
         }
 
         #region Serialization

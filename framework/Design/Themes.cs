@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Windows.Forms;
 
 namespace Zaldaren.Design
 {
@@ -27,7 +26,7 @@ namespace Zaldaren.Design
         public static void ResolveThemes(ThemeResolveEventHandler handler)
         {
             resolved.Clear();
-            string folder = Path.Combine(Application.StartupPath, "Themes");
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Themes");
             if (!Directory.Exists(folder))
                 return;
             foreach (string file in Directory.GetFiles(folder, "*.xml"))

@@ -10,8 +10,9 @@ namespace Zaldaren.Design
         Normal,
         /// <summary>The list of scenes and slides (the question list).</summary>
         Edit,
+        /// <summary>The question list too: another name of Edit.</summary>
+        Results = Edit,
         List,
-        Results,
         Slide,
         Master,
         Layout,

@@ -1,10 +1,17 @@
+using System;
 using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
 
 namespace Zaldaren.Design
 {
     /// <summary>
-    /// The program's settings; a program derives its own settings class from this one.
+    /// The program's settings; a program derives its own settings class from this one. They are
+    /// kept between runs in a file in the program's folder under the user's application data.
     /// </summary>
+    [Serializable]
     public class WorkspaceSettings
     {
         private Size defaultProjectSize = new Size(720, 540);
@@ -14,6 +21,39 @@ namespace Zaldaren.Design
         {
             get { return defaultProjectSize; }
             set { defaultProjectSize = value; }
+        }
+
+        private static string FileName
+        {
+            get { return Path.Combine(Path.Combine(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Zaldaren"), Application.ProductName), "settings.dat"); }
+        }
+
+        /// <summary>The settings the last run kept, or new settings of the type when there are none of it.</summary>
+        public static WorkspaceSettings Load(Type type)
+        {
+            try
+            {
+                using (FileStream stream = File.OpenRead(FileName))
+                {
+                    WorkspaceSettings settings = new BinaryFormatter().Deserialize(stream) as WorkspaceSettings;
+                    if (settings != null && settings.GetType() == type)
+                        return settings;
+                }
+            }
+            catch (Exception e)
+            {
+                if (!(e is IOException || e is SerializationException || e is UnauthorizedAccessException))
+                    throw;
+            }
+            return (WorkspaceSettings)Activator.CreateInstance(type);
+        }
+
+        /// <summary>Keeps the settings for the next run.</summary>
+        public void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FileName));
+            using (FileStream stream = File.Create(FileName))
+                new BinaryFormatter().Serialize(stream, this);
         }
     }
 }

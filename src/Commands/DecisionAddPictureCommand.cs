@@ -70,9 +70,9 @@ namespace Zaldaren.Quizmaker.Commands
 				{
 					Zaldaren.Design.Commands.Command.GetCommand("DecisionPictureFromFile").Execute();
 
-					// The fitting is done only in the design view. In other views the new picture
-					// is left as inserted.
-					if (Zaldaren.Design.Commands.BaseCommand.View == Views.Design)
+					// The fitting is done while the question is edited (Form or Slide view). In
+					// preview the new picture is left as inserted.
+					if (Zaldaren.Design.Commands.BaseCommand.View != Views.Preview)
 					{
 						Picture newPicture = null;
 						foreach (Shape shape in Zaldaren.Design.Project.CurrentSlide.Shapes)

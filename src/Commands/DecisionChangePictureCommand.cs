@@ -6,14 +6,14 @@ using Zaldaren.Design.Commands.Ribbon;
 namespace Zaldaren.Quizmaker.Commands
 {
     /// <summary>
-    /// Picture change command for questions, which works only in the design view.
+    /// Picture change command for questions, which works only while the question is edited (not in preview).
     /// </summary>
     public class DecisionChangePictureCommand : ChangePictureCommand
     {
         protected override void OnUpdate()
         {
             base.OnUpdate();
-            Enabled = Zaldaren.Design.Commands.BaseCommand.View == Views.Design;
+            Enabled = Zaldaren.Design.Commands.BaseCommand.View != Views.Preview;
         }
 
         protected override void OnExecute(params object[] values)

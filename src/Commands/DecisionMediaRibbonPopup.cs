@@ -11,6 +11,7 @@ namespace Zaldaren.Quizmaker.Commands
             menu = new RibbonMenu();
             menu.Items.Add(new RibbonMenuItem(Design.Commands.Command.GetCommand("DecisionAddPicture")));
             menu.Items.Add(new RibbonMenuItem(Design.Commands.Command.GetCommand("DecisionAddFLV")));
+            menu.Items.Add(new RibbonMenuItem(Design.Commands.Command.GetCommand("DecisionAddFlash")));
 
             var item = new RibbonMenuItem(Design.Commands.Command.GetCommand("DecisionRemoveMedia"));
             item.GroupName = " ";

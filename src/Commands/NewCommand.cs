@@ -83,6 +83,9 @@ namespace Zaldaren.Quizmaker.Commands
 						Quizmaker.Quiz.Quizproject.Properties.Title = title;
 					if(Quizmaker.Quiz.Quizproject.Properties.IsSurvey)
 						Quizmaker.Quiz.Quizproject.Properties.DefaultProvideFeedback = false;
+					// These settings make the new quiz: no undo step, no unsaved change.
+					Quizmaker.Quiz.MainHistory.Clear();
+					Quizmaker.Quiz.IsDirty = false;
 					Quizmaker.View = Views.Results;
 				}
 			}

@@ -231,7 +231,8 @@ namespace Zaldaren.Quizmaker.Commands
 						foreach (Question question in questions)
 							question.QuestionGroup.Questions.Remove(question, true);
 
-						Quizmaker.CurrentQuestion = nextQuestion;
+						// The one before may have been deleted too; then none is current.
+						Quizmaker.CurrentQuestion = nextQuestion != null && nextQuestion.QuestionGroup != null ? nextQuestion : null;
 					}
 					else
 					{

@@ -101,11 +101,10 @@ namespace Zaldaren.Quizmaker.Commands
                 }
             }
 
-            // The drop-down height is capped at its current height and otherwise shrinks to fit
-            // the items.
-            if (height > this.DropDownSize.Height)
+            // The drop-down fits the items, at most 300 pixels high.
+            if (height > 300)
             {
-                this.DropDownSize = new Size(this.DropDownSize.Width , this.DropDownSize.Height);
+                this.DropDownSize = new Size(this.DropDownSize.Width , 300);
             }
             else
             {
@@ -144,6 +143,8 @@ namespace Zaldaren.Quizmaker.Commands
            
             if (!updating)
             {
+                // Setting the count updated the commands before it was stored; show it again.
+                Update();
                 Quizmaker.MainForm.UpdateQuestionList();
             }
         }

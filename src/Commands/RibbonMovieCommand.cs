@@ -41,7 +41,7 @@ namespace Zaldaren.Quizmaker.Commands
                 {
                     base.OnExecute (values);
 
-					if (Zaldaren.Design.Commands.BaseCommand.View == Views.Design)
+					if (Zaldaren.Design.Commands.BaseCommand.View != Views.Preview)
 					{
 						Video newVideo = null;
 						foreach (Shape shape in Zaldaren.Design.Project.CurrentSlide.Shapes)

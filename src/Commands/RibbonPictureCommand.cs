@@ -8,9 +8,9 @@ namespace Zaldaren.Quizmaker.Commands
     {
         protected override void OnExecute(params object[] values)
         {
-            // In the design view with the normal layout, the picture goes to the question's media
-            // area. Otherwise the plain slide insert runs.
-            if (BaseCommand.View == Zaldaren.Design.Views.Design && Quizmaker.CurrentQuestion != null && Quizmaker.CurrentQuestion.LayoutMode == Zaldaren.Quizmaker.Project.QuestionLayoutMode.Normal)
+            // While the question is edited (Form or Slide view) with the normal layout, the picture
+            // goes to the question's media area. Otherwise the plain slide insert runs.
+            if (BaseCommand.View != Zaldaren.Design.Views.Preview && Quizmaker.CurrentQuestion != null && Quizmaker.CurrentQuestion.LayoutMode == Zaldaren.Quizmaker.Project.QuestionLayoutMode.Normal)
 			{
 				Zaldaren.Design.Commands.Command.GetCommand("DecisionAddPicture").Execute();
 				return;

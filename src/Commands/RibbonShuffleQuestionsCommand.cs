@@ -44,11 +44,13 @@ namespace Zaldaren.Quizmaker.Commands
             // Requires a current group; OnUpdate disables the command when there is none.
             Quizmaker.CurrentQuestionGroup.Randomize = !Quizmaker.CurrentQuestionGroup.Randomize;
 
-            // During a refresh pass the dependent command and question list are not refreshed,
+            // During a refresh pass the dependent commands and question list are not refreshed,
             // which avoids re-entrant updates.
             if (!this.IsUpdating)
             {
                 Zaldaren.Design.Commands.Command.GetCommand("RibbonConnectQuestion").Update();
+                // The group changed: this check and the include count follow it.
+                Zaldaren.Design.Commands.Command.Notify(Zaldaren.Design.Commands.ProjectEvent.Scenes);
                 Quizmaker.MainForm.UpdateQuestionList();
             }
         }

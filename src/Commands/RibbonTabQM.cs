@@ -138,10 +138,11 @@ namespace Zaldaren.Quizmaker.Commands
 				else {
 					if (Quizmaker.MainForm.QuestionList.SelectedItems.Count > 1)
 					{
-						// Don't allow proofing multiple questions on collapsed groups
+						// Don't allow proofing multiple questions on collapsed groups (or, while
+						// questions are moved or deleted, outside any group)
 						foreach (Question q in Quizmaker.MainForm.QuestionList.SelectedItems)
 						{
-							if (!q.QuestionGroup.Expanded)
+							if (q.QuestionGroup == null || !q.QuestionGroup.Expanded)
 								return SelectionMode.None;
 						}
 						return SelectionMode.Questions;
@@ -149,8 +150,8 @@ namespace Zaldaren.Quizmaker.Commands
 
 					Question question = Quizmaker.MainForm.QuestionList.SelectedItem as Question;
 
-					// A single question inside a collapsed group also counts as None.
-					if (question != null && !question.QuestionGroup.Expanded)
+					// A single question inside a collapsed group (or outside any) also counts as None.
+					if (question != null && (question.QuestionGroup == null || !question.QuestionGroup.Expanded))
 						return SelectionMode.None;
 
 					return SelectionMode.Question;

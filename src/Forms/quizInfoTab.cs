@@ -495,13 +495,13 @@ namespace Zaldaren.Quizmaker.Forms
 
         /// <summary>
         /// Adds the label and the combo passed to the constructor to the hosting dialog beside its
-        /// buttons. This happens only when the parent form is a TabDialog.
+        /// buttons, once, when the tab is first placed in a TabDialog.
         /// </summary>
         private void quizInfoTab_ParentChanged( object sender, EventArgs e )
         {
             TabDialog td = this.ParentForm as TabDialog;
             
-            if( td != null )
+            if( td != null && this.lbl == null )
             {
                 this.lbl = new Zaldaren.Windows.Forms.LabelEx();
                 lbl.Text = "Quiz T&ype:";

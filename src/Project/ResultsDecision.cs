@@ -890,7 +890,7 @@ namespace Zaldaren.Quizmaker.Project
 				string customControlFilename = "report.html";
 				// report.html is copied from the content folder next to the entry assembly only if
 				// it exists; the print actions are added whether or not the copy happened.
-				string sourceControlFilename = Path.Combine(Path.GetDirectoryName(AssemblyEx.GetEntryAssembly().Location), @"content\" + customControlFilename);
+				string sourceControlFilename = Path.Combine(Path.GetDirectoryName(AssemblyEx.GetEntryAssembly().Location), "content", customControlFilename);
 				if (File.Exists(sourceControlFilename))
 				{
 					Hashtable replacements = new Hashtable();

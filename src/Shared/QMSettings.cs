@@ -6,6 +6,7 @@ namespace Zaldaren.Quizmaker.Shared
 	/// The program's settings. The static defaults read and write the settings object installed
 	/// in Workspace.Settings, or a private one while none is installed.
 	/// </summary>
+	[System.Serializable]
 	public class QMSettings : WorkspaceSettings
 	{
 		private static readonly QMSettings fallback = new QMSettings();

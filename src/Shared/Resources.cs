@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Resources;
+using Zaldaren.Design.Publish.Services;
 using Zaldaren.Resources;
 
 namespace Zaldaren.Quizmaker.Shared
@@ -102,7 +103,7 @@ namespace Zaldaren.Quizmaker.Shared
 		/// </summary>
 		public static void AddSwfResources()
 		{
-			// PENDING(job 22): the player movies come with publishing.
+			PublishService.AddPlayerMovie("ccsmoothframe.swf");
 		}
 
 		/// <summary>

@@ -1,5 +1,7 @@
 // Stands in for AxShockwaveFlashObjects.AxShockwaveFlash, the ActiveX wrapper of a Flash
-// player (a renderer that cannot be had here): a plain control that shows the movie's name.
+// player (a renderer that cannot be had here): a plain control that keeps the movie it is given
+// and shows its text.
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace AxShockwaveFlashObjects
@@ -9,5 +11,25 @@ namespace AxShockwaveFlashObjects
     /// </summary>
     public class AxShockwaveFlash : Control
     {
+        private string movie = string.Empty;
+
+        /// <summary>The movie (or page) to play.</summary>
+        public string Movie
+        {
+            get { return movie; }
+            set { movie = value ?? string.Empty; }
+        }
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            Invalidate();
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, ForeColor, TextFormatFlags.WordBreak);
+        }
     }
 }

@@ -18,6 +18,12 @@ namespace Divelements.SandRibbon
         /// <summary>In a menu, a change of group name starts a new group under a separator line.</summary>
         public string GroupName { get; set; }
 
+        public Button()
+        {
+            // The click is raised by OnMouseUp alone (a popup button opens its popup instead).
+            SetStyle(ControlStyles.StandardClick, false);
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
             Size s = base.GetPreferredSize(proposedSize);

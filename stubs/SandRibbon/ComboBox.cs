@@ -25,7 +25,7 @@ namespace Divelements.SandRibbon
             list.AutoScroll = true;
             list.BackColor = SystemColors.Window;
             list.ControlAdded += delegate(object sender, ControlEventArgs e) { e.Control.Tag = this; };
-            host = new ToolStripControlHost(list) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false };
+            host = new ToolStripControlHost(list) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
             dropDown.Padding = Padding.Empty;
             dropDown.Items.Add(host);
             DropDownSize = new Size(100, 200);

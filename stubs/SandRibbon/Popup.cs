@@ -27,6 +27,7 @@ namespace Divelements.SandRibbon
     {
         private readonly ToolStripDropDown dropDown = new ToolStripDropDown();
         private readonly FlowLayoutPanel panel = new FlowLayoutPanel();
+        private readonly ToolStripControlHost host;
 
         public Popup()
         {
@@ -37,7 +38,8 @@ namespace Divelements.SandRibbon
             panel.BackColor = SystemColors.Window;
             dropDown.Padding = Padding.Empty;
             panel.Font = SystemFonts.MenuFont;
-            dropDown.Items.Add(new ToolStripControlHost(panel) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = true });
+            host = new ToolStripControlHost(panel) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
+            dropDown.Items.Add(host);
         }
 
         public event EventHandler<BeforePopupEventArgs> BeforePopup;
@@ -56,6 +58,8 @@ namespace Divelements.SandRibbon
             OnBeforePopup(e);
             if (e.Cancel) return;
             panel.PerformLayout();
+            // The host takes the size of the items as they are now.
+            host.Size = panel.PreferredSize;
             dropDown.Show(owner, location);
         }
 

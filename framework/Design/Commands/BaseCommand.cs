@@ -117,9 +117,13 @@ namespace Zaldaren.Design.Commands
                 OnUndo();
         }
 
-        /// <summary>Runs the command inside one history transaction when TrackChanges is on.</summary>
+        /// <summary>
+        /// Runs the command, when it is enabled as things are now, inside one history transaction
+        /// when TrackChanges is on.
+        /// </summary>
         public override void Execute(params object[] values)
         {
+            Update();
             if (!Enabled)
                 return;
             History history = TrackChanges ? History : null;

@@ -1,6 +1,5 @@
 using System.Drawing;
 using System.IO;
-using System.Windows.Forms;
 using Zaldaren.Design.Shapes;
 
 namespace Zaldaren.Design.Commands
@@ -39,17 +38,18 @@ namespace Zaldaren.Design.Commands
             Picture picture = SelectedPicture;
             if (picture == null)
                 return;
-            using (OpenFileDialog dialog = new OpenFileDialog())
-            {
-                dialog.Filter = Workspace.PictureOpenFilter;
-                dialog.InitialDirectory = Workspace.PictureDirectory;
-                if (dialog.ShowDialog() != DialogResult.OK)
-                    return;
-                Workspace.PictureDirectory = Path.GetDirectoryName(dialog.FileName);
-                History.Add(picture);
-                using (Image image = Image.FromFile(dialog.FileName))
-                    picture.Image = new Bitmap(image);
-            }
+            string path = Ribbon.RibbonInsertFileCommand.ChooseFile(TransactionName, Workspace.PictureOpenFilter, "picture", Ribbon.RibbonInsertFileCommand.IsPicture);
+            if (path == null)
+                return;
+            Workspace.PictureDirectory = Path.GetDirectoryName(path);
+            History.Add(picture);
+            // The new image takes the old one's centre at its own size, zoomed into the placeholder it fills when larger.
+            PointF center = new PointF(picture.Left + picture.Width / 2, picture.Top + picture.Height / 2);
+            picture.Asset = picture.Assets.CreateAsset(path);
+            SizeF size = picture.ImageBounds.Size;
+            picture.SetBounds(new RectangleF(center.X - size.Width / 2, center.Y - size.Height / 2, size.Width, size.Height));
+            Placeholder place = picture.Placeholder;
+            picture.Zoom = place != null && (size.Width > place.Width || size.Height > place.Height);
         }
 
         protected override void OnUpdate()

@@ -95,7 +95,22 @@ namespace Zaldaren.Design.Commands
 
         public static void NotifyCurrentSlideChanged()
         {
-            Notify(ProjectEvent.CurrentSlideChanged | ProjectEvent.SlideChange | ProjectEvent.ActiveSlideChanged);
+            Notify(ProjectEvent.CurrentSlideChanged | ProjectEvent.SlideChange | ProjectEvent.ActiveSlideChanged | ProjectEvent.Slides
+                | ProjectEvent.SlideSelected | ProjectEvent.CurrentQuestionChanged | ProjectEvent.QuestionSelected);
+        }
+
+        /// <summary>Runs the enabled and visible command whose shortcut the keys are; false when there is none.</summary>
+        public static bool ExecuteShortcut(Keys keys)
+        {
+            foreach (CommandBase command in new ArrayList(instances.Values))
+            {
+                if (command.Shortcut != Shortcut.None && (Keys)command.Shortcut == keys && command.Enabled && command.Visible)
+                {
+                    command.Execute();
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>Tells every created command that a history step was undone (or redone).</summary>
@@ -113,6 +128,12 @@ namespace Zaldaren.Design.Commands
 
         /// <summary>Undo, redo and every other command may change state with the history.</summary>
         public static void NotifyHistoryChanged()
+        {
+            UpdateAll();
+        }
+
+        /// <summary>Updates every created command.</summary>
+        public static void UpdateAll()
         {
             foreach (CommandBase command in new ArrayList(instances.Values))
                 command.Update();

@@ -39,6 +39,7 @@ namespace Zaldaren.Design.Commands
                 form.AutoSizeMode = AutoSizeMode.GrowAndShrink;
                 FlowLayoutPanel panel = new FlowLayoutPanel();
                 panel.FlowDirection = FlowDirection.TopDown;
+                panel.WrapContents = false;
                 panel.AutoSize = true;
                 panel.Padding = new Padding(8);
                 Label label = new Label();

@@ -25,22 +25,28 @@ namespace Zaldaren.Design.Commands
             if (string.IsNullOrEmpty(path))
                 path = file.IsNew ? null : file.FileName;
             if (string.IsNullOrEmpty(path))
-            {
-                using (SaveFileDialog dialog = new SaveFileDialog())
-                {
-                    dialog.Filter = Workspace.ProjectOpenFilter;
-                    dialog.DefaultExt = Workspace.DefaultExt;
-                    dialog.InitialDirectory = Workspace.ProjectBrowseDirectory;
-                    dialog.FileName = Path.GetFileName(file.FileName);
-                    if (dialog.ShowDialog(MainForm) != DialogResult.OK)
-                        return;
-                    path = dialog.FileName;
-                    Workspace.ProjectBrowseDirectory = Path.GetDirectoryName(path);
-                }
-            }
+                path = AskFileName(file);
+            if (path == null)
+                return;
             file.SaveToFile(path);
             if (MainForm != null)
                 MainForm.UpdateCaption();
+        }
+
+        /// <summary>Asks the user where to save the project; null when the user cancels.</summary>
+        internal static string AskFileName(ProjectFile file)
+        {
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = Workspace.ProjectOpenFilter;
+                dialog.DefaultExt = Workspace.DefaultExt;
+                dialog.InitialDirectory = Workspace.ProjectBrowseDirectory;
+                dialog.FileName = Path.GetFileName(file.FileName);
+                if (dialog.ShowDialog(MainForm) != DialogResult.OK)
+                    return null;
+                Workspace.ProjectBrowseDirectory = Path.GetDirectoryName(dialog.FileName);
+                return dialog.FileName;
+            }
         }
 
         protected override void OnUpdate()

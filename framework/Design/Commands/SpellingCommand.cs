@@ -1,4 +1,8 @@
+using System.IO;
 using System.Windows.Forms;
+using Zaldaren.Design.UI;
+using Zaldaren.Windows.Forms;
+using Zaldaren.Windows.Forms.Spelling;
 
 namespace Zaldaren.Design.Commands
 {
@@ -17,7 +21,26 @@ namespace Zaldaren.Design.Commands
 
         protected override void OnExecute(params object[] values)
         {
-            // PENDING(job 20): check every slide's text and list the mistakes with links to them.
+            using (SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker))
+                Check(dialog, Project.GetSpellingBlocks());
+        }
+
+        /// <summary>Lists the mistakes of the blocks in the dialog, or says that there are none.</summary>
+        protected static void Check(SpellingDialog dialog, BlockCollection blocks)
+        {
+            try
+            {
+                dialog.Check(blocks);
+            }
+            catch (IOException e)
+            {
+                MessageBoxEx.ShowError("The spelling dictionary could not be read: " + e.Message);
+                return;
+            }
+            if (dialog.Mistakes.Count == 0)
+                MessageBoxEx.ShowInformation("The spelling check is complete. No mistakes were found.");
+            else
+                dialog.ShowDialog(MainFormBase.Current);
         }
 
         protected override void OnUpdate()

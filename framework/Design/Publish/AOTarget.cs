@@ -25,7 +25,7 @@ namespace Zaldaren.Design.Publish
         private void InitializeComponent()
         {
             textBoxUser = new TextBox();
-            labelFolder.Text = "User name:";
+            labelFolder.Text = "User:";
             textBoxFolder.Visible = false;
             buttonBrowse.Visible = false;
             textBoxUser.Location = textBoxFolder.Location;

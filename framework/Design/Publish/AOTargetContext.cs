@@ -7,7 +7,7 @@ namespace Zaldaren.Design.Publish
 {
     /// <summary>
     /// Publishes to the online quiz service: the content is published into a temporary folder and
-    /// uploaded under the user's account.
+    /// uploaded under the user's account, then dropped.
     /// </summary>
     public class AOTargetContext : PublishTarget
     {
@@ -31,6 +31,7 @@ namespace Zaldaren.Design.Publish
             if (!client.SignIn(user))
                 return false;
             client.Upload(folder, ContentName);
+            Directory.Delete(folder, true);
             return true;
         }
     }

@@ -17,9 +17,10 @@ namespace Zaldaren.Design.Publish
             get { return "lms"; }
         }
 
+        /// <summary>The LMS settings, with the standard chosen on the page.</summary>
         private LmsData Lms
         {
-            get { return new PublishSetting(Project.PublishSettings).Lms; }
+            get { return UI is LmsTarget ? ((LmsTarget)UI).Lms : Project.PublishSetting.GetLms(Project.QuizData); }
         }
 
         protected override PublishType PublishType

@@ -42,11 +42,14 @@ namespace Zaldaren.Design.Publish
         /// <summary>The LMS settings stored, or new ones.</summary>
         public LmsData Lms
         {
-            get
-            {
-                XmlNode node = document.DocumentElement.SelectSingleNode("lms");
-                return node != null ? LmsData.FromXml(null, node.OuterXml) : new LmsData(null);
-            }
+            get { return GetLms(null); }
+        }
+
+        /// <summary>The LMS settings stored, or new ones, with the defaults of the quiz.</summary>
+        public LmsData GetLms(IQuizData quiz)
+        {
+            XmlNode node = document.DocumentElement.SelectSingleNode("lms");
+            return node != null ? LmsData.FromXml(quiz, node.OuterXml) : new LmsData(quiz);
         }
 
         public string Xml

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using Zaldaren.Chico;
 using Zaldaren.Design.Publish.Player;
-using Zaldaren.Design.Publish.Player;
 using Zaldaren.Design.Shapes.Controls;
 using Zaldaren.Design.Triggers;
 using Zaldaren.Runtime.Serialization;
@@ -517,6 +516,27 @@ namespace Zaldaren.Design.Shapes
             interaction.Id = Guid.ToString("D");
             interaction.Type = InteractionTypeOf(choicecontroltype);
             interaction.IsTracked = type == DecisionType.Quiz;
+            interaction.Points = points;
+            interaction.Attempts = (int)attempts;
+            interaction.CorrectFeedback = Answer.GetPlainText(correctfeedbacktext);
+            interaction.IncorrectFeedback = Answer.GetPlainText(incorrectfeedbacktext);
+            foreach (IChoice choice in Choices)
+            {
+                ccResponse response = new ccResponse();
+                response.Id = choice is Shape ? ((Shape)choice).Guid.ToString("D") : string.Empty;
+                response.Text = choice.PlainText;
+                IAnswer answer = choice as IAnswer;
+                if (answer != null)
+                {
+                    response.Correct = answer.Correct;
+                    response.Points = answer.Points;
+                    response.Feedback = Answer.GetPlainText(answer.FeedbackText);
+                }
+                IMatchingChoice matching = choice as IMatchingChoice;
+                if (matching != null && matching.Match != null)
+                    response.Match = matching.Match.PlainText;
+                interaction.Responses.Add(response);
+            }
             ccSlideTransitionInEvt inEvent = null;
             foreach (ccEvent e in slide.Events)
             {

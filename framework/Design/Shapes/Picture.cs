@@ -76,16 +76,21 @@ namespace Zaldaren.Design.Shapes
             }
         }
 
+        /// <summary>Whether the image is scaled to the shape; a zoomed picture that fills a placeholder takes the placeholder's bounds.</summary>
         public bool Zoom
         {
             get { return zoom; }
             set
             {
-                if (zoom == value)
-                    return;
-                AddHistory();
-                zoom = value;
-                MakeDirty();
+                if (zoom != value)
+                {
+                    AddHistory();
+                    zoom = value;
+                    MakeDirty();
+                }
+                Placeholder place = Placeholder;
+                if (zoom && place != null)
+                    SetBounds(place.Location);
             }
         }
 

@@ -1,8 +1,7 @@
 using System;
-using System.IO;
-using System.Media;
 using System.Runtime.Serialization;
 using System.Threading;
+using Zaldaren.Devices;
 
 namespace Zaldaren.Design.Shapes
 {
@@ -14,6 +13,8 @@ namespace Zaldaren.Design.Shapes
     {
         [NonSerialized]
         private Thread player;
+        [NonSerialized]
+        private ManualResetEvent stopPlaying;
 
         /// <summary>Raised when playing ends, on its own or by Stop.</summary>
         public event EventHandler Stopped;
@@ -42,39 +43,36 @@ namespace Zaldaren.Design.Shapes
             get { return player != null; }
         }
 
-        /// <summary>Plays the sound's asset in the background.</summary>
+        /// <summary>Plays the sound's asset on the sound device in the background.</summary>
         public void Play()
         {
             Asset asset = Asset;
             if (IsPlaying || asset == null || asset.GetBuffer() == null)
                 return;
             byte[] buffer = asset.GetBuffer();
-            player = new Thread(delegate ()
+            ManualResetEvent stop = new ManualResetEvent(false);
+            SynchronizationContext ui = SynchronizationContext.Current;
+            Thread thread = null;
+            // The end is told on the thread that started playing, where the commands live.
+            thread = new Thread(delegate ()
             {
-                try
-                {
-                    using (SoundPlayer sp = new SoundPlayer(new MemoryStream(buffer)))
-                        sp.PlaySync();
-                }
-                catch (Exception)
-                {
-                    // a sound the device cannot play ends at once
-                }
-                finally
-                {
-                    OnStopped();
-                }
+                SoundDevice.Play(buffer, stop);
+                SendOrPostCallback ended = delegate { if (player == thread) OnStopped(); };
+                if (ui != null)
+                    ui.Post(ended, null);
+                else
+                    ended(null);
             });
-            player.IsBackground = true;
-            player.Start();
+            stopPlaying = stop;
+            player = thread;
+            thread.IsBackground = true;
+            thread.Start();
         }
 
         public void Stop()
         {
-            Thread t = player;
-            if (t == null)
-                return;
-            t.Abort();
+            if (stopPlaying != null)
+                stopPlaying.Set();
             OnStopped();
         }
 
@@ -90,8 +88,7 @@ namespace Zaldaren.Design.Shapes
         /// <summary>Opens the sound editor; deleted tells whether the user deleted the sound there.</summary>
         public void Edit(out bool deleted)
         {
-            // PENDING(job 10): the sound editor dialog.
-            deleted = false;
+            deleted = UI.SoundEditor.Show(this);
         }
 
         protected Sound(SerializationInfo info, StreamingContext context)

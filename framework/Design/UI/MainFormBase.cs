@@ -16,7 +16,7 @@ namespace Zaldaren.Design.UI
     /// making or opening the project, and the ribbon with its application menu, made from XML:
     /// &lt;ribbon&gt;&lt;appmenu&gt;&lt;menuitem groupname="..."&gt;Command&lt;/menuitem&gt;...&lt;/appmenu&gt;
     /// &lt;tabs&gt;&lt;Home command="TabCommand"&gt;chunks (see RibbonTab.AddChunks)&lt;/Home&gt;...&lt;/tabs&gt;&lt;/ribbon&gt;.
-    /// The window's place and the ribbon's state are kept between runs.
+    /// The window's place, the ribbon's state and the workspace settings are kept between runs.
     /// </summary>
     public class MainFormBase : BaseForm
     {
@@ -24,6 +24,7 @@ namespace Zaldaren.Design.UI
 
         private Views view = Views.Start;
         private SlideView slideView;
+        private PreviewView previewView;
         private int suspendCount;
         private readonly StatusStrip statusStrip;
         private readonly ToolStripStatusLabel statusLabel;
@@ -64,7 +65,14 @@ namespace Zaldaren.Design.UI
         public static MainFormBase Current
         {
             get { return current; }
-            set { current = value; }
+            set
+            {
+                if (current == value)
+                    return;
+                current = value;
+                // The commands that follow the view now follow this form's.
+                Command.Notify(ProjectEvent.ViewChanged);
+            }
         }
 
         /// <summary>The view shown; setting it updates the commands that follow the view.</summary>
@@ -78,6 +86,8 @@ namespace Zaldaren.Design.UI
                 view = value;
                 if (slideView != null)
                     slideView.Visible = view == Views.Slide || view == Views.Master;
+                if (previewView != null)
+                    previewView.Visible = view == Views.Preview;
                 Command.Notify(ProjectEvent.ViewChanged);
             }
         }
@@ -95,6 +105,23 @@ namespace Zaldaren.Design.UI
                     slideView.BringToFront();
                 }
                 return slideView;
+            }
+        }
+
+        /// <summary>The view that plays the preview, made on first use; shown in the Preview view.</summary>
+        public PreviewView PreviewView
+        {
+            get
+            {
+                if (previewView == null)
+                {
+                    previewView = new PreviewView();
+                    previewView.Dock = DockStyle.Fill;
+                    previewView.Visible = view == Views.Preview;
+                    Controls.Add(previewView);
+                    previewView.BringToFront();
+                }
+                return previewView;
             }
         }
 
@@ -159,13 +186,14 @@ namespace Zaldaren.Design.UI
             throw new NotSupportedException("The program must say which project file it makes.");
         }
 
-        /// <summary>Makes a new empty project of the given slide size and makes it current.</summary>
+        /// <summary>Makes a new project of the given slide size, with no unsaved changes yet, and makes it current.</summary>
         public virtual bool NewProject(Size size)
         {
             ProjectFile file = CreateProjectFile();
             if (!file.Create())
                 return false;
             file.Project.Size = size;
+            file.IsDirty = false;
             return SetProject(file);
         }
 
@@ -182,9 +210,28 @@ namespace Zaldaren.Design.UI
         public virtual bool OpenProject(string path)
         {
             ProjectFile file = CreateProjectFile();
-            if (!file.LoadFromFile(path))
+            if (!file.LoadFromFile(path, true))
+            {
+                ShowOpenError(path);
                 return false;
+            }
             return SetProject(file);
+        }
+
+        /// <summary>Tells the user that the file at the path could not be opened.</summary>
+        protected virtual void ShowOpenError(string path)
+        {
+            MessageBox.Show(this, string.Format("The file {0} could not be opened.", path), Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+
+        /// <summary>Closes the current project; the window then shows none.</summary>
+        public virtual void CloseProject()
+        {
+            if (ProjectFile.Current != null)
+                ProjectFile.Current.Close();
+            View = Views.Start;
+            UpdateCaption();
+            Command.UpdateAll();
         }
 
         private bool SetProject(ProjectFile file)
@@ -192,6 +239,8 @@ namespace Zaldaren.Design.UI
             if (ProjectFile.Current != null && ProjectFile.Current != file)
                 ProjectFile.Current.Dispose();
             ProjectFile.Current = file;
+            if (file.Project.Scenes.Count > 0)
+                Project.CurrentScene = file.Project.Scenes[0];
             UpdateCaption();
             Command.Notify(ProjectEvent.Projects | ProjectEvent.ProjectOpened | ProjectEvent.ProjectLoaded);
             return true;
@@ -267,23 +316,15 @@ namespace Zaldaren.Design.UI
         /// <summary>Adds a menu item for each "menuitem" element; a new groupname starts a new group.</summary>
         protected virtual void PopulateApplicationMenu(XmlNode node)
         {
-            string group = null;
             foreach (XmlNode item in node.SelectNodes("menuitem"))
             {
                 CommandBase command = Command.GetCommand(item.InnerText.Trim());
                 if (command == null)
                     continue;
                 XmlAttribute groupName = item.Attributes["groupname"];
-                string name = groupName == null ? string.Empty : groupName.Value;
-                if (group != null && name != group)
-                {
-                    Label separator = new Label();
-                    separator.BorderStyle = BorderStyle.Fixed3D;
-                    separator.Height = 2;
-                    ApplicationMenu.Items.Add(separator);
-                }
-                group = name;
-                ApplicationMenu.Items.Add(new RibbonMenuItem(command));
+                RibbonMenuItem menuItem = new RibbonMenuItem(command);
+                menuItem.GroupName = groupName == null ? string.Empty : groupName.Value;
+                ApplicationMenu.Items.Add(menuItem);
             }
             ApplicationMenu.SpecialItems.Add(exitbuttongroup);
         }
@@ -331,7 +372,8 @@ namespace Zaldaren.Design.UI
 
         protected override void OnLoad(EventArgs e)
         {
-            XmlDocument ribbonXml = GetRibbonXml();
+            // A dialog shown again (the question editor) loads again; its ribbon is made once.
+            XmlDocument ribbonXml = ribbon.Tabs.Count == 0 ? GetRibbonXml() : null;
             if (ribbonXml != null)
             {
                 XmlNode menu = ribbonXml.DocumentElement.SelectSingleNode("appmenu");
@@ -342,6 +384,7 @@ namespace Zaldaren.Design.UI
                     PopulateRibbonTabs(tabs);
             }
             ribbon.Visible = ribbon.Tabs.Count > 0;
+            Command.UpdateAll();
             XmlDocument state = null;
             if (File.Exists(StateFile))
             {
@@ -364,6 +407,7 @@ namespace Zaldaren.Design.UI
             try
             {
                 SaveState();
+                Workspace.Settings.Save();
             }
             catch (IOException)
             {
@@ -372,6 +416,20 @@ namespace Zaldaren.Design.UI
             {
             }
             base.OnClosed(e);
+        }
+
+        /// <summary>Runs the command of a shortcut key, except the editing keys of a text box and the Delete key of a grid that has the focus.</summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (base.ProcessCmdKey(ref msg, keyData))
+                return true;
+            Control focused = ActiveControl;
+            while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                focused = ((ContainerControl)focused).ActiveControl;
+            Keys[] editing = { Keys.Delete, Keys.Control | Keys.Z, Keys.Control | Keys.Y, Keys.Control | Keys.X, Keys.Control | Keys.C, Keys.Control | Keys.V, Keys.Control | Keys.A };
+            if ((focused is TextBoxBase && Array.IndexOf(editing, keyData) >= 0) || (focused is GridList && keyData == Keys.Delete))
+                return false;
+            return Command.ExecuteShortcut(keyData);
         }
 
         /// <summary>Redraws the window and its controls in the current colors.</summary>

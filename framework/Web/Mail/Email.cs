@@ -1,4 +1,6 @@
 using System;
+using System.IO;
+using System.IO.Compression;
 using System.Text;
 
 namespace Zaldaren.Web.Mail
@@ -9,7 +11,8 @@ namespace Zaldaren.Web.Mail
     public static class Email
     {
         /// <summary>
-        /// Opens a new message with the subject and body; the files to attach are named in the body.
+        /// Opens a new message with the subject and body; the files to attach are named in the body,
+        /// or with zip packed into zipFileName, which is named instead.
         /// </summary>
         public static void Send(string subject, string body, string[] files, bool zip, string zipFileName)
         {
@@ -17,7 +20,14 @@ namespace Zaldaren.Web.Mail
             if (files != null && files.Length > 0)
             {
                 text.Append("\r\n\r\nAttach:");
-                // PENDING(job 11): zipping the attachments into zipFileName when zip is set.
+                if (zip && !string.IsNullOrEmpty(zipFileName))
+                {
+                    File.Delete(zipFileName);
+                    using (ZipArchive archive = ZipFile.Open(zipFileName, ZipArchiveMode.Create))
+                        foreach (string file in files)
+                            archive.CreateEntryFromFile(file, Path.GetFileName(file));
+                    files = new string[] { zipFileName };
+                }
                 foreach (string file in files)
                     text.Append("\r\n").Append(file);
             }

@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Zaldaren.Windows.Forms
@@ -10,6 +13,23 @@ namespace Zaldaren.Windows.Forms
         public ComboBoxEx()
         {
             FlatStyle = FlatStyle.Flat;
+        }
+
+        /// <summary>Owner-drawn, each item shows its text; an enum value its Description, when it has one.</summary>
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+                TextRenderer.DrawText(e.Graphics, ItemText(Items[e.Index]), Font, e.Bounds, e.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
+
+        private string ItemText(object item)
+        {
+            FieldInfo field = item is Enum ? item.GetType().GetField(item.ToString()) : null;
+            DescriptionAttribute description = field != null ? (DescriptionAttribute)Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute)) : null;
+            return description != null ? description.Description : GetItemText(item);
         }
     }
 }

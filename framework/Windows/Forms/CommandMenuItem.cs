@@ -34,6 +34,7 @@ namespace Zaldaren.Windows.Forms
             if (command != null)
             {
                 command.Update();
+                Text = command.Text;
                 Enabled = command.Enabled;
                 Visible = command.Visible;
                 Checked = command.Checked;

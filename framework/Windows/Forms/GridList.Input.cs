@@ -419,7 +419,7 @@ namespace Zaldaren.Windows.Forms
                     CommitEdit();
                     Rectangle r = RowBounds(row);
                     Rectangle glyph = GlyphBounds(r);
-                    TextBox box = NewTextBox(selectedgroup.Title, 0);
+                    TextBoxBase box = NewTextBox(selectedgroup.Title, 0);
                     ShowEditor(box, new Rectangle(glyph.Right + 4, r.Top + 2, r.Width / 2, r.Height - 4));
                     box.SelectAll();
                     editrow = row;
@@ -452,7 +452,7 @@ namespace Zaldaren.Windows.Forms
             }
             else
             {
-                TextBox box = NewTextBox(DisplayText(value), col.MaxTextLength);
+                TextBoxBase box = NewTextBox(DisplayText(value), col.MaxTextLength);
                 ShowEditor(box, new Rectangle(cell.Left + 1, cell.Top + 1, cell.Width - 2, cell.Height - 2));
                 if (begin >= 0)
                     box.Select(Math.Min(begin, box.TextLength), Math.Max(0, length));
@@ -464,9 +464,12 @@ namespace Zaldaren.Windows.Forms
             editingheader = false;
         }
 
-        private TextBox NewTextBox(string text, int maxLength)
+        /// <summary>The cell editor: one that marks mistakes as they are typed while the grid has a SpellChecker.</summary>
+        private TextBoxBase NewTextBox(string text, int maxLength)
         {
-            TextBox box = new TextBox();
+            TextBoxBase box = new TextBox();
+            if (spellchecker != null)
+                box = new Spelling.TextBoxEx() { Multiline = false, SpellChecker = spellchecker };
             box.BorderStyle = BorderStyle.FixedSingle;
             box.Font = appearance.ItemFont;
             box.Text = text;

@@ -340,7 +340,7 @@ namespace Zaldaren.Windows.Forms
                 return lockedlastgroupchecktext;
             if (displaycountmode == GridListDisplayCount.Column)
                 return n == 1 ? "1 item" : n + " items";
-            if (displaycountmode == GridListDisplayCount.Set || showgroupincludeoption)
+            if (displaycountmode == GridListDisplayCount.Set || showgroupincludeoption || showgroupincludecombo)
             {
                 int include = grp.IncludeCount;
                 return grp.Randomize && include >= 0 && include < n ? string.Format("Draw {0} of {1}", include, n) : string.Format("All {0}", n);
@@ -502,6 +502,8 @@ namespace Zaldaren.Windows.Forms
                     }
                     Font f = islink ? underline : font;
                     Size size = TextRenderer.MeasureText(g, part, f, cell.Size, flags);
+                    // Measured against a mark so that trailing spaces count too.
+                    size.Width = TextRenderer.MeasureText(g, part + "|", f, cell.Size, flags).Width - TextRenderer.MeasureText(g, "|", f, cell.Size, flags).Width;
                     Rectangle area = new Rectangle(x, cell.Top, Math.Min(size.Width, cell.Right - x), cell.Height);
                     TextRenderer.DrawText(g, part, f, area, islink ? Color.Blue : ForeColor, flags);
                     if (islink)

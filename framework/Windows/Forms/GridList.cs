@@ -129,7 +129,7 @@ namespace Zaldaren.Windows.Forms
         private bool checkcheckboxonclick;
         private bool overrideundoredo;
         private bool inmouseup;
-        private SpellChecker spellchecker;
+        private SpellChecker spellchecker = ZaldarenApplication.SpellChecker;
         private bool suspendupdates;
         private int updatecount;
         private bool updating;
@@ -249,10 +249,12 @@ namespace Zaldaren.Windows.Forms
             set { showscrollbar = value; UpdateScrollbar(); }
         }
 
-        /// <summary>Whether a group header offers how many of its rows are drawn, as a combo.</summary>
+        /// <summary>
+        /// Whether a group header offers how many of its rows are drawn; the count shows as text
+        /// (the ribbon's combo sets it).
+        /// </summary>
         public bool ShowGroupIncludeCombo
         {
-            // PENDING(job 12): the combo in the header; the count shows as text meanwhile.
             get { return showgroupincludecombo; }
             set { showgroupincludecombo = value; Invalidate(); }
         }
@@ -329,7 +331,6 @@ namespace Zaldaren.Windows.Forms
         /// <summary>The engine that checks the text typed into cells.</summary>
         public SpellChecker SpellChecker
         {
-            // PENDING(job 20): marking mistakes in the cell editor.
             get { return spellchecker; }
             set { spellchecker = value; }
         }
@@ -530,11 +531,11 @@ namespace Zaldaren.Windows.Forms
             return item == null ? null : (GridListItem)wrappers[item];
         }
 
-        /// <summary>The group that holds the item, or null.</summary>
+        /// <summary>The group that holds the item now (also when moved since the grid read the model), or null.</summary>
         private IGridListGroup GroupOf(IGridListItem item)
         {
             GridListItem wrapper = Wrapper(item);
-            if (wrapper != null)
+            if (wrapper != null && Array.IndexOf(wrapper.Group.GridListItems ?? new IGridListItem[0], item) >= 0)
                 return wrapper.Group;
             foreach (IGridListGroup g in Groups)
             {
@@ -747,6 +748,15 @@ namespace Zaldaren.Windows.Forms
                 SelectedItems = items;
         }
 
+        /// <summary>
+        /// The group's items without asking them for their values (they may be half made while
+        /// commands update): a group with a selected item shows no placeholder row.
+        /// </summary>
+        private static IGridListItem[] ItemsOf(IGridListGroup g)
+        {
+            return g.GridListItems ?? new IGridListItem[0];
+        }
+
         /// <summary>The selected items in the model's order, when all are in one group.</summary>
         private ArrayList SelectedInOrder(out IGridListGroup g, out int first, out int last)
         {
@@ -757,7 +767,7 @@ namespace Zaldaren.Windows.Forms
             g = GroupOf((IGridListItem)selected[0]);
             if (g == null)
                 return null;
-            ArrayList order = ModelOrder(g);
+            ArrayList order = new ArrayList(ItemsOf(g));
             ArrayList result = new ArrayList();
             foreach (IGridListItem item in order)
             {
@@ -794,7 +804,7 @@ namespace Zaldaren.Windows.Forms
             ArrayList items = SelectedInOrder(out g, out first, out last);
             if (items == null)
                 return false;
-            int count = ModelOrder(g).Count;
+            int count = ItemsOf(g).Length;
             if (up ? first > 0 : last < count - 1)
                 return true;
             return NeighbourGroup(g, up) != null;
@@ -811,7 +821,7 @@ namespace Zaldaren.Windows.Forms
             ArrayList items = SelectedInOrder(out g, out first, out last);
             if (items == null)
                 return;
-            int count = ModelOrder(g).Count;
+            int count = ItemsOf(g).Length;
             if (up ? first > 0 : last < count - 1)
             {
                 MoveItemsTo(items, g, up ? first - 1 : first + 1);

@@ -48,7 +48,7 @@ namespace Zaldaren.Windows.Forms
             tabs.SelectedIndexChanged += new EventHandler(tabs_SelectedIndexChanged);
             Panel buttons = new Panel();
             buttons.Dock = DockStyle.Bottom;
-            buttons.Height = 44;
+            buttons.Size = new Size(ClientSize.Width, 44);
             buttonPublish.Text = "&Publish";
             buttonPublish.Size = new Size(90, 26);
             buttonPublish.Anchor = AnchorStyles.Top | AnchorStyles.Right;

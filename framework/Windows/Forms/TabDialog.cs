@@ -42,7 +42,6 @@ namespace Zaldaren.Windows.Forms
 
             pagePanel.Dock = DockStyle.Fill;
             pagePanel.AutoScroll = true;
-            pagePanel.Padding = new Padding(8);
 
             okButton.Text = "OK";
             okButton.Size = new Size(75, 24);
@@ -72,6 +71,16 @@ namespace Zaldaren.Windows.Forms
             MinimizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
+            // Every page is in the dialog from the start, hidden until chosen.
+            foreach (Tab tab in tabs.Tabs)
+            {
+                if (tab.UserControl != null)
+                {
+                    tab.UserControl.Visible = false;
+                    tab.UserControl.Location = Point.Empty;
+                    pagePanel.Controls.Add(tab.UserControl);
+                }
+            }
             ResumeLayout(false);
         }
 
@@ -106,10 +115,10 @@ namespace Zaldaren.Windows.Forms
                 dialog.info.Content = content;
                 dialog.helpLink.Text = helpLinkText;
                 dialog.helpLink.Visible = !string.IsNullOrEmpty(helpLinkText);
-                dialog.ClientSize = size.IsEmpty ? dialog.LargestPageSize() : size;
-                dialog.PlaceButtons();
+                // The page is chosen first, so it sees the dialog take its size.
                 if (tabs.Tabs.Count > 0)
                     dialog.list.SelectedIndex = Math.Max(0, Math.Min(tabs.ActiveTabIndex, tabs.Tabs.Count - 1));
+                dialog.ClientSize = size.IsEmpty ? dialog.LargestPageSize() : size;
                 bool ok = dialog.ShowDialog(Form.ActiveForm) == DialogResult.OK;
                 tabs.ActiveTabIndex = dialog.list.SelectedIndex;
                 tabs.SaveState();
@@ -131,7 +140,7 @@ namespace Zaldaren.Windows.Forms
                 if (tab.UserControl != null)
                     page = new Size(Math.Max(page.Width, tab.UserControl.Width), Math.Max(page.Height, tab.UserControl.Height));
             }
-            return new Size(list.Width + page.Width + 16, info.Height + page.Height + 16 + Padding.Bottom);
+            return new Size(list.Width + page.Width, info.Height + page.Height + Padding.Bottom);
         }
 
         private void PlaceButtons()
@@ -142,15 +151,18 @@ namespace Zaldaren.Windows.Forms
             helpLink.Location = new Point(12, y + 4);
         }
 
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            if (okButton != null)
+                PlaceButtons();
+            base.OnSizeChanged(e);
+        }
+
         private void ShowPage(Tab tab)
         {
-            pagePanel.Controls.Clear();
             SampleTab sample = tab.UserControl as SampleTab;
-            if (tab.UserControl != null)
-            {
-                tab.UserControl.Location = new Point(pagePanel.Padding.Left, pagePanel.Padding.Top);
-                pagePanel.Controls.Add(tab.UserControl);
-            }
+            foreach (Control page in pagePanel.Controls)
+                page.Visible = page == tab.UserControl;
             okButton.Enabled = sample == null || sample.IsValid;
         }
 

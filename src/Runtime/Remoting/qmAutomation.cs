@@ -509,8 +509,8 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
                 Domain.AssemblyResolve();
 
                 Log.WriteLineCond("Creating QMSettings");
-                // Temporary settings used while resources load; replaced by Quizmaker.Settings
-                // after Domain.Load succeeds.
+                // Temporary settings used while resources load; replaced by the settings the last
+                // run kept after Domain.Load succeeds.
                 Workspace.Settings = new QMSettings();
 
                 Log.WriteLineCond("Adding String Resources");
@@ -527,7 +527,7 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
                     return false;
 
                 Log.WriteLineCond("Setting Settings");
-                Workspace.Settings = Quizmaker.Settings;
+                Workspace.Settings = WorkspaceSettings.Load(typeof(QMSettings));
                 
                 Automation.Product = Product.Quizmaker;
 

@@ -25,6 +25,15 @@ namespace Zaldaren.Design.Commands.Ribbon
         }
     }
 
+    /// <summary>The Media chunk (pictures and movies on the slide).</summary>
+    public class RibbonChunkMediaCommand : RibbonChunkCommand
+    {
+        public RibbonChunkMediaCommand()
+        {
+            Text = "Media";
+        }
+    }
+
     /// <summary>The chunk of the slide master's layouts.</summary>
     public class RibbonChunkMasterLayoutCommand : RibbonChunkCommand
     {

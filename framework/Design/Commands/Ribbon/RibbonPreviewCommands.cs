@@ -12,12 +12,6 @@ namespace Zaldaren.Design.Commands.Ribbon
         {
             Text = "Preview";
         }
-
-        /// <summary>The slide the preview starts at; Guid.Empty for the first slide.</summary>
-        protected virtual Guid StartingID
-        {
-            get { return Guid.Empty; }
-        }
     }
 
     /// <summary>

@@ -1,3 +1,5 @@
+using System.ComponentModel;
+
 namespace Zaldaren.Design.Publish.Player
 {
     /// <summary>
@@ -5,9 +7,13 @@ namespace Zaldaren.Design.Publish.Player
     /// </summary>
     public enum TimeFormat
     {
+        [Description("Time remaining (mm:ss)")]
         RemainingMinutesSeconds,
+        [Description("Time remaining (hh:mm:ss)")]
         RemainingHoursMinutesSeconds,
+        [Description("Time elapsed (mm:ss)")]
         ElapsedMinutesSeconds,
+        [Description("Time elapsed (hh:mm:ss)")]
         ElapsedHoursMinutesSeconds
     }
 }

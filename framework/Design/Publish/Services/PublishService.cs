@@ -23,12 +23,20 @@ namespace Zaldaren.Design.Publish.Services
         /// <summary>File listing the characters the player font must embed.</summary>
         public const string EmbedFile = "embed.xml";
 
+        private static readonly System.Collections.ArrayList playerMovies = new System.Collections.ArrayList();
         private readonly Project project;
 
         public PublishService(Project project, string contentFolder, PublishType publishType, PublishParts parts)
             : base(project.PlayerTemplate, contentFolder, publishType, parts)
         {
             this.project = project;
+        }
+
+        /// <summary>Adds a player movie of the program, written with every publish of the player.</summary>
+        public static void AddPlayerMovie(string name)
+        {
+            if (!playerMovies.Contains(name))
+                playerMovies.Add(name);
         }
 
         public Project Project
@@ -48,7 +56,12 @@ namespace Zaldaren.Design.Publish.Services
             if ((Parts & PublishParts.Content) != 0)
                 ContentXml.Save(content, Path.Combine(ContentFolder, ContentFile));
             if ((Parts & PublishParts.Player) != 0)
+            {
                 WritePlayerPage(title, content.Display.Frame.Movie);
+                // The player movies are not rebuilt here: each is written as a blank placeholder.
+                foreach (string movie in playerMovies)
+                    File.WriteAllBytes(Path.Combine(ContentFolder, movie), new byte[0]);
+            }
             WriteTextsToEmbed();
             return content;
         }

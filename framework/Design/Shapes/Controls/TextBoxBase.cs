@@ -173,6 +173,15 @@ namespace Zaldaren.Design.Shapes.Controls
             }
         }
 
+        /// <summary>The player's data of the box also holds its text.</summary>
+        protected override Zaldaren.Chico.ccObjData CreateObjectDataInstance(Zaldaren.Chico.ccStageObject stageobj, Zaldaren.Design.Publish.Player.IPublishService service, string fileName)
+        {
+            Zaldaren.Chico.ccObjData od = base.CreateObjectDataInstance(stageobj, service, fileName);
+            od.TextData.Text = PlainText;
+            service.AddTextToEmbed(od.TextData.Text);
+            return od;
+        }
+
         #region Serialization
 
         protected TextBoxBase(SerializationInfo info, StreamingContext context)

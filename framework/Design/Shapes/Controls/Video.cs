@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Runtime.Serialization;
+using Zaldaren.Runtime.Serialization;
 
 namespace Zaldaren.Design.Shapes.Controls
 {
@@ -12,6 +13,9 @@ namespace Zaldaren.Design.Shapes.Controls
     {
         [NonSerialized]
         private Image thumbnail;
+        private bool autoStart = true;
+        private bool loop;
+        private bool showControls = true;
 
         public Video(Slide slide)
             : base(slide)
@@ -25,6 +29,36 @@ namespace Zaldaren.Design.Shapes.Controls
         {
             if (Assets != null)
                 Asset = Assets.CreateAsset(path);
+        }
+
+        /// <summary>Whether the movie starts with the slide; otherwise on a click.</summary>
+        public bool AutoStart
+        {
+            get { return autoStart; }
+            set { SetOption(ref autoStart, value); }
+        }
+
+        /// <summary>Whether the movie starts again when it ends.</summary>
+        public bool Loop
+        {
+            get { return loop; }
+            set { SetOption(ref loop, value); }
+        }
+
+        /// <summary>Whether the player shows play, pause and seek controls under the movie.</summary>
+        public bool ShowControls
+        {
+            get { return showControls; }
+            set { SetOption(ref showControls, value); }
+        }
+
+        private void SetOption(ref bool option, bool value)
+        {
+            if (option == value)
+                return;
+            AddHistory();
+            option = value;
+            MakeDirty();
         }
 
         /// <summary>The still the movie shows in the editor: a grey frame of the movie's size.</summary>
@@ -54,6 +88,20 @@ namespace Zaldaren.Design.Shapes.Controls
         protected Video(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("autostart", autoStart);
+            info.AddValue("loop", loop);
+            info.AddValue("showcontrols", showControls);
+        }
+
+        protected override bool SetObjectData(SerializationEntry entry, IFormatterConverter c, StreamingContext context)
+        {
+            return base.SetObjectData(entry, c, context) || Serialization.GetBoolean(entry, c, "autostart", ref autoStart)
+                || Serialization.GetBoolean(entry, c, "loop", ref loop) || Serialization.GetBoolean(entry, c, "showcontrols", ref showControls);
         }
     }
 }

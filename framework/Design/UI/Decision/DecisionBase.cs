@@ -165,10 +165,18 @@ namespace Zaldaren.Design.UI.Decision
             get { return labelExMedia.Bounds; }
         }
 
-        /// <summary>Shows the question's media thumbnail, or hides it when image is null.</summary>
+        /// <summary>Shows the question's media thumbnail (the image scaled into its box), or hides it when image is null.</summary>
         public void SetMedia(Image image)
         {
+            Image old = labelExMedia.Image;
+            if (image != null)
+            {
+                float scale = Math.Min(1f, Math.Min((float)labelExMedia.Width / image.Width, (float)labelExMedia.Height / image.Height));
+                image = new Bitmap(image, Math.Max(1, (int)(image.Width * scale)), Math.Max(1, (int)(image.Height * scale)));
+            }
             labelExMedia.Image = image;
+            if (old != null)
+                old.Dispose();
             labelExMedia.Visible = image != null;
             if (image != null)
                 labelExMedia.Location = new Point(panelQuestionLabel.Width - labelExMedia.Width, 0);
@@ -322,8 +330,17 @@ namespace Zaldaren.Design.UI.Decision
         {
             base.OnLoad(e);
             SizeTextBox();
+            // After the window has shown and set its first focus, which would end a cell edit.
             if (spellingContext != null)
-                FocusSpellingContext();
+                BeginInvoke(new MethodInvoker(FocusSpellingContext));
+        }
+
+        /// <summary>Selects a misspelt text of the open editor (the spelling check's link).</summary>
+        public void ShowSpellingMistake(object context, IBlock block)
+        {
+            spellingContext = context;
+            spellingBlock = block;
+            FocusSpellingContext();
         }
 
         /// <summary>Selects the misspelt text given by SpellingContext and SpellingBlock.</summary>

@@ -19,8 +19,8 @@ namespace Zaldaren.Design.UI.Decision
     public class DecisionFormBase : MainFormBase
     {
         private const string CloseChunkXml = "<chunks><Close command='DecisionFormCloseChunk'><button>AcceptChangesAndCloseItem</button><button>CancelChangesAndCloseItem</button></Close></chunks>";
-        private const string PreviewChunkXml = "<chunks><Preview command='DecisionFormPreviewChunk'><button>RibbonPreview</button></Preview></chunks>";
-        private const string RibbonXml = "<ribbon><appmenu/><tabs><Home command='RibbonTabHome'/><Insert command='RibbonTabInsert'/><Design command='RibbonTabDesign'/></tabs></ribbon>";
+        private const string PreviewChunkXml = "<chunks><Preview command='DecisionFormPreviewChunk'><button>RibbonPreview</button></Preview><Proofing command='DecisionFormProofingChunk'><button>RibbonEditFormSpelling</button></Proofing></chunks>";
+        private const string RibbonXml = "<ribbon><appmenu/><tabs><Home command='RibbonTabHome'/><Insert command='RibbonTabInsert'><Media command='RibbonChunkMedia'><button>RibbonPicture</button><button>RibbonMovie</button></Media></Insert><Design command='RibbonTabDesign'/></tabs></ribbon>";
         private const string PropertiesTabXml = "<Properties command='RibbonTabProperties'>"
             + "<EditFormPropertiesDisplayGraded command='RibbonChunkEditFormPropertiesDisplayGraded'><layout direction='Vertical'><custom>RibbonFeedbackType</custom><custom>RibbonScoreType</custom><custom>RibbonShuffleType</custom></layout></EditFormPropertiesDisplayGraded>"
             + "<EditFormPropertiesDisplaySurvey command='RibbonChunkEditFormPropertiesDisplaySurvey'><layout direction='Vertical'><custom>RibbonFeedbackTypeSurvey</custom><custom>RibbonShuffleTypeSurvey</custom><custom>RibbonUserMaySkipCombo</custom></layout></EditFormPropertiesDisplaySurvey>"
@@ -84,8 +84,21 @@ namespace Zaldaren.Design.UI.Decision
                 editControl.Dock = DockStyle.Fill;
                 editControl.MediaClick += EditControlMediaClick;
                 formPanel.Controls.Add(editControl);
+                // The thumbnail follows the question's media as its command is updated.
+                if (MediaCommand != null)
+                {
+                    MediaCommand.Changed -= MediaCommandChanged;
+                    MediaCommand.Changed += MediaCommandChanged;
+                }
                 UpdateDecision();
             }
+        }
+
+        private void MediaCommandChanged(object sender, EventArgs e)
+        {
+            CommandBase media = (CommandBase)sender;
+            if (editControl != null)
+                editControl.SetMedia(media.Visible ? media.Image : null);
         }
 
         /// <summary>The command that shows the question's media thumbnail in the editor and runs when it is clicked.</summary>
@@ -188,18 +201,13 @@ namespace Zaldaren.Design.UI.Decision
             return false;
         }
 
+        /// <summary>The decision words its own failure (a results slide asks for its e-mail address).</summary>
         private static string GetValidationMessage(IDecision decision, DecisionValidationResult result)
         {
-            switch (result)
-            {
-                case DecisionValidationResult.NoChoices:
-                    return "Please enter at least one choice.";
-                case DecisionValidationResult.NoCorrectChoice:
-                    return "Please mark the correct choice.";
-                case DecisionValidationResult.InvalidEmailAddress:
-                    return "Please specify an email address.";
-            }
-            return result.ToString();
+            Shapes.DecisionBase d = decision as Shapes.DecisionBase;
+            if (result == DecisionValidationResult.NoChoices || d == null)
+                return "Please enter at least one choice.";
+            return d.ValidationNoCorrectChoice;
         }
 
         /// <summary>Keeps the changes and closes the editor; with validate, only when the question is complete.</summary>
@@ -261,7 +269,7 @@ namespace Zaldaren.Design.UI.Decision
             populatedTabs.Clear();
         }
 
-        /// <summary>Puts the Close chunk first on the tab; the Preview chunk is put last once the tab is complete.</summary>
+        /// <summary>Puts the Close chunk first on the tab; the Preview and Proofing chunks are put last once the tab is complete.</summary>
         protected override void AddChunksAfterCloseChunk(RibbonTab tab, XmlNode node)
         {
             int count = tab.Chunks.Count;

@@ -19,4 +19,13 @@ namespace Zaldaren.Design.UI.Decision
             Text = "Preview";
         }
     }
+
+    /// <summary>The question editor's Proofing chunk (the spelling check of the question), after Preview.</summary>
+    public class DecisionFormProofingChunkCommand : RibbonChunkCommand
+    {
+        public DecisionFormProofingChunkCommand()
+        {
+            Text = "Proofing";
+        }
+    }
 }

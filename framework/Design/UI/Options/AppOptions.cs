@@ -21,7 +21,7 @@ namespace Zaldaren.Design.UI.Options
         {
             this.project = project;
             Text = "Options";
-            ClientSize = new Size(640, 520);
+            ClientSize = new Size(640, 560);
             list = new ListBox();
             list.Dock = DockStyle.Left;
             list.Width = 160;
@@ -32,6 +32,8 @@ namespace Zaldaren.Design.UI.Options
             pagePanel.AutoScroll = true;
             Controls.Add(pagePanel);
             Controls.Add(list);
+            // The list docks under the information band, beside the page.
+            list.BringToFront();
             pagePanel.BringToFront();
             LoadOptions();
             if (list.Items.Count > 0)
@@ -61,6 +63,8 @@ namespace Zaldaren.Design.UI.Options
             OptionTab tab = list.SelectedItem as OptionTab;
             if (tab == null)
                 return;
+            Title = tab.Title;
+            Content = tab.Description;
             pagePanel.Controls.Clear();
             pagePanel.Controls.Add(tab.Page);
         }

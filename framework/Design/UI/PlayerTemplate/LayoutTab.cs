@@ -14,6 +14,7 @@ namespace Zaldaren.Design.UI.PlayerTemplate
         private readonly TextBox textBoxName = new TextBox();
         private readonly Label labelFont = new Label();
         private readonly ComboBox comboBoxFont = new ComboBox();
+        private readonly Panel row = new Panel();
 
         public LayoutTab()
         {
@@ -35,10 +36,17 @@ namespace Zaldaren.Design.UI.PlayerTemplate
                     comboBoxFont.Items.Add(family.Name);
             }
             comboBoxFont.SelectionChangeCommitted += new EventHandler(comboBoxFont_SelectionChangeCommitted);
-            Controls.Add(labelName);
-            Controls.Add(textBoxName);
-            Controls.Add(labelFont);
-            Controls.Add(comboBoxFont);
+            row.Dock = DockStyle.Top;
+            row.Height = 40;
+            row.Controls.AddRange(new Control[] { labelName, textBoxName, labelFont, comboBoxFont });
+            Controls.Add(row);
+        }
+
+        /// <summary>The row stays above the panels a program docks at the top of the page.</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            row.SendToBack();
+            base.OnLoad(e);
         }
 
         protected override void OnTemplateChanged()

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 using Zaldaren.Design.Publish.Player;
 
@@ -24,6 +25,7 @@ namespace Zaldaren.Design.UI.PlayerTemplate
             grid.Columns[0].ReadOnly = true;
             grid.CellEndEdit += new DataGridViewCellEventHandler(grid_CellEndEdit);
             Controls.Add(grid);
+            Size = new Size(456, 400);
         }
 
         protected override void OnTemplateChanged()

@@ -49,6 +49,17 @@ namespace Zaldaren.Windows.Forms.Spelling
                 handler(this, EventArgs.Empty);
         }
 
+        /// <summary>The text as RTF. Setting it raises TextChanged, which Mono's text box does not.</summary>
+        public new string Rtf
+        {
+            get { return base.Rtf; }
+            set
+            {
+                base.Rtf = value;
+                OnTextChanged(EventArgs.Empty);
+            }
+        }
+
         /// <summary>The text as RTF; setting plain text (not starting "{\rtf") sets it as text.</summary>
         public string RtfText
         {

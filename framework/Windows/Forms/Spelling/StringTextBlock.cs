@@ -10,6 +10,8 @@ namespace Zaldaren.Windows.Forms.Spelling
     {
         private string text;
         private string link = string.Empty;
+        private int rangestart;
+        private int rangelength;
 
         public event SpellingLinkClickedEventHandler OnLinkClicked;
 
@@ -43,9 +45,21 @@ namespace Zaldaren.Windows.Forms.Spelling
 
         public void GetRange(ref int start, ref int length)
         {
-            // PENDING(job 20): the spelling check marks the mistake's range.
-            start = 0;
-            length = 0;
+            start = rangestart;
+            length = rangelength;
+        }
+
+        /// <summary>The spelling check marks the mistake whose link is followed.</summary>
+        internal void SetRange(int start, int length)
+        {
+            rangestart = start;
+            rangelength = length;
+        }
+
+        internal void LinkClicked(SpellingLinkClickedEventArgs e)
+        {
+            if (OnLinkClicked != null)
+                OnLinkClicked(this, e);
         }
     }
 }

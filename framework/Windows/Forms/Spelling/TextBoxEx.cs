@@ -1,3 +1,5 @@
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Zaldaren.Windows.Forms.Spelling
@@ -20,9 +22,55 @@ namespace Zaldaren.Windows.Forms.Spelling
         /// <summary>The engine that checks the text as it is typed; null for none.</summary>
         public SpellChecker SpellChecker
         {
-            // PENDING(job 20): marking mistakes as they are typed.
             get { return spellchecker; }
-            set { spellchecker = value; }
+            set
+            {
+                spellchecker = value;
+                Invalidate();
+            }
+        }
+
+        private const int WM_PAINT = 0x000F;
+
+        /// <summary>Repaints the whole box, so the marks of words since corrected go.</summary>
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            if (spellchecker != null)
+                Invalidate();
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == WM_PAINT && spellchecker != null && TextLength > 0)
+                MarkMistakes();
+        }
+
+        /// <summary>Draws a red wavy line under each misspelt word, over the painted text.</summary>
+        private void MarkMistakes()
+        {
+            try
+            {
+                using (Graphics g = CreateGraphics())
+                {
+                    string text = Text;
+                    foreach (int[] r in spellchecker.FindMistakes(text))
+                    {
+                        Point a = GetPositionFromCharIndex(r[0]);
+                        Point b = GetPositionFromCharIndex(r[0] + r[1] - 1);
+                        int right = b.X + TextRenderer.MeasureText(g, text.Substring(r[0] + r[1] - 1, 1), Font, Size.Empty, TextFormatFlags.NoPadding).Width;
+                        int y = a.Y + Font.Height - 1;
+                        for (int x = a.X; x + 2 <= right; x += 2)
+                            g.DrawLine(Pens.Red, x, y + ((x - a.X) / 2 % 2), x + 2, y + 1 - ((x - a.X) / 2 % 2));
+                    }
+                }
+            }
+            catch (IOException)
+            {
+                // Without its dictionary the box marks nothing; the spelling check tells why.
+                spellchecker = null;
+            }
         }
 
         /// <summary>Number of undo steps kept.</summary>

@@ -5,7 +5,7 @@ using Zaldaren.Design.Commands;
 namespace Zaldaren.Design.UI.Ribbon.Popups
 {
     /// <summary>
-    /// A popup that lists the project's scenes, each with a gallery of its slides; choosing a
+    /// A popup that lists the project's scenes, each with its slides one below the other; choosing a
     /// slide previews the project from it.
     /// </summary>
     public class PreviewSelectRibbonPopup : RibbonPopup
@@ -30,9 +30,10 @@ namespace Zaldaren.Design.UI.Ribbon.Popups
             return scene.Slides.ToArray();
         }
 
-        /// <summary>Previews the project from the slide.</summary>
+        /// <summary>Makes the slide current (which enables previewing from it) and previews the project from it.</summary>
         public void Preview(Slide slide)
         {
+            Design.Project.CurrentSlide = slide;
             Command.GetCommand("RibbonPreviewSlide").Execute(slide);
         }
 
@@ -49,7 +50,8 @@ namespace Zaldaren.Design.UI.Ribbon.Popups
             {
                 Items.Add(new RibbonPopupHeading(scene.Name));
                 FlowLayoutPanel gallery = new FlowLayoutPanel();
-                gallery.MaximumSize = new System.Drawing.Size(400, 0);
+                gallery.FlowDirection = FlowDirection.TopDown;
+                gallery.WrapContents = false;
                 gallery.AutoSize = true;
                 foreach (Slide slide in GetSlides(scene))
                     gallery.Controls.Add(CreateGalleryButton(slide));

@@ -1,0 +1,385 @@
+using System;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Zaldaren.Design;
+using Zaldaren.Design.Shapes;
+using Zaldaren.Design.Shapes.Decisions;
+using Zaldaren.Design.UI;
+using Zaldaren.Design.UI.Decision;
+using Zaldaren.Quizmaker.Forms;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Quizmaker.Shared;
+using Zaldaren.Windows.Forms;
+using Command = Zaldaren.Design.Commands.Command;
+using DecisionBase = Zaldaren.Design.UI.Decision.DecisionBase;
+
+namespace Zaldaren.Quizmaker.Tests
+{
+    /// <summary>Inserting and editing questions (jobs 5-9, 11) on the real main form, its commands and the question editor.</summary>
+    public class EditorTests : MainFormTest
+    {
+        private static QuestionGroup Group
+        {
+            get { return (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]; }
+        }
+
+        /// <summary>Runs the command; each modal window it opens goes to the next step, in order.</summary>
+        private static void Run(string command, params Action<Form>[] steps)
+        {
+            int next = 0;
+            Form last = null;
+            Exception error = null;
+            Timer timer = new Timer();
+            timer.Interval = 30;
+            timer.Tick += delegate
+            {
+                Form top = null;
+                foreach (Form f in Application.OpenForms)
+                    if (f.Visible && f != Quizmaker.MainForm)
+                        top = f;
+                if (top == null || top == last || next >= steps.Length)
+                    return;
+                last = top;
+                Action<Form> step = steps[next++];
+                // Out of the tick, so that the timer goes on while the step shows a window.
+                top.BeginInvoke((MethodInvoker)delegate
+                {
+                    try
+                    {
+                        step(top);
+                    }
+                    catch (Exception e)
+                    {
+                        error = e;
+                        top.Close();
+                    }
+                });
+            };
+            timer.Start();
+            try
+            {
+                Command.GetCommand(command).Execute();
+            }
+            finally
+            {
+                timer.Dispose();
+            }
+            if (error != null)
+                throw new InvalidOperationException("A step failed", error);
+            Assert.That(next, Is.EqualTo(steps.Length), "windows handled");
+        }
+
+        private static readonly Action<Form> Ok = delegate(Form f) { ((EditQuestionForm)f).DoOK(true); };
+        private static readonly Action<Form> Cancel = delegate(Form f) { ((EditQuestionForm)f).DoCancel(); };
+
+        private DecisionBase Editor
+        {
+            get { return form.EditQuestionForm.EditControl; }
+        }
+
+        [Test]
+        public void EveryQuestionTypeIsCreatedOnItsThemeLayout()
+        {
+            QuestionGroup group = Group;
+            Type[] types = { typeof(TrueFalseQuestion), typeof(MultipleChoiceQuestion), typeof(FillBlankQuestion),
+                typeof(WordBankQuestion), typeof(MatchingDragDropQuestion), typeof(MatchingDropDownQuestion),
+                typeof(SequenceDragDropQuestion), typeof(SequenceDropDownQuestion), typeof(NumericQuestion),
+                typeof(HotspotQuestion), typeof(LikertQuestion), typeof(ExplanationQuestion), typeof(ResultsQuestion) };
+            foreach (Type t in types)
+            {
+                Question q = (Question)Activator.CreateInstance(t, group);
+                Assert.That(q.Layout, Is.Not.Null, t.Name);
+                Assert.That(((Shape)q.Decision).PlaceholderType, Is.EqualTo(PlaceholderType.Decision), t.Name);
+            }
+            MultipleChoiceQuestion mr = new MultipleChoiceQuestion(group);
+            mr.IsMultipleResponse = true;
+            Assert.That(mr.Layout.Guid, Is.EqualTo(new Guid("c23a4c10-3771-40cd-a77b-33ab9c3964a2")));
+            FillBlankQuestion essay = new FillBlankQuestion(group);
+            essay.IsSurvey = true;
+            essay.IsEssay = true;
+            Assert.That(essay.Layout.Guid, Is.EqualTo(new Guid("2efff4ed-ef4f-479a-a934-802ee05d0df9")));
+            Assert.That(group.Questions.Count, Is.EqualTo(types.Length + 2));
+            // The layouts keep their own placeholders for the next slide.
+            foreach (Layout layout in mr.MasterSlide.Layouts)
+                Assert.That(layout.GetPlaceholder(PlaceholderType.Decision), Is.Not.Null, layout.Title);
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>The question text box: at the top of the editor, after its other boxes.</summary>
+        private RichTextBox QuestionBox
+        {
+            get
+            {
+                RichTextBox box = null;
+                foreach (Control c in Editor.Controls)
+                    box = Find<RichTextBox>(c) ?? box;
+                return box;
+            }
+        }
+
+        /// <summary>Types the question text and, as the choices grid does with its empty row, a choice per cell value.</summary>
+        private void Type(string question, string dataID, params object[] cells)
+        {
+            QuestionBox.Text = question;
+            GridList grid = Find<GridList>(Editor);
+            foreach (object cell in cells)
+            {
+                IGridListItem item = grid.Group.AddItem();
+                Set(item, dataID, cell);
+            }
+        }
+
+        private static void Set(IGridListItem item, string dataID, object value)
+        {
+            GridListItemValue v = item.Values[dataID];
+            v.Value = value;
+            item.OnItemEvent(v, GridListItemEvent.ValueChanged);
+        }
+
+        private IGridListItem Row(int i)
+        {
+            return Find<GridList>(Editor).Group.GridListItems[i];
+        }
+
+        /// <summary>Inserts a question of the type at index of the graded (or survey) dialog, then runs the editor steps.</summary>
+        private static void Insert(bool survey, int index, params Action<Form>[] editorSteps)
+        {
+            if (survey)
+                QMSettings.DefaultSurveyQuestionTabIndex = index;
+            else
+                QMSettings.DefaultGradedQuestionTabIndex = index;
+            Action<Form>[] steps = new Action<Form>[editorSteps.Length + 1];
+            steps[0] = delegate(Form f) { f.DialogResult = DialogResult.OK; };
+            editorSteps.CopyTo(steps, 1);
+            Run(survey ? "NewSurveyQuestion" : "NewQuestion", steps);
+        }
+
+        /// <summary>The text of a message box (Mono's keeps it in a field).</summary>
+        private static string MessageText(Form box)
+        {
+            System.Reflection.FieldInfo field = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            return field == null ? box.Text : (string)field.GetValue(box);
+        }
+
+        private static string[] Texts(Question q)
+        {
+            string[] texts = new string[q.Decision.Choices.Count];
+            for (int i = 0; i < texts.Length; i++)
+                texts[i] = q.Decision.Choices[i].PlainText;
+            return texts;
+        }
+
+        private Question First
+        {
+            get { return (Question)Group.Questions[0]; }
+        }
+
+        [Test]
+        public void MultipleChoiceOkWithoutACorrectChoiceShowsTheMessageThenKeepsTheQuestion()
+        {
+            string shown = null;
+            Insert(false, 1,
+                delegate(Form f) { Type("Two plus two?", "decisionText", "Three", "Four"); Ok(f); },
+                delegate(Form f) { shown = MessageText(f); f.Close(); },
+                delegate(Form f) { Set(Row(1), "decisionCorrect", true); Ok(f); });
+            Assert.That(shown, Is.EqualTo("Please mark at least one choice as correct."));
+            Question q = First;
+            Assert.That(q.QuestionType, Is.EqualTo(QuestionTypes.MultipleChoice));
+            Assert.That(Answer.GetPlainText(q.QuestionText), Is.EqualTo("Two plus two?"));
+            Assert.That(Texts(q), Is.EqualTo(new[] { "Three", "Four" }));
+            Assert.That(((IAnswer)q.Decision.Choices[1]).Correct && !((IAnswer)q.Decision.Choices[0]).Correct, Is.True);
+            Assert.That(q.Points, Is.EqualTo(10));
+        }
+
+        [Test]
+        public void FillInTheBlankKeepsItsAcceptableAnswers()
+        {
+            Insert(false, 3, delegate(Form f) { Type("Capital of France?", "decisionText", "Paris", "paris"); Ok(f); });
+            Assert.That(Texts(First), Is.EqualTo(new[] { "Paris", "paris" }));
+        }
+
+        [Test]
+        public void WordBankKeepsItsWords()
+        {
+            Insert(false, 4, delegate(Form f) { Type("The _ is blue.", "decisionText", "sky", "sea"); Set(Row(0), "decisionCorrect", true); Ok(f); });
+            Assert.That(Texts(First), Is.EqualTo(new[] { "sky", "sea" }));
+        }
+
+        [Test]
+        public void MatchingKeepsChoicesAndTheirMatches()
+        {
+            Insert(false, 5, delegate(Form f)
+            {
+                Type("Match them", "decisionText", "Cat", "Dog");
+                Set(Row(0), "decisionLabelText", "Meow");
+                Set(Row(1), "decisionLabelText", "Woof");
+                Ok(f);
+            });
+            Assert.That(Texts(First), Is.EqualTo(new[] { "Cat", "Dog" }));
+            Assert.That(((IMatchingChoice)First.Decision.Choices[1]).Match.PlainText, Is.EqualTo("Woof"));
+        }
+
+        [Test]
+        public void SequenceKeepsItsOrder()
+        {
+            Insert(false, 7, delegate(Form f) { Type("Order them", "decisionText", "One", "Two", "Three"); Ok(f); });
+            Assert.That(Texts(First), Is.EqualTo(new[] { "One", "Two", "Three" }));
+        }
+
+        [Test]
+        public void LikertKeepsItsStatements()
+        {
+            Insert(true, 0, delegate(Form f) { Type("Rate", "decisionText", "Tea", "Coffee"); Ok(f); });
+            Assert.That(First.QuestionType, Is.EqualTo(QuestionTypes.Likert));
+            Assert.That(Texts(First), Is.EqualTo(new[] { "Tea", "Coffee" }));
+        }
+
+        [Test]
+        public void CancelAfterAChangeLeavesTheQuestionAsItWas()
+        {
+            Insert(false, 0, delegate(Form f) { QuestionBox.Text = "The sky is blue."; Ok(f); });
+            Run("EditSlide", delegate(Form f)
+            {
+                Assert.That(QuestionBox.Text, Is.EqualTo("The sky is blue.\n"), "RTF read back");
+                QuestionBox.Text = "The sky is green.";
+                Set(Row(1), "decisionCorrect", true);
+                Editor.NotifyViewChanging();
+                Assert.That(Answer.GetPlainText(First.QuestionText), Is.EqualTo("The sky is green."));
+                Cancel(f);
+            });
+            Assert.That(Answer.GetPlainText(First.QuestionText), Is.EqualTo("The sky is blue."));
+            Assert.That(((IAnswer)First.Decision.Choices[0]).Correct, Is.True);
+            Assert.That(Quizmaker.Quiz.IsDirty, Is.True, "the insert");
+        }
+
+        [Test]
+        public void NextQuestionKeepsTheChangeAndEditsTheNextOne()
+        {
+            Insert(false, 0, delegate(Form f) { QuestionBox.Text = "First"; Ok(f); });
+            Insert(false, 0, delegate(Form f) { QuestionBox.Text = "Second"; Ok(f); });
+            Quizmaker.CurrentQuestion = First;
+            Run("EditSlide", delegate(Form f)
+            {
+                QuestionBox.Text = "First, changed";
+                Command.GetCommand("EditNextQuestionItem").Execute();
+                Assert.That(Quizmaker.CurrentQuestion, Is.SameAs(Group.Questions[1]));
+                Assert.That(QuestionBox.Text.TrimEnd(), Is.EqualTo("Second"));
+                Command.GetCommand("EditPreviousQuestionItem").Execute();
+                Assert.That(Quizmaker.CurrentQuestion, Is.SameAs(First));
+                Cancel(f);
+            });
+            Assert.That(Answer.GetPlainText(First.QuestionText), Is.EqualTo("First, changed"));
+        }
+
+        [Test]
+        public void BlankSlideKeepsItsBodyText()
+        {
+            Run("NewBlankSlide", delegate(Form f)
+            {
+                RichTextBox body = Find<RichTextBox>(Editor);
+                QuestionBox.Text = "Welcome";
+                body.Focus();
+                body.Text = "Read this first.";
+                QuestionBox.Focus();
+                Ok(f);
+            });
+            Assert.That(First.QuestionType, Is.EqualTo(QuestionTypes.Explanation));
+            Assert.That(Answer.GetPlainText(((ExplanationQuestion)First).BodyText), Is.EqualTo("Read this first."));
+        }
+
+        [Test]
+        public void PassResultWithEmailAndNoAddressShowsTheMessage()
+        {
+            string shown = null;
+            Run("RibbonEditPassResult",
+                delegate(Form f) { ((CheckBox)Editor.Controls.Find("checkBoxAllowEmail", true)[0]).Checked = true; Ok(f); },
+                delegate(Form f) { shown = MessageText(f); f.Close(); },
+                delegate(Form f) { Editor.Controls.Find("textBoxEmail", true)[0].Text = "me@example.com"; Ok(f); });
+            Assert.That(shown, Is.EqualTo("Please specify an email address."));
+            ResultsDecision d = (ResultsDecision)Quizmaker.Quiz.Quizproject.ResultsQuestionPass.Decision;
+            Assert.That(d.AllowEmail && d.EmailAddress == "me@example.com", Is.True);
+        }
+
+        [Test]
+        public void OptionsTabSetsAttemptsShuffleAndFeedbackOfTheQuestion()
+        {
+            Insert(false, 1, delegate(Form f)
+            {
+                Type("Pick", "decisionText", "A", "B");
+                Set(Row(0), "decisionCorrect", true);
+                Command.GetCommand("RibbonAttemptsOptions").Execute(DecisionAttempts.Two);
+                Command.GetCommand("RibbonShuffleTypeOptions").Execute(true);
+                Command.GetCommand("RibbonFeedbackTypeOptions").Execute(FeedbackType.None);
+                Ok(f);
+            });
+            Assert.That(First.Attempts, Is.EqualTo(DecisionAttempts.Two));
+            Assert.That(First.ShuffleAnswers, Is.True);
+            Assert.That(First.FeedbackType, Is.EqualTo(FeedbackType.None));
+            Assert.That(((Zaldaren.Windows.Forms.GridListItemValue)First.Values[3]).Value, Is.EqualTo(DecisionAttempts.Two), "the list's attempts");
+        }
+
+        [Test]
+        public void ChoicesAreAddedAndRemovedByTheRibbon()
+        {
+            Insert(false, 1, delegate(Form f)
+            {
+                Type("Pick", "decisionText", "A", "B");
+                Set(Row(1), "decisionCorrect", true);
+                Command.GetCommand("RibbonAddChoice").Execute();
+                Assert.That(First.Decision.Choices.Count, Is.EqualTo(3));
+                ((Shape)First.Decision.Choices[0]).Select();
+                Command.GetCommand("RibbonRemoveChoice").Execute();
+                Ok(f);
+            });
+            Assert.That(Texts(First), Is.EqualTo(new[] { "B", "" }));
+        }
+
+        [Test]
+        public void HotspotAreasOfEachShapeGoOnThePicture()
+        {
+            Insert(false, 10, delegate(Form f)
+            {
+                Hotspot h = (Hotspot)First.Decision;
+                Picture picture = new Picture(First);
+                picture.SetBounds(new System.Drawing.RectangleF(100, 100, 200, 200));
+                h.Picture = picture;
+                QuestionBox.Text = "Click the middle";
+                foreach (string name in new[] { "HotspotAddOval", "HotspotAddRectangle", "HotspotAddPolygon" })
+                {
+                    Command.GetCommand(name).Update();
+                    Command.GetCommand(name).Execute();
+                }
+                Ok(f);
+            });
+            Hotspot d = (Hotspot)First.Decision;
+            Assert.That(d.Choices.Count, Is.EqualTo(3));
+            Assert.That(d.Choices[0], Is.InstanceOf<Zaldaren.Design.Shapes.Controls.HotspotOval>());
+            Assert.That(d.Picture.Location.Contains(((Shape)d.Choices[2]).Location), Is.True);
+        }
+
+        [Test]
+        public void EachInsertedTypeOpensItsEditorAndIsKept()
+        {
+            string[] graded = { "trueFalse", "multipleChoice", "multipleResponse", "fillBlank", "wordBank", "matchingDragDrop",
+                "matchingDropDown", "sequenceDragDrop", "sequenceDropDown", "numeric", "hotspot" };
+            string[] survey = { "likert", "pickOne", "pickMany", "whichWord", "shortAnswer", "essay", "rankingDragDrop", "rankingDropDown", "howMany" };
+            for (int i = 0; i < graded.Length + survey.Length; i++)
+            {
+                string kind = null;
+                Insert(i >= graded.Length, i < graded.Length ? i : i - graded.Length, delegate(Form f) { kind = Editor.GetType().Name; ((EditQuestionForm)f).DoOK(false); });
+                Assert.That(kind, Is.EqualTo(i < graded.Length ? graded[i] : survey[i - graded.Length]));
+                Assert.That(Group.Questions.Count, Is.EqualTo(i + 1));
+            }
+        }
+    }
+}

@@ -1,0 +1,301 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Zaldaren.Design;
+using Zaldaren.Design.Shapes;
+using Zaldaren.Design.UI;
+using Zaldaren.Quizmaker.Forms;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Quizmaker.Shared;
+using Command = Zaldaren.Design.Commands.Command;
+
+namespace Zaldaren.Quizmaker.Tests
+{
+    /// <summary>New quiz, open and save, undo and redo (jobs 2, 3, 4) through the main window's commands.</summary>
+    public class FileTests
+    {
+        private static readonly string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "file-tests");
+        private QMMainForm form;
+        private ApplicationContextEx context;
+
+        [SetUp]
+        public void SetUp()
+        {
+            Behind.Load();
+            Directory.CreateDirectory(dir);
+            form = new QMMainForm();
+            context = new ApplicationContextEx(form);
+            Assert.That(form.NewProject(), Is.True);
+        }
+
+        [TearDown]
+        public void TearDown()
+        {
+            if (ProjectFile.Current != null)
+                ProjectFile.Current.IsDirty = false;
+            context.Dispose();
+            form.Dispose();
+        }
+
+        private static Quiz Quiz
+        {
+            get { return Quizmaker.Quiz; }
+        }
+
+        private static QuestionGroup FirstGroup
+        {
+            get { return (QuestionGroup)Quiz.Quizproject.QuestionGroups[0]; }
+        }
+
+        /// <summary>Runs action on the first open form that matches once it shows (a modal dialog), from a timer.</summary>
+        private static void When(string typeName, Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f.GetType().Name == typeName)
+                    {
+                        timer.Dispose();
+                        action(f);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Answers the next message box with the button; returns a getter of its text.</summary>
+        private static Func<string> AnswerMessage(DialogResult answer)
+        {
+            string text = null;
+            When("MessageBoxForm", delegate(Form box)
+            {
+                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.DialogResult = answer;
+            });
+            return delegate { return text; };
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static string Path(string name)
+        {
+            return System.IO.Path.Combine(dir, name);
+        }
+
+        /// <summary>The question as the file format writes it: equal bytes, equal texts, choices and settings.</summary>
+        private static byte[] Bytes(Question question)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, question);
+                return stream.ToArray();
+            }
+        }
+
+        [Test]
+        public void NewFromTheDialogsSurveyTabMakesASurveyWithTheResultSlides()
+        {
+            Quiz old = Quiz;
+            When("TabDialog", delegate(Form dialog)
+            {
+                foreach (Control c in dialog.Controls)
+                    if (c is ListBox)
+                        ((ListBox)c).SelectedIndex = 1;
+                ((Button)dialog.AcceptButton).PerformClick();
+            });
+            Command.GetCommand("New").Execute();
+
+            Assert.That(Quiz, Is.Not.SameAs(old));
+            Assert.That(Quiz.Quizproject.Properties.IsSurvey, Is.True);
+            Assert.That(Quiz.Quizproject.Properties.DefaultProvideFeedback, Is.False);
+            QuestionGroup results = (QuestionGroup)Quiz.Quizproject.QuestionGroups[Quiz.Quizproject.QuestionGroups.Count - 1];
+            Assert.That(results.IsResultsGroup && results.Questions.Count == 3, Is.True);
+            Assert.That(form.Text, Does.StartWith("Untitled - "));
+            Assert.That(Quiz.History.CanUndo, Is.False);
+        }
+
+        [Test]
+        public void NewOnAQuizWithChangesOffersToSaveThemAndCancelKeepsTheQuiz()
+        {
+            Quiz old = Quiz;
+            Command.GetCommand("NewQuestionGroup").Execute();
+            When("TabDialog", delegate(Form dialog) { ((Button)dialog.AcceptButton).PerformClick(); });
+            Func<string> asked = AnswerMessage(DialogResult.Cancel);
+            Command.GetCommand("New").Execute();
+
+            Assert.That(asked(), Does.Contain("save the changes"));
+            Assert.That(Quiz, Is.SameAs(old));
+            Assert.That(Quiz.IsDirty, Is.True);
+        }
+
+        [Test]
+        public void AQuizWithOneQuestionOfEachTypeSurvivesSaveAndOpen()
+        {
+            Quiz.Quizproject.Properties.PassingScore = 65;
+            Command.GetCommand("NewQuestionGroup").Execute();
+            Quizmaker.CurrentQuestionGroup.Title = "Second";
+            QuestionGroup group = FirstGroup;
+            Question[] questions =
+            {
+                new TrueFalseQuestion(group), new MultipleChoiceQuestion(group), new MultipleChoiceQuestion(group),
+                new FillBlankQuestion(group), new WordBankQuestion(group), new MatchingDragDropQuestion(group),
+                new MatchingDropDownQuestion(group), new SequenceDragDropQuestion(group), new SequenceDropDownQuestion(group),
+                new NumericQuestion(group), new HotspotQuestion(group), new LikertQuestion(group),
+                new FillBlankQuestion(group), new ExplanationQuestion(group)
+            };
+            ((MultipleChoiceQuestion)questions[2]).IsMultipleResponse = true;
+            ((FillBlankQuestion)questions[12]).IsEssay = true;
+            questions[11].IsSurvey = true;
+            questions[12].IsSurvey = true;
+            byte[][] before = new byte[questions.Length][];
+            for (int i = 0; i < questions.Length; i++)
+            {
+                questions[i].QuestionText = "Question " + i;
+                questions[i].Points = 10 + i;
+                DecisionBase decision = questions[i].Decision as DecisionBase;
+                if (decision != null && decision.MaxChoices > 0)
+                    decision.Choices.Add().Text = "Choice " + i;
+                before[i] = Bytes(questions[i]);
+            }
+            string file = Path("every-type.quiz");
+            Command.GetCommand("Save").Execute(file);
+            Assert.That(form.Text, Does.StartWith("every-type - "));
+            Assert.That(Quiz.IsDirty, Is.False);
+
+            Command.GetCommand("Open").Execute(file);
+
+            Assert.That(Quiz.FileName, Is.EqualTo(file));
+            Assert.That(Quiz.Quizproject.Properties.PassingScore, Is.EqualTo(65));
+            Assert.That(((QuestionGroup)Quiz.Quizproject.QuestionGroups[1]).Title, Is.EqualTo("Second"));
+            Slides slides = FirstGroup.Slides;
+            Assert.That(slides.Count, Is.EqualTo(questions.Length));
+            for (int i = 0; i < questions.Length; i++)
+            {
+                Question q = (Question)slides[i];
+                Assert.That(q, Is.Not.SameAs(questions[i]));
+                Assert.That(q.QuestionType, Is.EqualTo(questions[i].QuestionType));
+                Assert.That(q.QuestionText, Is.EqualTo("Question " + i));
+                Assert.That(Bytes(q), Is.EqualTo(before[i]), q.QuestionType.ToString());
+            }
+            Assert.That(form.QuestionList.Items.Count, Is.EqualTo(questions.Length));
+        }
+
+        [Test]
+        public void OpeningAFileThatIsNoQuizGivesTheProgramsMessageAndKeepsTheQuiz()
+        {
+            Quiz old = Quiz;
+            string file = Path("notes.quiz");
+            File.WriteAllText(file, "Not a quiz at all.");
+            Func<string> told = AnswerMessage(DialogResult.OK);
+            Command.GetCommand("Open").Execute(file);
+
+            Assert.That(told(), Is.EqualTo(string.Format(Shared.Resources.GetString(Shared.Resources.SharedStrings.Msg_QuizCannotBeOpened), file)));
+            Assert.That(Quiz, Is.SameAs(old));
+        }
+
+        [Test]
+        public void CloseOffersToSaveAndYesSavesUnderTheNameAskedForBeforeClosing()
+        {
+            Command.GetCommand("NewQuestionGroup").Execute();
+            string file = Path("closed.quiz");
+            File.Delete(file);
+            AnswerMessage(DialogResult.Yes);
+            When("DialogForm", delegate(Form dialog)
+            {
+                foreach (Control c in dialog.Controls)
+                    if (c is ComboBox)
+                        c.Text = file;
+                foreach (Control c in dialog.Controls)
+                    if (c is Button && c.Text == "Save")
+                        ((Button)c).PerformClick();
+            });
+            Command.GetCommand("Close").Execute();
+
+            Assert.That(File.Exists(file), Is.True);
+            Assert.That(ProjectFile.Current, Is.Null);
+            Assert.That(form.QuestionList.Items.Count, Is.EqualTo(0));
+            Assert.That(Command.GetCommand("Save").Enabled, Is.False);
+        }
+
+        [Test]
+        public void SaveAsWritesANewFileThatTheQuizThenGoesOnIn()
+        {
+            string first = Path("first.quiz"), second = Path("second.quiz");
+            Command.GetCommand("Save").Execute(first);
+            File.Delete(second);
+            When("DialogForm", delegate(Form dialog)
+            {
+                foreach (Control c in dialog.Controls)
+                    if (c is ComboBox)
+                        c.Text = second;
+                foreach (Control c in dialog.Controls)
+                    if (c is Button && c.Text == "Save")
+                        ((Button)c).PerformClick();
+            });
+            Command.GetCommand("SaveAs").Execute();
+
+            Assert.That(File.Exists(second), Is.True);
+            Assert.That(Quiz.FileName, Is.EqualTo(second));
+            Assert.That(form.Text, Does.StartWith("second - "));
+        }
+
+        [Test]
+        public void UndoTakesBackAddingAGroupAndRedoPutsItBack()
+        {
+            int count = Quiz.Quizproject.QuestionGroups.Count;
+            Command.GetCommand("NewQuestionGroup").Execute();
+            QuestionGroup added = Quizmaker.CurrentQuestionGroup;
+
+            Command.GetCommand("Undo").Execute();
+            Assert.That(Quiz.Quizproject.QuestionGroups.Count, Is.EqualTo(count));
+            Assert.That(Quiz.Quizproject.QuestionGroups.Contains(added), Is.False);
+            Assert.That(Quiz.History.CanRedo, Is.True);
+
+            Command.GetCommand("Redo").Execute();
+            Assert.That(Quiz.Quizproject.QuestionGroups.Count, Is.EqualTo(count + 1));
+            Assert.That(Quiz.Quizproject.QuestionGroups[count - 1], Is.SameAs(added));
+            Assert.That(Quiz.History.CanRedo, Is.False);
+        }
+
+        [Test]
+        public void UndoOfAQuestionEditedInTheEditorRestoresTheExactValues()
+        {
+            MultipleChoiceQuestion q = new MultipleChoiceQuestion(FirstGroup);
+            q.QuestionText = "Before";
+            ((DecisionBase)q.Decision).Choices.Add().Text = "First before";
+            ((Zaldaren.Design.Shapes.Controls.ButtonBase)((DecisionBase)q.Decision).Choices[0]).Correct = true;
+            Quizmaker.CurrentQuestion = q;
+            byte[] before = Bytes(q);
+            form.Show();
+            When("EditQuestionForm", delegate(Form editor)
+            {
+                Find<RichTextBox>(editor).Text = "After";
+                q.Points = 42;
+                ((DecisionBase)q.Decision).Choices[0].Text = "First after";
+                ((EditQuestionForm)editor).DoOK(true);
+            });
+            Command.GetCommand("EditSlide").Execute();
+            Assert.That(Answer.GetPlainText(q.QuestionText), Is.EqualTo("After"));
+
+            Command.GetCommand("Undo").Execute();
+            Assert.That(q.QuestionText, Is.EqualTo("Before"));
+            Assert.That(Bytes(q), Is.EqualTo(before));
+        }
+    }
+}

@@ -1,0 +1,103 @@
+using System;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Zaldaren.Design;
+using Zaldaren.Design.UI;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Quizmaker.Shared;
+using Zaldaren.Windows.Forms;
+using Command = Zaldaren.Design.Commands.Command;
+
+namespace Zaldaren.Quizmaker.Tests
+{
+    /// <summary>The main window (job 1): the real QMMainForm behind the registration check.</summary>
+    public class MainWindowTests : MainFormTest
+    {
+        private static QuestionGroup FirstGroup
+        {
+            get { return (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]; }
+        }
+
+        private static Question Add(Question question, string text, int points)
+        {
+            question.QuestionText = text;
+            question.Points = points;
+            return question;
+        }
+
+        [Test]
+        public void OpensOnAQuizWithTwoQuestionsListedInOrderWithTheirPoints()
+        {
+            Question first = Add(new TrueFalseQuestion(FirstGroup), "Is water wet?", 10);
+            Question second = Add(new MultipleChoiceQuestion(FirstGroup), "Pick a colour.", 20);
+            form.Show();
+            form.UpdateQuestionList();
+            Application.DoEvents();
+
+            GridListItemCollection items = form.QuestionList.Items;
+            Assert.That(items.Count, Is.EqualTo(2));
+            Assert.That(items[0], Is.SameAs(first));
+            Assert.That(items[1], Is.SameAs(second));
+            Assert.That(items[0].Values[Question.dataIDQuestionPoints].Value, Is.EqualTo(10));
+            Assert.That(items[1].Values[Question.dataIDQuestionPoints].Value, Is.EqualTo(20));
+            Assert.That(form.Text, Does.StartWith("Untitled*"));
+        }
+
+        [Test]
+        public void NewQuizListsAnEmptyGroupSelectedWithCleanCaptionAndGroupCommands()
+        {
+            form.Show();
+            // The results group is not listed; the first group is current and selected.
+            Assert.That(Quizmaker.Quiz.Quizproject.QuestionGroups.Count, Is.EqualTo(2));
+            Assert.That(Quizmaker.CurrentQuestionGroup, Is.SameAs(FirstGroup));
+            Assert.That(form.QuestionList.SelectedGroup, Is.SameAs(FirstGroup));
+            Assert.That(form.QuestionList.Items.Count, Is.EqualTo(1), "the placeholder row offering the first question");
+            Assert.That(form.Text, Does.StartWith("Untitled -"));
+            Assert.That(form.View, Is.EqualTo(Views.Edit));
+            Assert.That(Command.GetCommand("RibbonDeleteItem").Text, Is.EqualTo("Delete Group"));
+            Assert.That(form.StatusText, Is.EqualTo("Group 1 of 1"));
+        }
+
+        [Test]
+        public void SelectingARowMakesItsQuestionCurrentAndTheCommandsAndStatusFollow()
+        {
+            Add(new TrueFalseQuestion(FirstGroup), "One", 10);
+            Question second = Add(new TrueFalseQuestion(FirstGroup), "Two", 10);
+            form.UpdateQuestionList();
+
+            form.QuestionList.SelectedItem = second;
+            Assert.That(Quizmaker.CurrentQuestion, Is.SameAs(second));
+            Assert.That(form.QuestionListSelectedQuestions, Is.EqualTo(new Question[] { second }));
+            Assert.That(Command.GetCommand("RibbonDeleteItem").Text, Is.EqualTo("Delete Question"));
+            Assert.That(form.StatusText, Is.EqualTo("Question 2 of 2"));
+
+            // A frozen form does not rebuild the list until it thaws.
+            form.Freeze = true;
+            Question third = Add(new TrueFalseQuestion(FirstGroup), "Three", 10);
+            form.UpdateQuestionList();
+            Assert.That(form.QuestionList.Items.Count, Is.EqualTo(2));
+            form.Freeze = false;
+            Assert.That(form.QuestionList.Items[2], Is.SameAs(third));
+        }
+
+        [Test]
+        public void SettingsAreKeptBetweenRuns()
+        {
+            QMSettings settings = new QMSettings();
+            WorkspaceSettings before = Workspace.Settings;
+            Workspace.Settings = settings;
+            try
+            {
+                QMSettings.DefaultNewQuizTabIndex = 1;
+                settings.Save();
+                Workspace.Settings = WorkspaceSettings.Load(typeof(QMSettings));
+                Assert.That(Workspace.Settings, Is.Not.SameAs(settings));
+                Assert.That(QMSettings.DefaultNewQuizTabIndex, Is.EqualTo(1));
+            }
+            finally
+            {
+                Workspace.Settings = before;
+            }
+        }
+    }
+}

@@ -1,0 +1,276 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Zaldaren.Design;
+using Zaldaren.Design.Shapes;
+using Video = Zaldaren.Design.Shapes.Controls.Video;
+using Control = System.Windows.Forms.Control;
+using Zaldaren.Design.Shapes.Decisions;
+using Zaldaren.Design.UI;
+using Zaldaren.Quizmaker.Commands;
+using Zaldaren.Quizmaker.Forms;
+using Zaldaren.Quizmaker.Project;
+using Command = Zaldaren.Design.Commands.Command;
+
+namespace Zaldaren.Quizmaker.Tests
+{
+    /// <summary>Media on a question (job 10): the editor's media and sound commands, kept in the quiz file.</summary>
+    public class MediaTests
+    {
+        private static readonly string dir = Path.Combine(Path.GetTempPath(), "media-tests");
+
+        /// <summary>Runs action on the first open form that matches once it shows (a modal dialog), from a timer.</summary>
+        private static void When(Func<Form, bool> match, Action<Form> action)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (match(f))
+                    {
+                        timer.Dispose();
+                        action(f);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        private static void When<T>(Action<T> action) where T : Form
+        {
+            When(delegate (Form f) { return f is T; }, delegate (Form f) { action((T)f); });
+        }
+
+        /// <summary>Answers the next file dialog with the path, as a user types it and clicks Open.</summary>
+        private static void Answer(string path)
+        {
+            When(delegate (Form f) { return f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"; }, delegate (Form dialog)
+            {
+                ComboBox name = null;
+                foreach (Control c in dialog.Controls)
+                    if (c.GetType() == typeof(ComboBox) && (name == null || c.Top < name.Top))
+                        name = (ComboBox)c;
+                name.Text = path;
+                foreach (Control c in dialog.Controls)
+                    if (c is Button && c.Text == "Open")
+                        ((Button)c).PerformClick();
+            });
+        }
+
+        private static string Write(string name, byte[] data)
+        {
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, name);
+            File.WriteAllBytes(path, data);
+            return path;
+        }
+
+        private static string Png(string name, int width, int height)
+        {
+            using (Bitmap b = new Bitmap(width, height))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                b.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                return Write(name, stream.ToArray());
+            }
+        }
+
+        /// <summary>A new quiz in the main window with the question in the editor, in Form view.</summary>
+        private static T Edit<T>() where T : Question
+        {
+            Behind.Load();
+            QMMainForm form = new QMMainForm();
+            new ApplicationContextEx(form);
+            Assert.That(form.NewProject(), Is.True);
+            QuestionGroup group = new QuestionGroup();
+            Quizmaker.Quiz.Quizproject.QuestionGroups.Insert(0, group);
+            T q = (T)Activator.CreateInstance(typeof(T), group);
+            Quizmaker.CurrentQuestion = q;
+            form.EditQuestionForm = new EditQuestionForm();
+            MainFormBase.Current = form.EditQuestionForm;
+            form.EditQuestionForm.View = Views.FormView;
+            return q;
+        }
+
+        /// <summary>The editor is let go again, so the next main window made is the current form.</summary>
+        [TearDown]
+        public void CloseEditor()
+        {
+            MainFormBase.Current = null;
+        }
+
+        private static Shape Media(Question q)
+        {
+            foreach (Shape s in q.Shapes)
+                if (!(s is Placeholder) && s.PlaceholderType == PlaceholderType.Media)
+                    return s;
+            return null;
+        }
+
+        private static bool Shows(string command)
+        {
+            Command.GetCommand(command).Update();
+            return Command.GetCommand(command).Visible;
+        }
+
+        [Test]
+        public void APictureIsAddedChangedAndRemovedThroughTheMediaMenu()
+        {
+            Question q = Edit<MultipleChoiceQuestion>();
+            Answer(Png("small.png", 40, 30));
+            Command.GetCommand("DecisionAddPicture").Execute();
+
+            Picture picture = (Picture)Media(q);
+            Assert.That(picture.Asset.FileName, Is.EqualTo("small.png"));
+            Assert.That(q.LayoutMode, Is.EqualTo(QuestionLayoutMode.Media));
+            Assert.That(picture.Zoom, Is.False);
+            Assert.That(picture.Width, Is.EqualTo(40));
+            Assert.That(Shows("DecisionRemoveMedia") && Shows("DecisionMediaThumbnail"), Is.True);
+
+            // With a picture, the same command changes it; a larger one is zoomed into the media area.
+            Answer(Png("large.png", 1600, 1200));
+            Command.GetCommand("DecisionAddPicture").Execute();
+            Assert.That(Media(q), Is.SameAs(picture));
+            Assert.That(picture.Asset.FileName, Is.EqualTo("large.png"));
+            Assert.That(picture.Zoom, Is.True);
+            Assert.That(picture.Location, Is.EqualTo(picture.Placeholder.Location));
+
+            Command.GetCommand("DecisionRemoveMedia").Execute();
+            Assert.That(q.Shapes.Contains(picture), Is.False);
+            Assert.That(q.LayoutMode, Is.EqualTo(QuestionLayoutMode.Normal));
+            Assert.That(Shows("DecisionRemoveMedia"), Is.False);
+
+            Quizmaker.Quiz.History.Undo();
+            Assert.That(Media(q), Is.Not.Null);
+            Assert.That(q.LayoutMode, Is.EqualTo(QuestionLayoutMode.Media));
+        }
+
+        [Test]
+        public void AFileOfTheWrongKindIsRefusedWithAMessage()
+        {
+            Question q = Edit<MultipleChoiceQuestion>();
+            string message = null;
+            Answer(Write("notes.png", new byte[] { 65, 66, 67 }));
+            When(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
+            {
+                message = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
+                f.Close();
+            });
+            int shapes = q.Shapes.Count;
+            Command.GetCommand("DecisionAddPicture").Execute();
+
+            Assert.That(message, Is.EqualTo("The file \"notes.png\" is not a picture that can be inserted."));
+            Assert.That(q.Shapes.Count, Is.EqualTo(shapes));
+            Assert.That(Quizmaker.Quiz.Assets.Files, Is.Empty);
+            Assert.That(q.LayoutMode, Is.EqualTo(QuestionLayoutMode.Normal));
+        }
+
+        [Test]
+        public void MoviesAndSoundAreKeptInTheQuizFileAcrossSaveAndOpen()
+        {
+            Question q = Edit<MultipleChoiceQuestion>();
+            byte[] flv = { (byte)'F', (byte)'L', (byte)'V', 1, 5, 0, 0, 0, 9 };
+            byte[] swf = { (byte)'F', (byte)'W', (byte)'S', 9, 30, 0, 0, 0 };
+            Answer(Write("clip.flv", flv));
+            Command.GetCommand("DecisionAddFLV").Execute();
+            Assert.That(Media(q).GetType(), Is.EqualTo(typeof(Video)));
+
+            // A Flash file takes the video's place; its options are set on the way in.
+            When<MovieOptions>(delegate (MovieOptions d)
+            {
+                foreach (Control c in d.Controls)
+                    if (c is CheckBox && c.Text.Contains("Loop"))
+                        ((CheckBox)c).Checked = true;
+                d.DialogResult = DialogResult.OK;
+            });
+            Answer(Write("movie.swf", swf));
+            Command.GetCommand("DecisionAddFlash").Execute();
+            Assert.That(Media(q), Is.TypeOf<SWF>());
+
+            Zaldaren.Devices.SoundDevice.StartRecording();
+            Answer(Write("voice.wav", Zaldaren.Devices.SoundDevice.StopRecording()));
+            Command.GetCommand("DecisionSoundFromFile").Execute();
+            Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Not.Null);
+
+            string path = Path.Combine(dir, "media.quiz");
+            Command.GetCommand("Save").Execute(path);
+            Assert.That(((QMMainForm)Quizmaker.MainForm).OpenProject(path), Is.True);
+
+            Question opened = (Question)Quizmaker.Quiz.Quizproject.QuestionGroups[0].Slides[0];
+            Quizmaker.CurrentQuestion = opened;
+            SWF movie = (SWF)Media(opened);
+            Assert.That(movie.Asset.GetBuffer(), Is.EqualTo(swf));
+            Assert.That(movie.Loop && movie.AutoStart, Is.True);
+            Sound sound = BaseMediaCommand.GetCurrentSound();
+            Assert.That(sound.Asset.FileName, Is.EqualTo("voice.wav"));
+            Assert.That(sound.Asset.GetBuffer(), Is.EqualTo(File.ReadAllBytes(Path.Combine(dir, "voice.wav"))));
+            Assert.That(opened.LayoutMode, Is.EqualTo(QuestionLayoutMode.Media));
+
+            Command.GetCommand("DecisionRemoveSound").Execute();
+            Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Null);
+        }
+
+        [Test]
+        public void ARecordedSoundPlaysUntilStoppedAndIsRemoved()
+        {
+            Edit<MultipleChoiceQuestion>();
+            When<SoundRecorder>(delegate (SoundRecorder d)
+            {
+                d.Toggle();
+                d.Toggle();
+                d.DialogResult = DialogResult.OK;
+            });
+            Command.GetCommand("DecisionRecordSound").Update();
+            Command.GetCommand("DecisionRecordSound").Execute();
+
+            Sound sound = BaseMediaCommand.GetCurrentSound();
+            Assert.That(sound.Asset.FileName, Is.EqualTo("Recording.wav"));
+            Assert.That(Shows("DecisionRecordSound"), Is.False);
+            Assert.That(Shows("DecisionPlaySound") && Shows("DecisionEditSound"), Is.True);
+
+            Command.GetCommand("DecisionPlaySound").Execute();
+            Assert.That(sound.IsPlaying, Is.True);
+            Assert.That(Command.GetCommand("DecisionPlaySound").Text, Is.EqualTo("Sto&p Sound"));
+            Command.GetCommand("DecisionPlaySound").Execute();
+            Assert.That(sound.IsPlaying, Is.False);
+
+            // The sound editor's Delete removes the sound from the question.
+            When<SoundEditor>(delegate (SoundEditor d)
+            {
+                foreach (Control c in d.Controls)
+                    if (c is Button && c.Text == "&Delete Sound")
+                        ((Button)c).PerformClick();
+            });
+            Command.GetCommand("DecisionEditSound").Execute();
+            Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Null);
+            Assert.That(Shows("DecisionRecordSound"), Is.True);
+        }
+
+        [Test]
+        public void TheHotspotPictureIsReplacedAndScaledIntoTheQuestion()
+        {
+            HotspotQuestion q = Edit<HotspotQuestion>();
+            Hotspot hotspot = (Hotspot)q.Decision;
+            Answer(Png("map.png", 2000, 1000));
+            Command.GetCommand("HotspotChangeImage").Update();
+            Command.GetCommand("HotspotChangeImage").Execute();
+            Picture first = hotspot.Picture;
+            Assert.That(first, Is.TypeOf<Zaldaren.Design.Shapes.Controls.HotspotPicture>());
+
+            Command.GetCommand("HotspotScaleImage").Update();
+            Command.GetCommand("HotspotScaleImage").Execute();
+            Assert.That(first.Width, Is.LessThanOrEqualTo(hotspot.Width));
+            Assert.That(first.Width / first.Height, Is.EqualTo(2).Within(0.01));
+
+            Answer(Png("plan.png", 300, 200));
+            Command.GetCommand("HotspotChangeImage").Execute();
+            Assert.That(hotspot.Picture.Asset.FileName, Is.EqualTo("plan.png"));
+            Assert.That(q.Shapes.Contains(first), Is.False);
+        }
+    }
+}

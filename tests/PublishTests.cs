@@ -1,0 +1,179 @@
+using System;
+using System.IO;
+using NUnit.Framework;
+using Zaldaren.Chico;
+using Zaldaren.Design.Publish;
+using Zaldaren.Design.Publish.Services;
+using Zaldaren.Design.Shapes;
+using Zaldaren.Design.UI;
+using Zaldaren.Design.UI.Ribbon.Popups;
+using Zaldaren.Design.Commands.Ribbon;
+using Zaldaren.Design;
+using Zaldaren.Design.Publish.Player;
+using Zaldaren.Design.Publish.Services.UploadService;
+using DocumentFormat.OpenXml.Packaging;
+using Command = Zaldaren.Design.Commands.Command;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Quizmaker.Publish;
+
+namespace Zaldaren.Quizmaker.Tests
+{
+    public class PublishTests : MainFormTest
+    {
+        private string folder;
+
+        /// <summary>A new quiz with a multiple-choice, a true/false and a matching question, passing score 80.</summary>
+        [SetUp]
+        public void NewQuiz()
+        {
+            QuizProject quiz = Quizmaker.Quiz.Quizproject;
+            quiz.Properties.Title = "Sky Quiz";
+            quiz.Properties.PassingScore = 80;
+            QuestionGroup group = (QuestionGroup)quiz.QuestionGroups[0];
+            Add(new MultipleChoiceQuestion(group), "Which colour is the sky?", "Red", "Blue");
+            Add(new TrueFalseQuestion(group), "Water is wet.", "False", "True");
+            Add(new MatchingDragDropQuestion(group), "Match the capitals.", "France=Paris", "Italy=Rome");
+            folder = Path.Combine(Path.GetTempPath(), "publishtests_" + Guid.NewGuid().ToString("N"));
+        }
+
+        /// <summary>Gives the question its text and, as the editors do, its choices: the last one correct, or matched.</summary>
+        private static void Add(Question question, string text, params string[] choices)
+        {
+            question.DoDecisionInit();
+            question.QuestionText = text;
+            for (int i = 0; i < choices.Length; i++)
+            {
+                IChoice choice = i < question.Decision.Choices.Count ? question.Decision.Choices[i] : question.Decision.Choices.Add();
+                string[] pair = choices[i].Split('=');
+                choice.Text = pair[0];
+                if (pair.Length > 1)
+                    ((IMatchingChoice)choice).Match.Text = pair[1];
+                ((IAnswer)choice).Correct = i == choices.Length - 1;
+            }
+        }
+
+        [TearDown]
+        public void Close()
+        {
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+        }
+
+        private IPublishTarget Target(qmPublishTargets targets, string name)
+        {
+            for (int i = 0; i < targets.Count; i++)
+                if (targets[i].Name == name)
+                {
+                    targets[i].UI.Folder = folder;
+                    return targets[i];
+                }
+            throw new ArgumentException(name);
+        }
+
+        [Test]
+        public void ContentObjectHoldsTheQuestionsScoringAndResultBranching()
+        {
+            ccContent content = new PublishService(Quizmaker.Quiz.Project, folder, PublishType.Publish, PublishParts.All).Run("Sky Quiz");
+            ccSlide[] slides = (ccSlide[])((ccScene)content.Scenes[0]).Slides.ToArray(typeof(ccSlide));
+            Assert.That(slides.Length, Is.EqualTo(3));
+            Assert.That(slides[0].Interaction.Type, Is.EqualTo(InteractionType.choice));
+            Assert.That(slides[1].Interaction.Type, Is.EqualTo(InteractionType.trueFalse));
+            Assert.That(slides[2].Interaction.Type, Is.EqualTo(InteractionType.matching));
+            ccResponse blue = (ccResponse)slides[0].Interaction.Responses[1];
+            Assert.That(blue.Text + blue.Correct, Is.EqualTo("BlueTrue"));
+            Assert.That(((ccResponse)slides[0].Interaction.Responses[0]).Correct, Is.False);
+            Assert.That(((ccResponse)slides[2].Interaction.Responses[0]).Match, Is.EqualTo("Paris"));
+            Assert.That(slides[0].Interaction.Points, Is.EqualTo(10));
+            Assert.That(content.ResultInfo.PassPercent, Is.EqualTo(80));
+            // After the last question the summary goes to the pass or the fail slide by the result.
+            ccActionGroup summary = (ccActionGroup)content.ActionGroups[content.ActionGroups.Count - 1];
+            Assert.That(summary.Name, Is.EqualTo("_SummaryActions"));
+            ccActGotoAndPlay toFail = (ccActGotoAndPlay)summary.Actions[summary.Actions.Count - 1];
+            Assert.That(toFail.ObjRef, Is.EqualTo(content.ResultInfo.FailSlideId));
+            Assert.That(((ccCompare)toFail.Condition.Statement).ValueB, Is.EqualTo("_FailStatus"));
+            string xml = File.ReadAllText(Path.Combine(folder, PublishService.ContentFile));
+            StringAssert.Contains("Which colour is the sky?", xml);
+            StringAssert.Contains("Match=\"Paris\"", xml);
+        }
+
+        [Test]
+        public void WebAndLmsPublishWriteTheirFolders()
+        {
+            using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
+            {
+                Assert.That(Target(targets, "Web").Publish(), Is.True);
+                StringAssert.Contains("Which colour is the sky?", File.ReadAllText(Path.Combine(folder, "content.xml")));
+                Assert.That(File.Exists(Path.Combine(folder, "index.html")) && File.Exists(Path.Combine(folder, "ccsmoothframe.swf")), Is.True);
+                Assert.That(Directory.GetFiles(folder, "*.png").Length, Is.GreaterThan(3));
+
+                IPublishTarget lms = Target(targets, "LMS");
+                ((LmsTarget)lms.UI).LmsType = LmsType.Scorm12;
+                Assert.That(lms.Publish(), Is.True);
+                string manifest = File.ReadAllText(Path.Combine(folder, "imsmanifest.xml"));
+                StringAssert.Contains("<schemaversion>1.2</schemaversion>", manifest);
+                StringAssert.Contains("<title>Sky Quiz</title>", manifest);
+                targets.SaveState(lms);
+                StringAssert.Contains("type=\"Scorm12\"", Quizmaker.Quiz.Project.PublishSettings);
+            }
+        }
+
+        [Test]
+        public void WordDocumentHoldsTheQuestionsAndChoices()
+        {
+            using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
+                Assert.That(Target(targets, "Word").Publish(), Is.True);
+            string text;
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(Path.Combine(folder, "Sky Quiz.docx"), false))
+                text = doc.MainDocumentPart.Document.Body.InnerText;
+            StringAssert.Contains("Quiz Settings", text);
+            StringAssert.Contains("Which colour is the sky?", text);
+            StringAssert.Contains("Blue", text);
+            StringAssert.Contains("Match the capitals.", text);
+        }
+
+        [Test]
+        public void OnlineServiceAndPresentationReceiveThePublishedContent()
+        {
+            using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
+            {
+                Assert.That(Target(targets, "AP").Publish(), Is.True);
+                Assert.That(File.Exists(Path.Combine(PresentationHost.LastInserted, "content.xml")), Is.True);
+                IPublishTarget ao = Target(targets, "AO");
+                ao.UI.Controls.Find("textBoxUser", false)[0].Text = "ann";
+                Assert.That(ao.Publish(), Is.True);
+                UploadClient client = new UploadClient();
+                client.SignIn("ann");
+                Assert.That(File.Exists(Path.Combine(client.UploadFolder, "Sky Quiz", "content.xml")), Is.True);
+                Directory.Delete(client.UploadFolder, true);
+                Directory.Delete(PresentationHost.LastInserted, true);
+            }
+        }
+
+        [Test]
+        public void QuizWithOnlyItsResultSlidesCannotBePublished()
+        {
+            CancelPublishEventArgs e = new CancelPublishEventArgs(false);
+            Quizmaker.Quiz.Project.OnPublish(e);
+            Assert.That(e.Cancel, Is.False);
+            QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
+            while (group.Slides.Count > 0)
+                group.Slides.RemoveAt(0);
+            Quizmaker.Quiz.Project.OnPublish(e);
+            Assert.That(e.Cancel, Is.True);
+        }
+
+        [Test]
+        public void PreviewOfAQuestionPlaysFromIt()
+        {
+            Question second = (Question)((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]).Questions[1];
+            // The question chosen in the popup of the Preview Question button, with no question selected.
+            Design.Project.CurrentSlide = null;
+            ((PreviewSelectRibbonPopup)((IRibbonPopupCommand)Command.GetCommand("RibbonPreviewSelectSlide")).Popup).Preview(second);
+            Assert.That(form.View, Is.EqualTo(Views.Preview));
+            Assert.That(PreviewView.Current.CurrentSlide, Is.SameAs(second));
+            Assert.That(File.Exists(PreviewView.Current.Movie), Is.True);
+            Command.GetCommand("Preview").Execute();
+            Assert.That(PreviewView.Current.CurrentSlide, Is.SameAs(((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]).Questions[0]));
+        }
+    }
+}

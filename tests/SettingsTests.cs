@@ -1,0 +1,228 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Zaldaren.Design;
+using Zaldaren.Design.UI;
+using Zaldaren.Design.UI.Options;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Quizmaker.Shared;
+using Zaldaren.Windows.Forms;
+using Command = Zaldaren.Design.Commands.Command;
+
+namespace Zaldaren.Quizmaker.Tests
+{
+    /// <summary>Quiz properties, player template and options (jobs 17-19) on the real main form and a new quiz.</summary>
+    public class SettingsTests : MainFormTest
+    {
+        [SetUp]
+        public void SetUp()
+        {
+            form.View = Views.Edit;
+        }
+
+        private static QuizProperties Properties
+        {
+            get { return Quizmaker.Quiz.Quizproject.Properties; }
+        }
+
+        /// <summary>Runs the command as its ribbon button does: updated first, then only when enabled.</summary>
+        private static void Run(string name)
+        {
+            Command.GetCommand(name).Update();
+            Command.GetCommand(name).Execute();
+        }
+
+        /// <summary>Once a modal form of the type name shows, act runs on it from a timer, as a user would.</summary>
+        private static void OnForm(string typeName, Action<Form> act)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                {
+                    if (!open.IsDisposed && open.Visible && open.GetType().Name == typeName)
+                    {
+                        timer.Stop();
+                        timer.Dispose();
+                        act(open);
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>Shows the page at index of a tab dialog, as a click in its list does.</summary>
+        private static Form Page(Form dialog, int index)
+        {
+            foreach (Control c in dialog.Controls)
+                if (c is ListBox)
+                    ((ListBox)c).SelectedIndex = index;
+            return dialog;
+        }
+
+        private static ComboBox QuizType(Form dialog)
+        {
+            foreach (Control c in dialog.Controls)
+                if (c is ComboBox)
+                    return (ComboBox)c;
+            return null;
+        }
+
+        /// <summary>Chooses the item of a combo as the user does, raising SelectionChangeCommitted.</summary>
+        private static void Choose(ComboBox combo, int index)
+        {
+            combo.SelectedIndex = index;
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(combo, new object[] { EventArgs.Empty });
+        }
+
+        [Test]
+        public void PropertiesOkWritesTheTabsInOneUndoableStep()
+        {
+            OnForm("TabDialog", delegate(Form dialog)
+            {
+                Find<SpinButtonEx>(Page(dialog, 0), "spinButtonPassingScore").Value = 70;
+                Find<CheckBox>(dialog, "checkBoxEndQuizAfter").Checked = true;
+                Find<SpinButtonEx>(dialog, "spinButtonMinutes").Value = 5;
+                Find<SpinButtonEx>(Page(dialog, 1), "spinButtonPoints").Value = 3;
+                Choose(QuizType(dialog), 1);
+                dialog.AcceptButton.PerformClick();
+            });
+            Run("RibbonQuizProperties");
+            Assert.That(new object[] { Properties.PassingScore, Properties.HasTimeLimit, Properties.TimeLimit, Properties.DefaultPoints, Properties.IsSurvey },
+                Is.EqualTo(new object[] { 70, true, 300000, 3, true }));
+            Assert.That(form.QuestionList.Columns[2].Visible, Is.False, "a survey's list has no points");
+            Assert.That(Properties.DefaultCorrectFeedback, Does.Contain("That's right"), "an untouched feedback is kept");
+
+            Run("Undo");
+            Assert.That(new object[] { Properties.PassingScore, Properties.HasTimeLimit, Properties.DefaultPoints, Properties.IsSurvey },
+                Is.EqualTo(new object[] { 80, false, 10, false }));
+            Assert.That(form.QuestionList.Columns[2].Visible, Is.True, "the list follows the undo");
+            Run("Redo");
+            SaveAndReopen();
+            Assert.That(new object[] { Properties.PassingScore, Properties.TimeLimit, Properties.DefaultPoints, Properties.IsSurvey },
+                Is.EqualTo(new object[] { 70, 300000, 3, true }));
+        }
+
+        [Test]
+        public void ATimeLimitUnderThirtySecondsBecomesThirtySeconds()
+        {
+            OnForm("TabDialog", delegate(Form dialog)
+            {
+                Find<CheckBox>(Page(dialog, 0), "checkBoxEndQuizAfter").Checked = true;
+                Find<SpinButtonEx>(dialog, "spinButtonMinutes").Value = 1;
+                Find<SpinButtonEx>(dialog, "spinButtonSeconds").Value = 10;
+                Find<SpinButtonEx>(dialog, "spinButtonMinutes").Value = 0;
+                dialog.AcceptButton.PerformClick();
+            });
+            Run("RibbonQuizProperties");
+            Assert.That(Properties.TimeLimit, Is.EqualTo(30000));
+        }
+
+        [Test]
+        public void AQuizWithGradedQuestionsStaysGraded()
+        {
+            new MultipleChoiceQuestion((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]).DoDecisionInit();
+            int chosen = -1;
+            OnForm("TabDialog", delegate(Form dialog)
+            {
+                OnForm("MessageBoxForm", delegate(Form message) { message.Close(); });
+                Choose(QuizType(dialog), 1);
+                chosen = QuizType(dialog).SelectedIndex;
+                dialog.AcceptButton.PerformClick();
+            });
+            Run("RibbonQuizProperties");
+            Assert.That(chosen, Is.EqualTo(0));
+            Assert.That(Properties.IsSurvey, Is.False);
+        }
+
+        [Test]
+        public void ApplyToAllSetsTheCorrectFeedbackOfEveryGradedQuestion()
+        {
+            QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
+            Question first = new MultipleChoiceQuestion(group);
+            first.DoDecisionInit();
+            Question second = new TrueFalseQuestion(group);
+            second.DoDecisionInit();
+            string told = null;
+            OnForm("TabDialog", delegate(Form dialog)
+            {
+                Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxCorrect").Text = "Well done";
+                OnForm("MessageBoxForm", delegate(Form message) { told = message.Text; message.Close(); });
+                Find<Button>(dialog, "buttonApplyAllCorrect").PerformClick();
+                dialog.CancelButton.PerformClick();
+            });
+            Run("RibbonQuizProperties");
+            Assert.That(first.Decision.CorrectFeedbackText, Does.Contain("Well done"));
+            Assert.That(second.Decision.CorrectFeedbackText, Does.Contain("Well done"));
+            Assert.That(told, Is.Not.Null);
+
+            Run("Undo");
+            Assert.That(first.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"));
+        }
+
+        /// <summary>Saves the quiz and opens it again, as the program does.</summary>
+        private void SaveAndReopen()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "settings-test.quiz");
+            Assert.That(Quizmaker.Quiz.SaveToFile(path), Is.True);
+            Assert.That(form.OpenProject(path), Is.True);
+        }
+
+        [Test]
+        public void PlayerTemplateSettingsAreKeptInTheQuiz()
+        {
+            OnForm("TabDialog", delegate(Form dialog)
+            {
+                Choose(Find<ComboBox>(Page(dialog, 0), "comboBoxNumberingStyle"), (int)QuestionNumberingStyle.XofY);
+                Find<CheckBox>(dialog, "checkBoxDisplayQuestionList").Checked = false;
+                Find<RadioButton>(Page(dialog, 1), "radioButtonAllAtOnce").Checked = true;
+                Find<CheckBox>(dialog, "checkBoxResume").Checked = true;
+                dialog.AcceptButton.PerformClick();
+            });
+            Run("PlayerTemplateManager");
+            SaveAndReopen();
+            QMPlayerTemplate template = (QMPlayerTemplate)Quizmaker.Quiz.Project.PlayerTemplate;
+            Assert.That(new object[] { template.QuestionNumberingStyle, template.DisplayNavPanel, template.AnswerSubmission, template.Resume },
+                Is.EqualTo(new object[] { QuestionNumberingStyle.XofY, false, Zaldaren.Design.Publish.Player.AnswerSubmission.AllAtOnce, true }));
+        }
+
+        [Test]
+        public void OptionsHideTheAttemptsColumnAndAreKeptForTheNextRun()
+        {
+            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            string folder = Path.Combine(Path.GetTempPath(), "quizmaker-settings-test");
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+            try
+            {
+                OnForm("AppOptions", delegate(Form dialog)
+                {
+                    Find<CheckBox>(dialog, "checkBoxShowAttempts").Checked = false;
+                    dialog.AcceptButton.PerformClick();
+                });
+                form.ShowOptions();
+                Assert.That(form.QuestionList.Columns[1].Visible, Is.False);
+                // Kept as the main window keeps them when it closes.
+                Workspace.Settings.Save();
+
+                // The next run behind the check.
+                Workspace.Settings = WorkspaceSettings.Load(typeof(QMSettings));
+                Assert.That(QMSettings.DefaultShowAttemptsColumn, Is.False);
+            }
+            finally
+            {
+                Workspace.Settings = new QMSettings();
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            }
+        }
+    }
+}

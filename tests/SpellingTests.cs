@@ -1,0 +1,175 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using NUnit.Framework;
+using Zaldaren.Design.Shapes;
+using Zaldaren.Design.UI;
+using Zaldaren.Quizmaker.Forms;
+using Zaldaren.Quizmaker.Project;
+using Zaldaren.Windows.Forms;
+using Zaldaren.Windows.Forms.Spelling;
+using Command = Zaldaren.Design.Commands.Command;
+
+namespace Zaldaren.Quizmaker.Tests
+{
+    public class SpellingTests
+    {
+        private QMMainForm form;
+        private ApplicationContextEx context;
+        private Question question;
+        private IChoice choice;
+
+        [TearDown]
+        public void TearDown()
+        {
+            if (form == null)
+                return;
+            if (form.EditQuestionForm != null)
+                form.EditQuestionForm.Dispose();
+            context.Dispose();
+            form.Dispose();
+            form = null;
+        }
+
+        /// <summary>A new quiz titled title whose first question has one choice, choiceText.</summary>
+        private void NewQuiz(string title, string choiceText)
+        {
+            Behind.Load();
+            form = new QMMainForm();
+            context = new ApplicationContextEx(form);
+            Assert.That(form.NewProject(), Is.True);
+            Quizmaker.Quiz.Quizproject.Title = title;
+            QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
+            question = new MultipleChoiceQuestion(group);
+            question.Decision.Text = "What is yellow?";
+            choice = question.Decision.Choices.Add();
+            choice.Text = choiceText;
+        }
+
+        private static List<string> Words(SpellingDialog dialog)
+        {
+            return dialog.Mistakes.ConvertAll(delegate(SpellingMistake m) { return m.Word + " @ " + m.Block.Link; });
+        }
+
+        /// <summary>Runs step from a timer on the modal window of type T until the step is done; returns the window.</summary>
+        private static Func<T> WhenShown<T>(Func<T, bool> step) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            T shown = null;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                    if (f is T && f.Visible && f.Modal && step((T)f))
+                    {
+                        timer.Stop();
+                        shown = (T)f;
+                        return;
+                    }
+            };
+            timer.Start();
+            return delegate { timer.Dispose(); return shown; };
+        }
+
+        private static T Find<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T found = c as T ?? Find<T>(c);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Test]
+        public void CheckListsTitleAndChoiceMistakesAndTheLinkOpensTheQuestionForTheCorrection()
+        {
+            NewQuiz("Teh Colors Quiz", "A bananna");
+            SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker);
+            dialog.Check(Quizmaker.Quiz.Quizproject.GetSpellingBlocks());
+            Assert.That(Words(dialog), Is.EqualTo(new[] {
+                "bananna @ Question 1 - '" + question.DisplayName + "'",
+                "Teh @ Quiz Title - Click here to go to this spelling mistake." }));
+
+            Question edited = null;
+            // The editor opens on the question with the misspelt word selected in the choice's cell.
+            Func<EditQuestionForm> editor = WhenShown<EditQuestionForm>(delegate(EditQuestionForm f)
+            {
+                TextBoxBase cell = Find<TextBoxBase>(Find<GridList>(f));
+                if (cell == null)
+                    return false;
+                edited = Quizmaker.CurrentQuestion;
+                cell.SelectedText = "banana";
+                f.DoOK(false);
+                return true;
+            });
+            dialog.Follow(dialog.Mistakes[0]);
+            Assert.That(editor(), Is.Not.Null);
+            Assert.That(edited, Is.SameAs(question));
+            Assert.That(Words(dialog), Is.EqualTo(new[] { "Teh @ Quiz Title - Click here to go to this spelling mistake." }));
+        }
+
+        [Test]
+        public void InTheEditorTheCheckCoversTheQuestionAndItsLinkSelectsTheWord()
+        {
+            NewQuiz("Teh Colors Quiz", "A bananna");
+            Quizmaker.CurrentQuestion = question;
+            string selected = null;
+            Func<SpellingDialog> list = WhenShown<SpellingDialog>(delegate(SpellingDialog d)
+            {
+                selected = string.Join(",", Words(d).ToArray());
+                d.Follow(d.Mistakes[0]);
+                return true;
+            });
+            bool ran = false;
+            Func<EditQuestionForm> editor = WhenShown<EditQuestionForm>(delegate(EditQuestionForm f)
+            {
+                if (ran)
+                    return false;
+                ran = true;
+                Command.GetCommand("RibbonSpelling").Execute();
+                TextBoxBase cell = Find<TextBoxBase>(Find<GridList>(f));
+                selected += " / " + (cell != null ? cell.SelectedText : null);
+                f.DoCancel();
+                return true;
+            });
+            Command.GetCommand("RibbonEditQuestion").Execute();
+            Assert.That(editor(), Is.Not.Null);
+            Assert.That(list(), Is.Not.Null);
+            Assert.That(selected, Is.EqualTo("bananna @ Question 1 - 'What is yellow?' / bananna"));
+        }
+
+        [Test]
+        public void SpellingCommandSaysSoWhenTheQuizHasNoMistakesOrTheDictionaryIsMissing()
+        {
+            NewQuiz("Colors", "A banana");
+            SpellChecker checker = ZaldarenApplication.SpellChecker;
+            string dictionary = checker.DictionaryFile;
+            try
+            {
+                foreach (string file in new[] { dictionary, "/nonexistent/en_US.dic" })
+                {
+                    checker.DictionaryFile = file;
+                    Func<Form> box = WhenShown<Form>(delegate(Form f) { f.Close(); return true; });
+                    Command.GetCommand("RibbonSpelling").Execute();
+                    Assert.That(box().GetType().Name, Does.Contain("MessageBox"), file);
+                }
+            }
+            finally
+            {
+                checker.DictionaryFile = dictionary;
+            }
+        }
+
+        [Test]
+        public void MistakesKeepTheirPlaceAndSkipNumbersAndContractions()
+        {
+            BlockCollection blocks = new BlockCollection();
+            blocks.Add(new StringTextBlock("It's 3rd; we don’t recieve B12 teh"));
+            List<SpellingMistake> mistakes = ZaldarenApplication.SpellChecker.Check(blocks);
+            Assert.That(mistakes.ConvertAll(delegate(SpellingMistake m) { return m.Word; }), Is.EqualTo(new[] { "recieve", "teh" }));
+            Assert.That(ZaldarenApplication.SpellChecker.Suggest("recieve"), Does.Contain("receive"));
+        }
+    }
+}
