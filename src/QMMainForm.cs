@@ -169,6 +169,16 @@ namespace Zaldaren.Quizmaker
 				base.UpdateCaption();
 		}
 
+		/// <summary>
+		/// An unsaved quiz is offered for saving first; Cancel keeps the window open.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			if (!e.Cancel && !Design.Commands.Command.Save())
+				e.Cancel = true;
+			base.OnFormClosing(e);
+		}
+
 		protected override ProjectFile CreateProjectFile()
 		{
 			return new Quiz();

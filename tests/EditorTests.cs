@@ -297,6 +297,50 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Answer.GetPlainText(((ExplanationQuestion)First).BodyText), Is.EqualTo("Read this first."));
         }
 
+        /// <summary>Runs the action; the next dialog it opens gets the step, from a timer.</summary>
+        private static void WithDialog<T>(Action<T> step, Action action) where T : Form
+        {
+            Timer t = new Timer();
+            t.Interval = 50;
+            t.Tick += delegate
+            {
+                foreach (Form open in Application.OpenForms)
+                    if (open is T && open.Visible)
+                    {
+                        t.Stop();
+                        step((T)open);
+                        return;
+                    }
+            };
+            t.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                t.Dispose();
+            }
+        }
+
+        [Test]
+        public void HyperlinkIsAddedOverTheSelectedBodyText()
+        {
+            Run("NewBlankSlide", delegate(Form f)
+            {
+                RichTextBox body = Find<RichTextBox>(Editor);
+                body.Focus();
+                body.Text = "Read this first.";
+                body.Select(0, 4);
+                WithDialog<BaseDialogForm>(delegate(BaseDialogForm d) { d.Controls["address"].Text = "http://example.com"; d.DialogResult = DialogResult.OK; }, DecisionBase.AddHyperlink);
+                Ok(f);
+            });
+            HyperlinkTable table = ((Explanation)First.Decision).BodyTextBox.Hyperlinks;
+            Assert.That(table.Count, Is.EqualTo(1));
+            TextHyperlink link = (TextHyperlink)table[table.NextId() - 1];
+            Assert.That(link.Text + " " + link.Link, Is.EqualTo("Read http://example.com"));
+        }
+
         [Test]
         public void PassResultWithEmailAndNoAddressShowsTheMessage()
         {
@@ -336,12 +380,92 @@ namespace Zaldaren.Quizmaker.Tests
                 Type("Pick", "decisionText", "A", "B");
                 Set(Row(1), "decisionCorrect", true);
                 Command.GetCommand("RibbonAddChoice").Execute();
-                Assert.That(First.Decision.Choices.Count, Is.EqualTo(3));
+                Set(Row(2), "decisionText", "C");
                 ((Shape)First.Decision.Choices[0]).Select();
                 Command.GetCommand("RibbonRemoveChoice").Execute();
+                Assert.That(Find<GridList>(Editor).Group.GridListItems.Length, Is.EqualTo(2), "the grid follows");
+                Set(Row(1), "decisionText", "D");
+                Command.GetCommand("RibbonAddChoiceOptions").Execute();
+                Set(Row(2), "decisionText", "E");
+                Command.GetCommand("RibbonRemoveChoiceOptions").Execute();
+                Assert.That(Find<GridList>(Editor).Group.GridListItems.Length, Is.EqualTo(2), "the Options tab's too");
                 Ok(f);
             });
-            Assert.That(Texts(First), Is.EqualTo(new[] { "B", "" }));
+            Assert.That(Texts(First), Is.EqualTo(new[] { "B", "D" }));
+        }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+        }
+
+        [Test]
+        public void NumericKeepsItsAnswerRows()
+        {
+            Action<Form> enter = delegate(Form f)
+            {
+                QuestionBox.Text = "Pick a number";
+                NumericControl n = Find<NumericControl>(Editor);
+                ComboBox[] combos = Field<ComboBox[]>(n, "combos");
+                Zaldaren.Windows.Forms.SpinButtonEx[] a = Field<Zaldaren.Windows.Forms.SpinButtonEx[]>(n, "spinAs"), b = Field<Zaldaren.Windows.Forms.SpinButtonEx[]>(n, "spinBs");
+                combos[0].SelectedItem = NumericAnswerValueType.EqualTo;
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(combos[0], new object[] { EventArgs.Empty });
+                a[0].Value = 42;
+                combos[1].SelectedItem = NumericAnswerValueType.Between;
+                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(combos[1], new object[] { EventArgs.Empty });
+                a[1].Value = 1;
+                b[1].Value = 9;
+                Ok(f);
+            };
+            Insert(false, 9, enter);
+            INumericAnswer first = (INumericAnswer)First.Decision.Choices[0], second = (INumericAnswer)First.Decision.Choices[1];
+            Assert.That(first.ValueType == NumericAnswerValueType.EqualTo && first.NumberA == 42, Is.True);
+            Assert.That(second.ValueType == NumericAnswerValueType.Between && second.NumberA == 1 && second.NumberB == 9, Is.True);
+            Run("EditSlide", delegate(Form f)
+            {
+                NumericControl n = Find<NumericControl>(Editor);
+                Assert.That(Field<ComboBox[]>(n, "combos")[1].SelectedItem, Is.EqualTo(NumericAnswerValueType.Between));
+                Assert.That(Field<Zaldaren.Windows.Forms.SpinButtonEx[]>(n, "spinBs")[1].Value, Is.EqualTo(9));
+                Cancel(f);
+            });
+        }
+
+        [Test]
+        public void LikertKeepsItsScaleLabels()
+        {
+            Insert(true, 0, delegate(Form f)
+            {
+                Type("Rate", "decisionText", "Tea", "Coffee");
+                Timer t = new Timer();
+                t.Interval = 50;
+                t.Tick += delegate
+                {
+                    LikertScaleLabels d = null;
+                    foreach (Form open in Application.OpenForms)
+                        d = open as LikertScaleLabels ?? d;
+                    if (d == null || !d.Visible)
+                        return;
+                    t.Stop();
+                    GridList grid = Field<GridList>(d, "gridList");
+                    IGridListItem[] rows = grid.Group.GridListItems;
+                    Set(rows[0], "decisionText", "Bad");
+                    for (int i = 2; i < rows.Length; i++)
+                        Set(rows[i], "decisionText", "");
+                    // The last label is still being typed when OK is pressed.
+                    grid.SelectedItem = rows[1];
+                    grid.EditSelectedItem("decisionText", 0, 0);
+                    Field<Control>(grid, "editor").Text = "Good";
+                    d.DialogResult = DialogResult.OK;
+                };
+                t.Start();
+                ((Button)Editor.Controls.Find("imageButtonScale", true)[0]).PerformClick();
+                t.Dispose();
+                Ok(f);
+            });
+            Likert l = (Likert)First.Decision;
+            Assert.That(l.LikertScale.ScaleItems.Count, Is.EqualTo(2));
+            Assert.That(l.LikertScale.ScaleItems[1].PlainText, Is.EqualTo("Good"));
+            Assert.That(Texts(First), Is.EqualTo(new[] { "Tea", "Coffee" }));
         }
 
         [Test]

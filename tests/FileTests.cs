@@ -145,6 +145,18 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void ClosingTheWindowWithChangesOffersToSaveAndCancelKeepsIt()
+        {
+            Assert.That(form.Handle, Is.Not.EqualTo(IntPtr.Zero));
+            Command.GetCommand("NewQuestionGroup").Execute();
+            Func<string> asked = AnswerMessage(DialogResult.Cancel);
+            form.Close();
+            Assert.That(asked(), Does.Contain("save the changes"));
+            Assert.That(form.IsDisposed, Is.False);
+            Assert.That(Quiz.IsDirty, Is.True);
+        }
+
+        [Test]
         public void AQuizWithOneQuestionOfEachTypeSurvivesSaveAndOpen()
         {
             Quiz.Quizproject.Properties.PassingScore = 65;
@@ -274,7 +286,7 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void UndoOfAQuestionEditedInTheEditorRestoresTheExactValues()
+        public void UndoAndRedoOfAQuestionEditedInTheEditorRestoreTheExactValues()
         {
             MultipleChoiceQuestion q = new MultipleChoiceQuestion(FirstGroup);
             q.QuestionText = "Before";
@@ -293,9 +305,20 @@ namespace Zaldaren.Quizmaker.Tests
             Command.GetCommand("EditSlide").Execute();
             Assert.That(Answer.GetPlainText(q.QuestionText), Is.EqualTo("After"));
 
+            ((DecisionBase)q.Decision).Choices[0].Text = "Second";
+            byte[] after = Bytes(q);
+
+            Command.GetCommand("Undo").Execute();
             Command.GetCommand("Undo").Execute();
             Assert.That(q.QuestionText, Is.EqualTo("Before"));
             Assert.That(Bytes(q), Is.EqualTo(before));
+
+            // The second redo changes the choice the first undo put back as a copy.
+            Command.GetCommand("Redo").Execute();
+            Command.GetCommand("Redo").Execute();
+            Assert.That(q.Points, Is.EqualTo(42));
+            Assert.That(((DecisionBase)q.Decision).Choices[0].Text, Is.EqualTo("Second"));
+            Assert.That(Bytes(q), Is.EqualTo(after));
         }
     }
 }

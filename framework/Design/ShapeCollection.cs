@@ -144,9 +144,14 @@ namespace Zaldaren.Design
             return (Shape[])list.ToArray(typeof(Shape));
         }
 
-        /// <summary>Takes over the shapes of a restored copy (undo), keeping the events.</summary>
+        /// <summary>Takes over the shapes of a restored copy (undo), keeping the events; the shapes it replaces are off the slide.</summary>
         public void Replace(ShapeCollection restored)
         {
+            foreach (Shape s in list)
+            {
+                if (!restored.list.Contains(s))
+                    s.Detach();
+            }
             list = restored.list;
             Attach(slide);
         }

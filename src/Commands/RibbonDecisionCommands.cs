@@ -33,6 +33,9 @@ namespace Zaldaren.Quizmaker.Commands
             // Adds a choice to the current question; OnUpdate keeps this enabled only below
             // MaxChoices and not for fill-in-blank or sequence decisions.
             Quizmaker.CurrentQuestion.Decision.Choices.Add();
+            // The editor's choices grid shows the new row.
+            if (Zaldaren.Design.UI.Decision.DecisionFormBase.Instance != null)
+                Zaldaren.Design.UI.Decision.DecisionFormBase.Instance.UpdateDecision();
 
             // Starts inline editing on the first formatted shape, if any, so the new choice can be
             // typed into at once.
@@ -78,8 +81,9 @@ namespace Zaldaren.Quizmaker.Commands
                     shape.Parent.Children.Remove(shape);
                     Quizmaker.CurrentQuestion.Shapes.Remove(shape);
                 }
-
             }
+            if (Zaldaren.Design.UI.Decision.DecisionFormBase.Instance != null)
+                Zaldaren.Design.UI.Decision.DecisionFormBase.Instance.UpdateDecision();
         }
 
         protected override void OnUpdate()

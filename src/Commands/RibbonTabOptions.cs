@@ -190,6 +190,8 @@ namespace Zaldaren.Quizmaker.Commands
 			{
 				History.Commit();
 			}
+			if (Zaldaren.Design.UI.Decision.DecisionFormBase.Instance != null)
+				Zaldaren.Design.UI.Decision.DecisionFormBase.Instance.UpdateDecision();
 		}
 
 
@@ -257,6 +259,8 @@ namespace Zaldaren.Quizmaker.Commands
 			{
 				History.Commit();
 			}
+			if (Zaldaren.Design.UI.Decision.DecisionFormBase.Instance != null)
+				Zaldaren.Design.UI.Decision.DecisionFormBase.Instance.UpdateDecision();
 		}
 	}
 

@@ -37,9 +37,10 @@ namespace Zaldaren.Quizmaker.Forms
 		internal Zaldaren.Quizmaker.Project.Quiz quiz;
 		/// <summary>
 		/// Project that was current before loading; loading or converting a file can replace
-		/// ProjectFile.Current, so every exit path puts this back.
+		/// ProjectFile.Current, so every exit path puts this back, with the group that was selected in it.
 		/// </summary>
 		ProjectFile oldcurrent;
+		Scene oldscene;
 
 		#region Constructors & Destructors
 
@@ -309,6 +310,7 @@ namespace Zaldaren.Quizmaker.Forms
 		bool OpenQuiz()
 		{
 			this.oldcurrent = ProjectFile.Current;
+			this.oldscene = Zaldaren.Design.Project.CurrentScene;
 
 			// Loading swaps ProjectFile.Current, so the main list is held still to avoid redrawing
 			// against the wrong project; the finally block always re-enables it.
@@ -436,6 +438,14 @@ namespace Zaldaren.Quizmaker.Forms
 			}
 			finally
 			{
+				// A failed conversion leaves its half-made project current; it is closed here.
+				if (ProjectFile.Current != this.oldcurrent)
+				{
+					if (ProjectFile.Current != null)
+						ProjectFile.Current.Close();
+					ProjectFile.Current = this.oldcurrent;
+				}
+				Zaldaren.Design.Project.CurrentScene = this.oldscene;
 				Zaldaren.Quizmaker.Quizmaker.MainForm.QuestionList.Enabled = true;
 				Zaldaren.Quizmaker.Quizmaker.MainForm.QuestionList.SuspendUpdates = false;
 			}

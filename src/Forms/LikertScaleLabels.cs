@@ -181,6 +181,8 @@ namespace Zaldaren.Quizmaker.Forms {
 		/// first so that index i exists on both sides.
 		/// </summary>
 		public void PersistScale() {
+			// A label still being typed when OK was pressed is taken in first.
+			this.gridList.CommitEdit();
 			this.likertscale.History.BeginTransaction("Edit Scale");
 			try {
 				this.MatchItemCount();

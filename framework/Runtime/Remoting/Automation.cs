@@ -1,7 +1,12 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Text;
+using Zaldaren.Chico.Xml;
 using Zaldaren.Design;
+using Zaldaren.Design.Publish.Player;
+using Zaldaren.Design.Publish.Services;
+using Zaldaren.Text;
 using Zaldaren.Reflection;
 
 namespace Zaldaren.Runtime.Remoting
@@ -176,11 +181,25 @@ namespace Zaldaren.Runtime.Remoting
                 && string.Equals(Path.GetExtension(fileName), Workspace.DefaultExt, StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>Publishes the project for the driving program.</summary>
+        /// <summary>
+        /// Publishes the project for the driving program: the player and content into the output's
+        /// folder and the content to the output file itself; props get the project's properties, one
+        /// "name=value" line each (values escaped), in Base64.
+        /// </summary>
         public virtual bool Generate(Project project, ref string outputFileName, ref string props)
         {
-            // PENDING(job 23): publish the project to outputFileName and return its properties.
-            return false;
+            if (project == null || string.IsNullOrEmpty(outputFileName))
+                return false;
+            outputFileName = Path.GetFullPath(outputFileName);
+            PublishService service = new PublishService(project, Path.GetDirectoryName(outputFileName), PublishType.Publish, PublishParts.All);
+            ContentXml.Save(service.Run(project.Title), outputFileName);
+            Hashtable table = new Hashtable();
+            project.SetAutomationProperties(table);
+            StringBuilder s = new StringBuilder();
+            foreach (DictionaryEntry entry in table)
+                s.Append(entry.Key).Append('=').Append(Uri.EscapeDataString(Convert.ToString(entry.Value))).Append('\n');
+            props = Base64.Encode(s.ToString());
+            return true;
         }
 
         public abstract bool Generate(ref string fileName, ref string outputFileName, ref string props);

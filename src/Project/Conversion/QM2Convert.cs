@@ -33,9 +33,12 @@ namespace Zaldaren.Quizmaker.Project.Conversion
             if (forImport)
             {
                 // When importing, a fresh Quiz becomes the current project file directly instead
-                // of going through the main form's new-project flow.
-                if (!(Zaldaren.Design.ProjectFile.Current = new Quiz()).Create())
+                // of going through the main form's new-project flow; it is created first, so the
+                // commands that update on the change already see its project.
+                Quiz created = new Quiz();
+                if (!created.Create())
                     return false;
+                Zaldaren.Design.ProjectFile.Current = created;
             }
             else if (!Quizmaker.MainForm.NewProject())
                 return false;
@@ -180,12 +183,12 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                 xmlDocument.LoadXml(publishSettings);
                 XmlNode xmlNode = xmlDocument.DocumentElement.SelectSingleNode("lms");
                 if (xmlNode != null)
-                    QM2Convert.lmsdata = LmsData.FromXml((IQuizData)Quizmaker.Quiz.Project, xmlNode.OuterXml);
+                    QM2Convert.lmsdata = LmsData.FromXml(Quizmaker.Quiz.Project.QuizData, xmlNode.OuterXml);
             }
             // lmsdata is static, so a value left from an earlier conversion in the same session is
             // kept when the project has no "lms" node.
             if (QM2Convert.lmsdata == null)
-                QM2Convert.lmsdata = new LmsData((IQuizData)Quizmaker.Quiz.Project);
+                QM2Convert.lmsdata = new LmsData(Quizmaker.Quiz.Project.QuizData);
             switch (QM2Convert.TargetLms)
             {
                 case LmsTarget.Scorm12:

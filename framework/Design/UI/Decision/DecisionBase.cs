@@ -384,13 +384,48 @@ namespace Zaldaren.Design.UI.Decision
         /// <summary>Adds a hyperlink to the selected text of the active editor.</summary>
         public static void AddHyperlink()
         {
-            // PENDING(job 8): the hyperlink dialog.
+            ChooseHyperlink(true);
         }
 
         /// <summary>Edits the hyperlink under the caret of the active editor.</summary>
         public static void EditHyperlink()
         {
-            // PENDING(job 8): the hyperlink dialog.
+            ChooseHyperlink(false);
+        }
+
+        /// <summary>Asks for the address of the link at the caret of the focused box, or (add) of a new link over its selection.</summary>
+        private static void ChooseHyperlink(bool add)
+        {
+            DecisionFormBase form = DecisionFormBase.Instance;
+            Control control = form;
+            while (control is ContainerControl && !(control is RichTextBoxEx))
+                control = ((ContainerControl)control).ActiveControl;
+            RichTextBoxEx box = control as RichTextBoxEx;
+            HyperlinkTable table;
+            TextHyperlink link = FindHyperlink(box, out table);
+            if (table == null || (link == null && (!add || box.SelectionLength == 0)))
+                return;
+            using (BaseDialogForm dialog = new BaseDialogForm())
+            {
+                dialog.Text = dialog.Title = "Hyperlink";
+                dialog.Content = "Enter the address the text links to.";
+                System.Windows.Forms.TextBox address = new System.Windows.Forms.TextBox();
+                address.Name = "address";
+                address.Text = link != null ? link.Link : "http://";
+                address.Bounds = new Rectangle(12, dialog.ClientSize.Height / 2 - 10, dialog.ClientSize.Width - 24, 20);
+                address.Anchor = AnchorStyles.Left | AnchorStyles.Right;
+                dialog.Controls.Add(address);
+                if (dialog.ShowDialog(form) != DialogResult.OK || address.Text.Trim().Length == 0)
+                    return;
+                if (link == null)
+                {
+                    link = new TextHyperlink(table.NextId(), box.SelectedText, box.SelectionStart, box.SelectionLength);
+                    table.Add(link.Id, link);
+                    box.SelectionUnderlined = true;
+                    box.SelectionColor = Color.Blue;
+                }
+                link.Link = address.Text.Trim();
+            }
         }
 
         /// <summary>Opens the address of the hyperlink at the caret of the box that raised the event.</summary>
