@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static Zaldaren.Quizmaker.Tests.Behind;
 using Zaldaren.Design;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.UI;
@@ -48,26 +49,6 @@ namespace Zaldaren.Quizmaker.Tests
         private static QuestionGroup FirstGroup
         {
             get { return (QuestionGroup)Quiz.Quizproject.QuestionGroups[0]; }
-        }
-
-        /// <summary>Runs action on the first open form that matches once it shows (a modal dialog), from a timer.</summary>
-        private static void When(string typeName, Action<Form> action)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.GetType().Name == typeName)
-                    {
-                        timer.Dispose();
-                        action(f);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
         }
 
         /// <summary>Answers the next message box with the button; returns a getter of its text.</summary>

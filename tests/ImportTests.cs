@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using NUnit.Framework;
+using static Zaldaren.Quizmaker.Tests.Behind;
 using Zaldaren.Design;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Quizmaker.Project;
@@ -17,24 +18,6 @@ namespace Zaldaren.Quizmaker.Tests
     public class ImportTests : MainFormTest
     {
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "import-tests");
-
-        /// <summary>Runs action on the first open form whose type name matches once it shows, from a timer.</summary>
-        private static void When(string typeName, Action<Form> action)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                    if (f.GetType().Name == typeName)
-                    {
-                        timer.Dispose();
-                        action(f);
-                        return;
-                    }
-            };
-            timer.Start();
-        }
 
         /// <summary>Picks file in the open dialog.</summary>
         private static void Open(string file)

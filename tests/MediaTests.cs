@@ -21,35 +21,15 @@ namespace Zaldaren.Quizmaker.Tests
     {
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "media-tests");
 
-        /// <summary>Runs action on the first open form that matches once it shows (a modal dialog), from a timer.</summary>
-        private static void When(Func<Form, bool> match, Action<Form> action)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (match(f))
-                    {
-                        timer.Dispose();
-                        action(f);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         private static void When<T>(Action<T> action) where T : Form
         {
-            When(delegate (Form f) { return f is T; }, delegate (Form f) { action((T)f); });
+            Behind.When(delegate (Form f) { return f is T; }, delegate (Form f) { action((T)f); });
         }
 
         /// <summary>Answers the next file dialog with the path, as a user types it and clicks Open.</summary>
         private static void Answer(string path)
         {
-            When(delegate (Form f) { return f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"; }, delegate (Form dialog)
+            Behind.When(delegate (Form f) { return f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"; }, delegate (Form dialog)
             {
                 ComboBox name = null;
                 foreach (Control c in dialog.Controls)
@@ -156,7 +136,7 @@ namespace Zaldaren.Quizmaker.Tests
             Question q = Edit<MultipleChoiceQuestion>();
             string message = null;
             Answer(Write("notes.png", new byte[] { 65, 66, 67 }));
-            When(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
+            Behind.When(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
             {
                 message = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
                 f.Close();
