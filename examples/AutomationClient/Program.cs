@@ -15,9 +15,19 @@ namespace AutomationClient
         {
             string folder = Path.GetFullPath(args.Length > 0 ? args[0] : "automation-client");
             Directory.CreateDirectory(folder);
-            // The server loads the program in its own domain; Host.Load's registration check says
-            // that this copy is not registered (close its message to go on).
-            using (qmAutomation server = new qmAutomation())
+            // The server loads the program in its own domain, where Host.Load's registration check
+            // refuses a copy that is not registered: then the server is not made.
+            qmAutomation server;
+            try
+            {
+                server = new qmAutomation();
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine("The server refused: {0}", (e.InnerException ?? e).Message);
+                return 1;
+            }
+            using (server)
             {
                 int product, major, minor, revision, build;
                 server.GetVersion(out product, out major, out minor, out revision, out build);

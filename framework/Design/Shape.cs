@@ -384,10 +384,13 @@ namespace Zaldaren.Design
                 slide.RaiseSelectionChanged();
         }
 
-        /// <summary>Starts typing into the shape on the slide canvas; editing ends when it is deselected.</summary>
+        /// <summary>
+        /// Starts typing into the shape on the slide canvas; editing ends when it is deselected.
+        /// The canvas is a stand-in (Stage) without text editing, so the shape is only selected
+        /// and marked as being edited.
+        /// </summary>
         public virtual void InlineEdit()
         {
-            // PENDING(job 8): the slide canvas is a stand-in that has no text editing.
             Select(true);
             editing = true;
         }

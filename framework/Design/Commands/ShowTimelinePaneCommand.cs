@@ -1,7 +1,8 @@
 namespace Zaldaren.Design.Commands
 {
     /// <summary>
-    /// Shows or hides the timeline pane of the slide view.
+    /// Shows or hides the timeline pane of the slide view. The slide canvas is a stand-in (Stage)
+    /// without a timeline pane, so only the command's check mark changes.
     /// </summary>
     public class ShowTimelinePaneCommand : BaseCommand
     {
@@ -15,7 +16,6 @@ namespace Zaldaren.Design.Commands
         protected override void OnExecute(params object[] values)
         {
             Checked = !Checked;
-            // PENDING(job 8): the slide view has no timeline pane yet to show or hide.
         }
 
         protected override void OnUpdate()

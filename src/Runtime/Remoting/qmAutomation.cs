@@ -565,7 +565,9 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
         {
             // Don't listen to any other Automation events
             Automation.Automate -= new AutomateEventHandler(Automation_Automate);
-            Host.Load(true);
+            // A refused registration check ends the server, as it ends the program's start.
+            if (!Host.Load(true))
+                throw new UnauthorizedAccessException("This copy of Quizmaker is not registered.");
         }
 
         static Host()

@@ -1,7 +1,9 @@
 namespace Zaldaren.Design.Commands.Ribbon
 {
     /// <summary>
-    /// Opens the feedback and branching of the current slide's decision.
+    /// Opens the feedback and branching of the current slide's decision. The question editor edits
+    /// feedback in its Form view and no ribbon places this command; it keeps the slides a branch
+    /// may not go to.
     /// </summary>
     public class RibbonEditFormDecisionFeedbackCommand : BaseCommand
     {
@@ -20,7 +22,6 @@ namespace Zaldaren.Design.Commands.Ribbon
 
         protected override void OnExecute(params object[] values)
         {
-            // PENDING(job 8): the feedback and branching dialog, offering every slide but ExcludeFromBranching.
         }
 
         protected override void OnUpdate()

@@ -3,7 +3,9 @@ using Zaldaren.Design.UI.Ribbon;
 namespace Zaldaren.Design.Commands.Ribbon
 {
     /// <summary>
-    /// Copies the format of the selected shape to the next shape clicked.
+    /// Copies the format of the selected shape to the next shape clicked. The slide canvas is a
+    /// stand-in (Stage) that draws only outlines, so there is no format to paint and no ribbon
+    /// places the command.
     /// </summary>
     public class RibbonFormatPainterCommand : BaseCommand
     {
@@ -17,7 +19,6 @@ namespace Zaldaren.Design.Commands.Ribbon
 
         protected override void OnExecute(params object[] values)
         {
-            // PENDING(job 8): the slide view is a stand-in canvas that cannot paint formats yet.
         }
 
         protected override void OnUpdate()

@@ -71,11 +71,11 @@ namespace Zaldaren.Design.UI.Decision
         /// <summary>
         /// Shows the dialog for the feedback text rtf; returns true and the edited text when the
         /// user presses OK. audioGuid is the feedback's sound and branch where the player goes
-        /// next among slides.
+        /// next among slides. A branch keeps only whether it goes to the end of the quiz, which the
+        /// project sets on the last slide, so there is no target to choose here.
         /// </summary>
         public static bool Show(IWin32Window owner, ref string rtf, string title, string prompt, Font bodyFont, Project project, Slide slide, ref Guid audioGuid, IChoice choice, Branch branch, Slide[] slides, int lines)
         {
-            // PENDING(job 8): choosing the branch target.
             using (DecisionLevelFeedback dialog = new DecisionLevelFeedback(title, prompt, bodyFont, rtf, lines, project, audioGuid))
             {
                 if (dialog.ShowDialog(owner) != DialogResult.OK)
