@@ -60,30 +60,8 @@ namespace Zaldaren.Quizmaker.Tests
         private static string Answer(DialogResult answer, Action action)
         {
             string text = null;
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f.Modal)
-                    {
-                        timer.Stop();
-                        text = Texts(f);
-                        f.DialogResult = answer;
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-            try
-            {
+            using (Behind.When(delegate(Form f) { return f.Modal; }, delegate(Form f) { text = Texts(f); f.DialogResult = answer; }))
                 action();
-            }
-            finally
-            {
-                timer.Dispose();
-            }
             return text;
         }
 

@@ -33,27 +33,6 @@ namespace Zaldaren.Quizmaker.Tests
             Command.GetCommand(name).Execute();
         }
 
-        /// <summary>Once a modal form of the type name shows, act runs on it from a timer, as a user would.</summary>
-        private static void OnForm(string typeName, Action<Form> act)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 50;
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                {
-                    if (!open.IsDisposed && open.Visible && open.GetType().Name == typeName)
-                    {
-                        timer.Stop();
-                        timer.Dispose();
-                        act(open);
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-
         private static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
@@ -86,7 +65,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void PropertiesOkWritesTheTabsInOneUndoableStep()
         {
-            OnForm("TabDialog", delegate(Form dialog)
+            Behind.When("TabDialog", delegate(Form dialog)
             {
                 Find<SpinButtonEx>(Page(dialog, 0), "spinButtonPassingScore").Value = 70;
                 Find<CheckBox>(dialog, "checkBoxEndQuizAfter").Checked = true;
@@ -114,7 +93,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void ATimeLimitUnderThirtySecondsBecomesThirtySeconds()
         {
-            OnForm("TabDialog", delegate(Form dialog)
+            Behind.When("TabDialog", delegate(Form dialog)
             {
                 Find<CheckBox>(Page(dialog, 0), "checkBoxEndQuizAfter").Checked = true;
                 Find<SpinButtonEx>(dialog, "spinButtonMinutes").Value = 1;
@@ -131,9 +110,9 @@ namespace Zaldaren.Quizmaker.Tests
         {
             new MultipleChoiceQuestion((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]).DoDecisionInit();
             int chosen = -1;
-            OnForm("TabDialog", delegate(Form dialog)
+            Behind.When("TabDialog", delegate(Form dialog)
             {
-                OnForm("MessageBoxForm", delegate(Form message) { message.Close(); });
+                Behind.When("MessageBoxForm", delegate(Form message) { message.Close(); });
                 Choose(QuizType(dialog), 1);
                 chosen = QuizType(dialog).SelectedIndex;
                 dialog.AcceptButton.PerformClick();
@@ -152,10 +131,10 @@ namespace Zaldaren.Quizmaker.Tests
             Question second = new TrueFalseQuestion(group);
             second.DoDecisionInit();
             string told = null;
-            OnForm("TabDialog", delegate(Form dialog)
+            Behind.When("TabDialog", delegate(Form dialog)
             {
                 Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxCorrect").Text = "Well done";
-                OnForm("MessageBoxForm", delegate(Form message) { told = message.Text; message.Close(); });
+                Behind.When("MessageBoxForm", delegate(Form message) { told = message.Text; message.Close(); });
                 Find<Button>(dialog, "buttonApplyAllCorrect").PerformClick();
                 dialog.CancelButton.PerformClick();
             });
@@ -179,7 +158,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void PlayerTemplateSettingsAreKeptInTheQuiz()
         {
-            OnForm("TabDialog", delegate(Form dialog)
+            Behind.When("TabDialog", delegate(Form dialog)
             {
                 Choose(Find<ComboBox>(Page(dialog, 0), "comboBoxNumberingStyle"), (int)QuestionNumberingStyle.XofY);
                 Find<CheckBox>(dialog, "checkBoxDisplayQuestionList").Checked = false;
@@ -204,7 +183,7 @@ namespace Zaldaren.Quizmaker.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
             try
             {
-                OnForm("AppOptions", delegate(Form dialog)
+                Behind.When("AppOptions", delegate(Form dialog)
                 {
                     Find<CheckBox>(dialog, "checkBoxShowAttempts").Checked = false;
                     dialog.AcceptButton.PerformClick();
