@@ -133,6 +133,7 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Answer.GetPlainText(((DecisionBase)mc.Decision).Choices[1].Text), Is.EqualTo("Green"));
             Assert.That(((IAnswer)((DecisionBase)mc.Decision).Choices[1]).Correct, Is.True);
             Assert.That(((IAnswer)((DecisionBase)mc.Decision).Choices[0]).Correct, Is.False);
+            Assert.That(mc.Attempts, Is.EqualTo(DecisionAttempts.Unlimited));
             Assert.That(group.Questions[1], Is.InstanceOf<TrueFalseQuestion>());
             Assert.That(ProjectFile.Current, Is.SameAs(Quizmaker.Quiz));
         }

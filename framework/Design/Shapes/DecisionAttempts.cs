@@ -1,7 +1,8 @@
 namespace Zaldaren.Design.Shapes
 {
     /// <summary>
-    /// How many tries the learner gets at a decision; the value of each member is its count.
+    /// How many tries the learner gets at a decision; the value of each member is its count, and
+    /// Unlimited is the 10000 that old quizzes store for no limit.
     /// </summary>
     public enum DecisionAttempts
     {
@@ -10,6 +11,6 @@ namespace Zaldaren.Design.Shapes
         Three = 3,
         Four = 4,
         Five = 5,
-        Unlimited = -1
+        Unlimited = 10000
     }
 }
