@@ -219,7 +219,8 @@ namespace Zaldaren.Quizmaker
 				WatchProjectFile(ProjectFile.Current);
 				UpdateCaption();
 				UpdateQuestionList();
-				Design.Commands.Command.Notify(Design.Commands.ProjectEvent.QuizOpenEvent);
+				// Every command, as the project events went out before the view and the list followed.
+				Design.Commands.Command.UpdateAll();
 			}
 			return success;
 		}

@@ -297,6 +297,31 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Answer.GetPlainText(((ExplanationQuestion)First).BodyText), Is.EqualTo("Read this first."));
         }
 
+        [Test]
+        public void BlankSlideOptionsTabShowsTheNavigationNameOnceAndKeepsWhatIsTyped()
+        {
+            Run("NewBlankSlide", delegate(Form f)
+            {
+                Divelements.SandRibbon.Ribbon ribbon = Find<Divelements.SandRibbon.Ribbon>(f);
+                int displays = 0;
+                foreach (Divelements.SandRibbon.RibbonPage tab in ribbon.Tabs)
+                    if (tab.Text == "Options")
+                    {
+                        ribbon.SelectedTab = tab;
+                        foreach (Control chunk in tab.Controls)
+                            if (chunk.Visible && chunk.Text == "Display")
+                                displays++;
+                    }
+                Assert.That(displays, Is.EqualTo(1), "one Display chunk");
+                System.Windows.Forms.TextBox box = ((Zaldaren.Quizmaker.Commands.RibbonSlideNavigationTextFieldCommand)Command.GetCommand("RibbonSlideNavigationTextFieldOptions")).TextBox.TextBox;
+                box.SelectAll();
+                foreach (char c in "Intro")
+                    box.SelectedText = c.ToString();
+                Ok(f);
+            });
+            Assert.That(First.NavPaneText, Is.EqualTo("Intro"));
+        }
+
         /// <summary>Runs the action; the next dialog it opens gets the step, from a timer.</summary>
         private static void WithDialog<T>(Action<T> step, Action action) where T : Form
         {
@@ -321,6 +346,20 @@ namespace Zaldaren.Quizmaker.Tests
             {
                 t.Dispose();
             }
+        }
+
+        [Test]
+        public void ACancelledInsertLeavesTheListViewSoTheEditorStillOffersMedia()
+        {
+            Run("NewQuestion", delegate(Form f) { f.DialogResult = DialogResult.Cancel; });
+            bool media = false;
+            Insert(false, 0, delegate(Form f)
+            {
+                Command.GetCommand("RibbonChunkDecisionMedia").Update();
+                media = Command.GetCommand("RibbonChunkDecisionMedia").Visible;
+                Cancel(f);
+            });
+            Assert.That(media, Is.True);
         }
 
         [Test]
@@ -370,6 +409,24 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(First.ShuffleAnswers, Is.True);
             Assert.That(First.FeedbackType, Is.EqualTo(FeedbackType.None));
             Assert.That(((Zaldaren.Windows.Forms.GridListItemValue)First.Values[3]).Value, Is.EqualTo(DecisionAttempts.Two), "the list's attempts");
+        }
+
+        [Test]
+        public void TheOptionsTabListsNoFeedbackAndPickingAnItemSetsIt()
+        {
+            Insert(false, 1, delegate(Form f)
+            {
+                Type("Pick", "decisionText", "A", "B");
+                Set(Row(0), "decisionCorrect", true);
+                Zaldaren.Design.Commands.BaseCommand feedback = (Zaldaren.Design.Commands.BaseCommand)Command.GetCommand("RibbonFeedbackTypeOptions");
+                Divelements.SandRibbon.ComboBox combo = (Divelements.SandRibbon.ComboBox)((Zaldaren.Design.Commands.Ribbon.IRibbonWidgetCommand)feedback).Widget;
+                feedback.Update();
+                foreach (Divelements.SandRibbon.WidgetBase item in combo.Items)
+                    if (item.Text == "None")
+                        combo.SelectedItem = item;
+                Ok(f);
+            });
+            Assert.That(First.FeedbackType, Is.EqualTo(FeedbackType.None));
         }
 
         [Test]
@@ -428,6 +485,19 @@ namespace Zaldaren.Quizmaker.Tests
                 Assert.That(Field<Zaldaren.Windows.Forms.SpinButtonEx[]>(n, "spinBs")[1].Value, Is.EqualTo(9));
                 Cancel(f);
             });
+        }
+
+        [Test]
+        public void ChoiceLevelFeedbackOnTheOptionsTabShowsTheNumericAnswersFeedback()
+        {
+            bool shown = false;
+            Insert(false, 9, delegate(Form f)
+            {
+                Command.GetCommand("RibbonFeedbackTypeOptions").Execute(FeedbackType.ChoiceLevel);
+                shown = Find<NumericControl>(Editor).ShowFeedback;
+                Cancel(f);
+            });
+            Assert.That(shown, Is.True);
         }
 
         [Test]

@@ -81,6 +81,16 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void AQuizMadeAfterTheStartViewShowsTheCommandsThatFollowTheView()
+        {
+            form.Show();
+            form.CloseProject();
+            Assert.That(Command.GetCommand("RibbonQuizProperties").Visible, Is.False);
+            Assert.That(form.NewProject(), Is.True);
+            Assert.That(Command.GetCommand("RibbonQuizProperties").Visible, Is.True);
+        }
+
+        [Test]
         public void SettingsAreKeptBetweenRuns()
         {
             QMSettings settings = new QMSettings();

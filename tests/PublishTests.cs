@@ -132,6 +132,16 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void SurveyWordDocumentHoldsItsSettings()
+        {
+            Quizmaker.Quiz.Quizproject.Properties.IsSurvey = true;
+            using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
+                Assert.That(Target(targets, "Word").Publish(), Is.True);
+            using (WordprocessingDocument doc = WordprocessingDocument.Open(Path.Combine(folder, "Sky Quiz.docx"), false))
+                StringAssert.Contains("Email recipient", doc.MainDocumentPart.Document.Body.InnerText);
+        }
+
+        [Test]
         public void OnlineServiceAndPresentationReceiveThePublishedContent()
         {
             using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
@@ -146,6 +156,31 @@ namespace Zaldaren.Quizmaker.Tests
                 Assert.That(File.Exists(Path.Combine(client.UploadFolder, "Sky Quiz", "content.xml")), Is.True);
                 Directory.Delete(client.UploadFolder, true);
                 Directory.Delete(PresentationHost.LastInserted, true);
+            }
+        }
+
+        [Test]
+        public void WordKeepsItsFolderForTheNextPublish()
+        {
+            // The publish dialog keeps the pages' settings when it closes.
+            using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
+                targets.SaveState(Target(targets, "Word"));
+            using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
+                Assert.That(targets[targets.Count - 1].UI.Folder, Is.EqualTo(folder));
+        }
+
+        [Test]
+        public void CdQualityDialogOpensOnTheQualityItsLinkShows()
+        {
+            using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
+            {
+                System.Windows.Forms.Control link = Target(targets, "CD").UI.Controls.Find("linkLabelQuality", true)[0];
+                string shown = link.Text;
+                // The quality dialog taken as it opens.
+                Behind.When(delegate(System.Windows.Forms.Form f) { return f.Text == "Audio Quality"; },
+                    delegate(System.Windows.Forms.Form f) { f.AcceptButton.PerformClick(); });
+                typeof(System.Windows.Forms.Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(link, new object[] { EventArgs.Empty });
+                Assert.That(link.Text, Is.EqualTo(shown).And.Contains("CD"));
             }
         }
 

@@ -123,6 +123,32 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void EnteringAFeedbackBoxToTypeKeepsTheTypedFeedback()
+        {
+            Exception thrown = null;
+            Behind.When("TabDialog", delegate(Form dialog)
+            {
+                PlainRichTextBox box = Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxIncorrect");
+                // As a click or Tab into the box does.
+                try
+                {
+                    box.Select();
+                }
+                catch (Exception e)
+                {
+                    thrown = e;
+                }
+                box.SelectionStart = 0;
+                box.SelectedText = "Try again. ";
+                Find<SpinButtonEx>(dialog, "spinButtonPoints").Select();
+                dialog.AcceptButton.PerformClick();
+            });
+            Run("RibbonQuizProperties");
+            Assert.That(thrown, Is.Null);
+            Assert.That(Properties.DefaultIncorrectFeedback, Does.Contain("Try again."));
+        }
+
+        [Test]
         public void ApplyToAllSetsTheCorrectFeedbackOfEveryGradedQuestion()
         {
             QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
@@ -171,6 +197,20 @@ namespace Zaldaren.Quizmaker.Tests
             QMPlayerTemplate template = (QMPlayerTemplate)Quizmaker.Quiz.Project.PlayerTemplate;
             Assert.That(new object[] { template.QuestionNumberingStyle, template.DisplayNavPanel, template.AnswerSubmission, template.Resume },
                 Is.EqualTo(new object[] { QuestionNumberingStyle.XofY, false, Zaldaren.Design.Publish.Player.AnswerSubmission.AllAtOnce, true }));
+        }
+
+        [Test]
+        public void CancelledPlayerTemplateLeavesNothingToUndo()
+        {
+            Assert.That(Quizmaker.Quiz.History.CanUndo, Is.False);
+            Behind.When("TabDialog", delegate(Form dialog)
+            {
+                Find<CheckBox>(Page(dialog, 0), "checkBoxDisplayQuestionList").Checked = false;
+                dialog.CancelButton.PerformClick();
+            });
+            Run("PlayerTemplateManager");
+            Assert.That(((QMPlayerTemplate)Quizmaker.Quiz.Project.PlayerTemplate).DisplayNavPanel, Is.True);
+            Assert.That(Quizmaker.Quiz.History.CanUndo, Is.False);
         }
 
         [Test]

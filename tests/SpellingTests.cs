@@ -141,6 +141,32 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void TheTitleLinkSelectsTheMisspeltWordInTheQuizProperties()
+        {
+            NewQuiz("Sky Quizz", "A banana");
+            using (SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker))
+            {
+                dialog.Check(Quizmaker.Quiz.Quizproject.GetSpellingBlocks());
+                string selected = null;
+                Func<Form> properties = WhenShown<Form>(delegate(Form f)
+                {
+                    if (f.GetType().Name != "TabDialog")
+                        return false;
+                    TextBoxBase title = (TextBoxBase)f.Controls.Find("textBoxTitle", true)[0];
+                    selected = title.SelectedText;
+                    title.SelectedText = "Quiz";
+                    f.AcceptButton.PerformClick();
+                    return true;
+                });
+                dialog.Follow(dialog.Mistakes[0]);
+                Assert.That(properties(), Is.Not.Null);
+                Assert.That(selected, Is.EqualTo("Quizz"));
+                Assert.That(Quizmaker.Quiz.Quizproject.Title, Is.EqualTo("Sky Quiz"));
+                Assert.That(dialog.Mistakes, Is.Empty);
+            }
+        }
+
+        [Test]
         public void SpellingCommandSaysSoWhenTheQuizHasNoMistakesOrTheDictionaryIsMissing()
         {
             NewQuiz("Colors", "A banana");

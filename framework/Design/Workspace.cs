@@ -32,7 +32,7 @@ namespace Zaldaren.Design
         /// <summary>The extension of project template files, with its dot.</summary>
         public static string DefaultTemplateExt
         {
-            get { return ".quizt"; }
+            get { return ".quiztemplate"; }
         }
 
         public static string ProjectOpenFilter

@@ -175,7 +175,7 @@ namespace Zaldaren.Quizmaker.Commands
 					string.Concat(ex.Message, ex.StackTrace);
 				}
 
-				// Only a completed edit is kept; otherwise the previous question, layout view and
+				// Only a completed edit is kept; otherwise the previous question, the list view and
 				// dirty state are restored.
 				if (bSuccess)
 				{
@@ -185,7 +185,7 @@ namespace Zaldaren.Quizmaker.Commands
 				else
 				{
 					Quizmaker.CurrentQuestion = lastQuestion;
-					View = Design.Views.Layout;
+					View = Design.Views.Edit;
 					History.Rollback();
 
 					Quizmaker.Quiz.IsDirty = dirty;

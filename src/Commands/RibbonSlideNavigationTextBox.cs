@@ -36,6 +36,9 @@ namespace Zaldaren.Quizmaker.Commands
     public class RibbonSlideNavigationTextFieldCommand : BaseCommand, IRibbonWidgetCommand
     {
         private RibbonSlideNavigationTextEntry textbox;
+        // Set while the typed name is written: recording its undo step updates the commands
+        // before the name has changed, and the old name must not be put back into the box.
+        private bool writing;
 
         public RibbonSlideNavigationTextFieldCommand()
             : base()
@@ -59,7 +62,17 @@ namespace Zaldaren.Quizmaker.Commands
                     // Skips the placeholder and text set by CheckText, so "Same as title" is never
                     // stored as the navigation name.
                     if (!textbox.CheckingText && textbox.Text != textbox.DefaultText)
-                        q.NavPaneText = this.TextBox.TextBoxText;
+                    {
+                        writing = true;
+                        try
+                        {
+                            q.NavPaneText = this.TextBox.TextBoxText;
+                        }
+                        finally
+                        {
+                            writing = false;
+                        }
+                    }
                 }
 
             }
@@ -76,7 +89,7 @@ namespace Zaldaren.Quizmaker.Commands
                 {
                     // Assigns only on a difference, limiting TextChanged round trips that write
                     // the name back.
-                    if (TextBox.TextBoxText != q.NavPaneText)
+                    if (!writing && TextBox.TextBoxText != q.NavPaneText)
                         TextBox.TextBoxText = q.NavPaneText;
 
                     var textbox = TextBox.TextBox as RibbonSlideNavigationTextBox;

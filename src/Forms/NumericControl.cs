@@ -1617,7 +1617,7 @@ namespace Zaldaren.Quizmaker.Forms
 
 			// These two setters each run DoLayout, so loading a question also lays out the
 			// feedback and points columns again.
-			ShowFeedback = Question.FeedbackType == FeedbackType.Instant;
+			ShowFeedback = Question.FeedbackType == FeedbackType.ChoiceLevel;
 
 			ShowPoints = Question.ScoreType == ScoreType.Points;
 

@@ -650,7 +650,7 @@ namespace Zaldaren.Quizmaker.Forms
         /// </summary>
         private void richTextBox_Enter(object sender, System.EventArgs e)
         {
-            RichTextBoxEx richTextBox = sender as RichTextBoxEx;
+            PlainRichTextBox richTextBox = sender as PlainRichTextBox;
             this.formattingControl.RichTextBox = richTextBox;
             this.formattingControl.Enabled = true;
             if (sender == this.richTextBoxCorrect)

@@ -456,11 +456,11 @@ namespace Zaldaren.Quizmaker.Forms
             // then is cleared so later visibility changes do not select it again.
             if( base.Visible && this.SpellingArgs != null )
             {
-                int start = 0, end = 0;
-                this.SpellingArgs.Block.GetRange( ref start, ref end );
+                int start = 0, length = 0;
+                this.SpellingArgs.Block.GetRange( ref start, ref length );
 
                 this.textBoxTitle.SelectionStart = start;
-                this.textBoxTitle.SelectionLength = end - start;
+                this.textBoxTitle.SelectionLength = length;
                 this.ActiveControl = this.textBoxTitle;
                 this.textBoxTitle.Focus();
 

@@ -101,6 +101,7 @@ namespace Zaldaren.Quizmaker.Publish
         /// </summary>
         public override void GetState (XmlTextWriter writer)
         {
+            base.GetState(writer);
             writer.WriteStartElement ("publishtoword");
             writer.WriteStartElement("option");
             int index = ((qmPublishToWordProperties)this.Properties).ComboIndex;

@@ -225,14 +225,14 @@ namespace Zaldaren.Quizmaker.Publish
         private static void AddQuizSettings(Word word)
         {
             QMPlayerTemplate template = (QMPlayerTemplate)Quizmaker.Quiz.Quizproject.PlayerTemplate;
-            // Starts from a base of 10 rows, adds 3 when the project is not a survey, and adds one
+            // Starts from a base of 11 rows, adds 2 when the project is not a survey, and adds one
             // row for every scene beyond the second.
-            int rows = 10;
+            int rows = 11;
 
             if (Quizmaker.Quiz.Quizproject.Properties.IsSurvey == false)
-               rows += 3;
+               rows += 2;
 
-            // For example, 5 scenes add 5 - 2 = 3 rows, giving 10 + 3 + 3 = 16 rows for a quiz.
+            // For example, 5 scenes add 5 - 2 = 3 rows, giving 11 + 2 + 3 = 16 rows for a quiz.
             if (Quizmaker.Quiz.Quizproject.Scenes.Count > 2) rows += (Quizmaker.Quiz.Quizproject.Scenes.Count) - 2;
 
 

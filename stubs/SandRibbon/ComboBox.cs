@@ -24,7 +24,7 @@ namespace Divelements.SandRibbon
             list.WrapContents = false;
             list.AutoScroll = true;
             list.BackColor = SystemColors.Window;
-            list.ControlAdded += delegate(object sender, ControlEventArgs e) { e.Control.Tag = this; };
+            list.Tag = this;
             host = new ToolStripControlHost(list) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = false, ControlAlign = ContentAlignment.TopLeft };
             dropDown.Padding = Padding.Empty;
             dropDown.Items.Add(host);

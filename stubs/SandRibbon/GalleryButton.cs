@@ -18,7 +18,7 @@ namespace Divelements.SandRibbon
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            ComboBox owner = Tag as ComboBox;
+            ComboBox owner = Parent == null ? null : Parent.Tag as ComboBox;
             if (owner != null)
                 owner.SelectedItem = this;
         }

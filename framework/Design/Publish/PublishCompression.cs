@@ -112,7 +112,8 @@ namespace Zaldaren.Design.Publish
         }
 
         /// <summary>
-        /// The settings as XML; setting an empty string chooses the web option under the global name.
+        /// The settings as XML; setting an empty string chooses the target's default (the CD option for
+        /// a CD, else the web option) under the global name.
         /// </summary>
         public string XmlSettings
         {
@@ -132,7 +133,10 @@ namespace Zaldaren.Design.Publish
             {
                 radioWeb.Checked = true;
                 if (string.IsNullOrEmpty(value))
+                {
+                    radioCD.Checked = target is CDTargetContext;
                     return;
+                }
                 XmlDocument doc = new XmlDocument();
                 doc.XmlResolver = null;
                 doc.LoadXml(value);

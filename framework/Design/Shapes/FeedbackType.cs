@@ -15,7 +15,6 @@ namespace Zaldaren.Design.Shapes
         NonGuided = 8,
         AfterAttempts = 16,
         Survey = 32,
-        Instant = 64,
         Immediate = 128,
         Exam = 256,
         End = 512

@@ -30,9 +30,9 @@ namespace Zaldaren.Windows.Forms
 
             bottomPanel.Dock = DockStyle.Bottom;
             bottomPanel.Height = 43;
-            bottomPanel.Controls.Add(learnMoreLabel);
             bottomPanel.Controls.Add(okButton);
             bottomPanel.Controls.Add(cancelButton);
+            bottomPanel.Controls.Add(learnMoreLabel);
 
             okButton.Text = "OK";
             okButton.DialogResult = DialogResult.OK;

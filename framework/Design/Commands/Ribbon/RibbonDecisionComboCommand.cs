@@ -103,16 +103,22 @@ namespace Zaldaren.Design.Commands.Ribbon
                 return;
             SetValue(decision, values[0]);
             Command.Notify(ProjectEvent.SlideDecisionChanged | ProjectEvent.DecisionChange);
+            // The open editor shows the columns the new setting asks for (feedback, points).
+            if (UI.Decision.DecisionFormBase.Instance != null)
+                UI.Decision.DecisionFormBase.Instance.UpdateDecision();
         }
 
-        /// <summary>The single flags of an enum that the supported flags hold.</summary>
+        /// <summary>
+        /// The single flags of an enum that the supported flags hold; a member of value 0 (no
+        /// feedback) is always held.
+        /// </summary>
         protected static object[] GetFlags(Type type, int supported)
         {
             System.Collections.ArrayList values = new System.Collections.ArrayList();
             foreach (object value in Enum.GetValues(type))
             {
                 int flag = Convert.ToInt32(value);
-                if (flag != 0 && (supported & flag) == flag)
+                if ((supported & flag) == flag)
                     values.Add(value);
             }
             return values.ToArray();

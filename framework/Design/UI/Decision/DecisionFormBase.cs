@@ -25,7 +25,6 @@ namespace Zaldaren.Design.UI.Decision
             + "<EditFormPropertiesDisplayGraded command='RibbonChunkEditFormPropertiesDisplayGraded'><layout direction='Vertical'><custom>RibbonFeedbackType</custom><custom>RibbonScoreType</custom><custom>RibbonShuffleType</custom></layout></EditFormPropertiesDisplayGraded>"
             + "<EditFormPropertiesDisplaySurvey command='RibbonChunkEditFormPropertiesDisplaySurvey'><layout direction='Vertical'><custom>RibbonFeedbackTypeSurvey</custom><custom>RibbonShuffleTypeSurvey</custom><custom>RibbonUserMaySkipCombo</custom></layout></EditFormPropertiesDisplaySurvey>"
             + "<EditFormPropertiesAttempts command='RibbonChunkEditFormPropertiesAttempts'><custom>RibbonAttempts</custom></EditFormPropertiesAttempts>"
-            + "<EditFormPropertiesDisplayBlank command='RibbonChunkEditFormPropertiesDisplayBlank'><custom>RibbonSlideNavigationTextField</custom></EditFormPropertiesDisplayBlank>"
             + "<EditFormPropertiesChoices command='RibbonChunkEditFormPropertiesChoices'><button>RibbonAddChoiceOptions</button><button>RibbonRemoveChoiceOptions</button><button>RibbonAddHotspotChoice</button></EditFormPropertiesChoices>"
             + "</Properties>";
 

@@ -27,6 +27,8 @@ namespace Zaldaren.Design.UI.PlayerTemplate
             {
                 if (properties.ShowDialog(template, null))
                     Project.MakeDirty();
+                else if (History != null)
+                    History.Rollback(); // cancelled: the template is as it was, so no undo step is left
             }
         }
 
