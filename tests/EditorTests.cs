@@ -430,6 +430,26 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void TheOptionsTabCheckBoxTakesTheQuestionOutOfTheCount()
+        {
+            bool shown = true;
+            Insert(false, 1, delegate(Form f)
+            {
+                Type("Pick", "decisionText", "A", "B");
+                Set(Row(0), "decisionCorrect", true);
+                Zaldaren.Design.UI.Ribbon.RibbonCheckBox count = Find<Zaldaren.Design.UI.Ribbon.RibbonCheckBox>(f);
+                Assert.That(count.Command.Text, Is.EqualTo("Include in question count"));
+                // As a click does.
+                typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(count, new object[] { EventArgs.Empty });
+                shown = count.Command.Checked;
+                Ok(f);
+            });
+            Assert.That(shown, Is.False, "the box shows the new check");
+            Assert.That(First.IncludeInQuestionCount, Is.False);
+            Assert.That(First.ShowInQuizReview, Is.True);
+        }
+
+        [Test]
         public void ChoicesAreAddedAndRemovedByTheRibbon()
         {
             Insert(false, 1, delegate(Form f)

@@ -35,7 +35,7 @@ namespace Zaldaren.Design.UI.Ribbon
         /// <summary>
         /// Adds a chunk for each child element of the node. The element's "command" attribute
         /// names the chunk command; inside, &lt;button&gt;Name&lt;/button&gt; adds a command's
-        /// button, &lt;custom&gt;Name&lt;/custom&gt; the widget of a widget command, and
+        /// button, &lt;checkbox&gt;Name&lt;/checkbox&gt; its check box, &lt;custom&gt;Name&lt;/custom&gt; the widget of a widget command, and
         /// &lt;layout direction="Vertical"&gt; stacks the items it holds. Commands that are not
         /// registered are left out.
         /// </summary>
@@ -73,6 +73,10 @@ namespace Zaldaren.Design.UI.Ribbon
                     case "button":
                         ICommand command = Commands.Command.GetCommand(node.InnerText.Trim());
                         if (command != null) items.Add(new RibbonButton(command));
+                        break;
+                    case "checkbox":
+                        ICommand check = Commands.Command.GetCommand(node.InnerText.Trim());
+                        if (check != null) items.Add(new RibbonCheckBox(check));
                         break;
                     case "custom":
                         IRibbonWidgetCommand widgetCommand = Commands.Command.GetCommand(node.InnerText.Trim()) as IRibbonWidgetCommand;
