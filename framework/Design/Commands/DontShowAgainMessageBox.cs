@@ -12,6 +12,12 @@ namespace Zaldaren.Design.Commands
     {
         private static readonly Dictionary<DontShowAgainSetting, DialogResult> answers = new Dictionary<DontShowAgainSetting, DialogResult>();
 
+        /// <summary>Asks every question again (the options' Reset Prompts).</summary>
+        public static void Reset()
+        {
+            answers.Clear();
+        }
+
         /// <summary>True when the user chose OK.</summary>
         public static bool ShowWarningOKCancel(string text, DontShowAgainSetting setting)
         {

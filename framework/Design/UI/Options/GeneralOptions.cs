@@ -47,6 +47,7 @@ namespace Zaldaren.Design.UI.Options
             checkBoxManualUpload.Text = "Upload published files manually";
             checkBoxManualUpload.SetBounds(24, 64, 300, 24);
             buttonResetPrompts = NewButton("Reset Prompts", 24, 160);
+            buttonResetPrompts.Click += delegate { Commands.DontShowAgainMessageBox.Reset(); };
             labelSpelling = NewLabel("Spelling", 24, 200, true);
             buttonSpellingOptions = NewButton("Spelling Options...", 24, 232);
             buttonAutoCorrectOptions = NewButton("AutoCorrect Options...", 192, 232);
