@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static Zaldaren.Quizmaker.Tests.Behind;
 using Zaldaren.Design;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.Shapes.Decisions;
@@ -104,17 +105,6 @@ namespace Zaldaren.Quizmaker.Tests
                 Assert.That(layout.GetPlaceholder(PlaceholderType.Decision), Is.Not.Null, layout.Title);
         }
 
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                T found = c as T ?? Find<T>(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
         /// <summary>The question text box: at the top of the editor, after its other boxes.</summary>
         private RichTextBox QuestionBox
         {
@@ -216,17 +206,20 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void MatchingKeepsChoicesAndTheirMatches()
+        public void MatchingKeepsChoicesAndTheirMatchesAndAClearedChoiceTakesItsOwn()
         {
             Insert(false, 5, delegate(Form f)
             {
-                Type("Match them", "decisionText", "Cat", "Dog");
+                Type("Match them", "decisionText", "Cat", "Dog", "Cow");
                 Set(Row(0), "decisionLabelText", "Meow");
                 Set(Row(1), "decisionLabelText", "Woof");
+                Set(Row(2), "decisionLabelText", "Moo");
+                Find<GridList>(Editor).Group.RemoveItem(Row(0));
                 Ok(f);
             });
-            Assert.That(Texts(First), Is.EqualTo(new[] { "Cat", "Dog" }));
-            Assert.That(((IMatchingChoice)First.Decision.Choices[1]).Match.PlainText, Is.EqualTo("Woof"));
+            Assert.That(Texts(First), Is.EqualTo(new[] { "Dog", "Cow" }));
+            Assert.That(((IMatchingChoice)First.Decision.Choices[0]).Match.PlainText, Is.EqualTo("Woof"));
+            Assert.That(((IMatchingChoice)First.Decision.Choices[1]).Match.PlainText, Is.EqualTo("Moo"));
         }
 
         [Test]
@@ -394,6 +387,29 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void AFeedbackCellIsEditedWithoutTheClosingLineBreak()
+        {
+            string text = null;
+            Insert(false, 1, delegate(Form f)
+            {
+                GridList feedback = Field<GridList>(Editor, "gridListFeedback");
+                feedback.SelectedItem = feedback.Group.GridListItems[0];
+                feedback.EditSelectedItem("feedbackText", -1, 0);
+                text = Field<Control>(feedback, "editor").Text;
+                Cancel(f);
+            });
+            Assert.That(text, Is.EqualTo("That's right!  You selected the correct response."));
+        }
+
+        [Test]
+        public void TheResultSlideEditorOffersNoFeedbackToEnter()
+        {
+            bool shown = true;
+            Run("RibbonEditPassResult", delegate(Form f) { shown = Field<Control>(Editor, "panelBottom").Visible; Cancel(f); });
+            Assert.That(shown, Is.False);
+        }
+
+        [Test]
         public void OptionsTabSetsAttemptsShuffleAndFeedbackOfTheQuestion()
         {
             Insert(false, 1, delegate(Form f)
@@ -471,6 +487,52 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Texts(First), Is.EqualTo(new[] { "B", "D" }));
         }
 
+        [Test]
+        public void MultipleResponseKeepsEveryChoiceTickedCorrect()
+        {
+            Insert(false, 2, delegate(Form f)
+            {
+                Type("Which are colours?", "decisionText", "Red", "Dog", "Blue");
+                Set(Row(0), "decisionCorrect", true);
+                Set(Row(2), "decisionCorrect", true);
+                Ok(f);
+            });
+            Assert.That(First.QuestionType, Is.EqualTo(QuestionTypes.MultipleResponse));
+            Assert.That(((IAnswer)First.Decision.Choices[0]).Correct && ((IAnswer)First.Decision.Choices[2]).Correct, Is.True);
+        }
+
+        [Test]
+        public void RemoveChoiceTakesTheRowSelectedInTheGrid()
+        {
+            Insert(false, 1, delegate(Form f)
+            {
+                Type("Pick", "decisionText", "A", "B", "C");
+                Set(Row(1), "decisionCorrect", true);
+                Find<GridList>(Editor).SelectedItem = Row(0);
+                Command.GetCommand("RibbonRemoveChoiceOptions").Execute();
+                Ok(f);
+            });
+            Assert.That(Texts(First), Is.EqualTo(new[] { "B", "C" }));
+        }
+
+        [Test]
+        public void TheQuestionBoxMenuAddsAHyperlinkOverTheSelectedText()
+        {
+            Insert(false, 0, delegate(Form f)
+            {
+                RichTextBox box = QuestionBox;
+                box.Focus();
+                box.Text = "See the map.";
+                box.Select(8, 3);
+                Behind.When("BaseDialogForm", delegate(Form d) { d.Controls["address"].Text = "http://example.com"; d.DialogResult = DialogResult.OK; });
+                box.ContextMenu.MenuItems[4].PerformClick();
+                Ok(f);
+            });
+            HyperlinkTable table = ((Zaldaren.Design.Shapes.DecisionBase)First.Decision).TitleBox.Hyperlinks;
+            Assert.That(table.Count, Is.EqualTo(1));
+            Assert.That(((TextHyperlink)table[table.NextId() - 1]).Text, Is.EqualTo("map"));
+        }
+
         private static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
@@ -521,6 +583,21 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void ChoiceLevelFeedbackOfAPickOneShowsTheChoicesFeedbackColumn()
+        {
+            bool shown = false;
+            Insert(true, 1, delegate(Form f)
+            {
+                Type("Tea or coffee?", "decisionText", "Tea", "Coffee");
+                Command.GetCommand("RibbonFeedbackTypeSurveyOptions").Execute(FeedbackType.ChoiceLevel);
+                foreach (GridListColumn column in Find<GridList>(Editor).Columns)
+                    shown |= column.DataID == "decisionFeedback" && column.Visible;
+                Cancel(f);
+            });
+            Assert.That(shown, Is.True);
+        }
+
+        [Test]
         public void LikertKeepsItsScaleLabels()
         {
             Insert(true, 0, delegate(Form f)
@@ -556,6 +633,32 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(l.LikertScale.ScaleItems.Count, Is.EqualTo(2));
             Assert.That(l.LikertScale.ScaleItems[1].PlainText, Is.EqualTo("Good"));
             Assert.That(Texts(First), Is.EqualTo(new[] { "Tea", "Coffee" }));
+        }
+
+        [Test]
+        public void EnterInAScaleLabelEndsTheEditAndLeavesTheDialogOpen()
+        {
+            DialogResult after = DialogResult.Cancel;
+            Insert(true, 0, delegate(Form f)
+            {
+                Type("Rate", "decisionText", "Tea");
+                Behind.When("LikertScaleLabels", delegate(Form d)
+                {
+                    GridList grid = Field<GridList>(d, "gridList");
+                    grid.SelectedItem = grid.Group.GridListItems[0];
+                    grid.EditSelectedItem("decisionText", 0, 0);
+                    Control editor = Field<Control>(grid, "editor");
+                    editor.Text = "Bad";
+                    Message enter = Message.Create(editor.Handle, 0x100, (IntPtr)Keys.Enter, IntPtr.Zero);
+                    editor.PreProcessControlMessage(ref enter);
+                    after = d.DialogResult;
+                    d.DialogResult = DialogResult.OK;
+                });
+                ((Button)Editor.Controls.Find("imageButtonScale", true)[0]).PerformClick();
+                Ok(f);
+            });
+            Assert.That(after, Is.EqualTo(DialogResult.None), "the dialog stays open");
+            Assert.That(((Likert)First.Decision).LikertScale.ScaleItems[0].PlainText, Is.EqualTo("Bad"));
         }
 
         [Test]

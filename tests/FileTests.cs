@@ -63,17 +63,6 @@ namespace Zaldaren.Quizmaker.Tests
             return delegate { return text; };
         }
 
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                T found = c as T ?? Find<T>(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
-        }
-
         private static string Path(string name)
         {
             return System.IO.Path.Combine(dir, name);

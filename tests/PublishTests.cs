@@ -96,6 +96,89 @@ namespace Zaldaren.Quizmaker.Tests
             StringAssert.Contains("Match=\"Paris\"", xml);
         }
 
+        private static ccSlide Slide(ccContent content, Question question)
+        {
+            foreach (ccSlide slide in ((ccScene)content.Scenes[0]).Slides)
+                if (slide.Id == question.Guid.ToString("D"))
+                    return slide;
+            return null;
+        }
+
+        [Test]
+        public void ContentCarriesWhatEachQuestionTypeSets()
+        {
+            QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
+            Question choice = (Question)group.Questions[0];
+            choice.ShuffleAnswers = true;
+            choice.FeedbackType = FeedbackType.ChoiceLevel;
+            Question trueFalse = (Question)group.Questions[1];
+            trueFalse.ScoreType = ScoreType.Sum;
+            Zaldaren.Design.Shapes.Controls.Video movie = new Zaldaren.Design.Shapes.Controls.Video(choice);
+            movie.Loop = true;
+            Question numeric = new NumericQuestion(group);
+            numeric.DoDecisionInit();
+            INumericAnswer range = (INumericAnswer)numeric.Decision.Choices[0];
+            range.ValueType = NumericAnswerValueType.Between;
+            range.NumberA = 3;
+            range.NumberB = 7.5;
+            ((Zaldaren.Design.Shapes.Decisions.FillInBlank)numeric.Decision).NumericEval = Zaldaren.Design.Shapes.Decisions.FillInBlank.NumericEvalType.All;
+            FillBlankQuestion essay = new FillBlankQuestion(group);
+            essay.DoDecisionInit();
+            essay.IsSurvey = true;
+            essay.IsEssay = true;
+            essay.MaxEssayChars = 321;
+            LikertQuestion likert = new LikertQuestion(group);
+            likert.IsSurvey = true;
+            Add(likert, "Rate these.", "Tea", "Coffee");
+
+            ccContent content = new PublishService(Quizmaker.Quiz.Project, folder, PublishType.Publish, PublishParts.All).Run("Sky Quiz");
+            ccInteraction interaction = Slide(content, choice).Interaction;
+            Assert.That(interaction.Shuffle, Is.True);
+            Assert.That(interaction.FeedbackType, Is.EqualTo("ChoiceLevel"));
+            Assert.That(Slide(content, trueFalse).Interaction.ScoreType, Is.EqualTo("Sum"));
+            ccPlayback playback = null;
+            foreach (ccStageObject o in Slide(content, choice).StageObjects)
+                if (o.Name == movie.Guid.ToString("D"))
+                    playback = o.Data.Playback;
+            Assert.That(playback.Loop && playback.AutoStart, Is.True);
+            interaction = Slide(content, numeric).Interaction;
+            ccResponse answer = (ccResponse)interaction.Responses[0];
+            Assert.That(answer.Compare + " " + answer.NumberA + " " + answer.NumberB, Is.EqualTo("Between 3 7.5"));
+            Assert.That(interaction.MatchAll, Is.True);
+            Assert.That(Slide(content, essay).Interaction.MaxChars, Is.EqualTo(321));
+            interaction = Slide(content, likert).Interaction;
+            Assert.That(interaction.Scale.Count, Is.EqualTo(5));
+            Assert.That(((ccResponse)interaction.Scale[4]).Text, Is.EqualTo("Strongly Agree"));
+        }
+
+        [Test]
+        public void ResultControlsWaitForTheResultSlidesWhichSetTheReview()
+        {
+            ((ResultsDecision)Quizmaker.Quiz.Quizproject.ResultsQuestionFail.Decision).ShowReviewResponses = false;
+            ccContent content = new PublishService(Quizmaker.Quiz.Project, folder, PublishType.Publish, PublishParts.All).Run("Sky Quiz");
+            // On the questions the result buttons are off; a result slide turns on those it offers.
+            foreach (ccFrameControl control in content.Display.Frame.Controls)
+                if (control.Name == "finish" || control.Name == "review_quiz" || control.Name == "retake_quiz")
+                    Assert.That(control.Enabled, Is.False, control.Name);
+            Assert.That(content.ResultInfo.ShowReviewResponsesWhenPassed, Is.True);
+            Assert.That(content.ResultInfo.ShowReviewResponsesWhenFailed, Is.False);
+        }
+
+        [Test]
+        public void TimeLimitHoldsWithTheClockHidden()
+        {
+            Quizmaker.Quiz.Quizproject.Properties.HasTimeLimit = true;
+            Quizmaker.Quiz.Quizproject.Properties.TimeLimit = 600000;
+            Quizmaker.Quiz.Project.PlayerTemplate.DisplayTimer = false;
+            ccContent content = new PublishService(Quizmaker.Quiz.Project, folder, PublishType.Publish, PublishParts.All).Run("Sky Quiz");
+            foreach (ccFrameControl control in content.Display.Frame.Controls)
+            {
+                ccTimelimit limit = control as ccTimelimit;
+                if (limit != null)
+                    Assert.That(limit.Enabled + " " + limit.Duration + " " + limit.ShowTime, Is.EqualTo("True 600000 False"));
+            }
+        }
+
         [Test]
         public void WebAndLmsPublishWriteTheirFolders()
         {
@@ -129,6 +212,8 @@ namespace Zaldaren.Quizmaker.Tests
             StringAssert.Contains("Which colour is the sky?", text);
             StringAssert.Contains("Blue", text);
             StringAssert.Contains("Match the capitals.", text);
+            // Feedback by question, as the Options tab offers it, is printed with the question.
+            StringAssert.Contains("Feedback when correct:", text);
         }
 
         [Test]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static Zaldaren.Quizmaker.Tests.Behind;
 using Zaldaren.Design.Shapes;
 using Zaldaren.Design.UI;
 using Zaldaren.Quizmaker.Forms;
@@ -69,17 +70,6 @@ namespace Zaldaren.Quizmaker.Tests
             };
             timer.Start();
             return delegate { timer.Dispose(); return shown; };
-        }
-
-        private static T Find<T>(Control parent) where T : Control
-        {
-            foreach (Control c in parent.Controls)
-            {
-                T found = c as T ?? Find<T>(c);
-                if (found != null)
-                    return found;
-            }
-            return null;
         }
 
         [Test]

@@ -57,6 +57,9 @@ namespace Zaldaren.Chico
             get { return duration; }
             set { duration = value; }
         }
+
+        /// <summary>The clock is shown while the time runs; the limit holds either way.</summary>
+        public bool ShowTime { get; set; }
     }
 
     /// <summary>

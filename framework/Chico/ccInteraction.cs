@@ -16,6 +16,7 @@ namespace Zaldaren.Chico
         private string correctFeedback = string.Empty;
         private string incorrectFeedback = string.Empty;
         private ArrayList responses = new ArrayList();
+        private ArrayList scale = new ArrayList();
 
         public string Id
         {
@@ -61,10 +62,34 @@ namespace Zaldaren.Chico
             set { incorrectFeedback = value; }
         }
 
+        /// <summary>The feedback the learner gets (a FeedbackType name): None, by question (Correctness) or by choice (ChoiceLevel).</summary>
+        public string FeedbackType { get; set; }
+
+        /// <summary>How the answers are turned into a score (a ScoreType name), e.g. the points of the chosen responses.</summary>
+        public string ScoreType { get; set; }
+
+        /// <summary>The responses are shown in a random order.</summary>
+        public bool Shuffle { get; set; }
+
+        /// <summary>A typed answer must match an accepted one in upper and lower case.</summary>
+        public bool CaseSensitive { get; set; }
+
+        /// <summary>The most characters a typed essay may have; 0 for no essay.</summary>
+        public int MaxChars { get; set; }
+
+        /// <summary>A number is right only when it meets all the responses' comparisons, not just one.</summary>
+        public bool MatchAll { get; set; }
+
         /// <summary>The ccResponse objects the learner chooses from, in their authored (and, for a sequence, correct) order.</summary>
         public ArrayList Responses
         {
             get { return responses; }
+        }
+
+        /// <summary>For a Likert scale, the ccResponse objects of the scale each statement is rated on, in order.</summary>
+        public ArrayList Scale
+        {
+            get { return scale; }
         }
     }
 
@@ -85,5 +110,13 @@ namespace Zaldaren.Chico
         public int Points { get; set; }
 
         public string Feedback { get; set; }
+
+        /// <summary>For a numeric answer, the comparison made with the learner's number (NumericAnswerValueType name).</summary>
+        public string Compare { get; set; }
+
+        /// <summary>For a numeric answer, the number compared with, and the upper one of a range.</summary>
+        public string NumberA { get; set; }
+
+        public string NumberB { get; set; }
     }
 }

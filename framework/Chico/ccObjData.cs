@@ -27,5 +27,20 @@ namespace Zaldaren.Chico
             get { return textData; }
             set { textData = value; }
         }
+
+        /// <summary>How a movie plays, or null for anything else.</summary>
+        public ccPlayback Playback { get; set; }
+    }
+
+    /// <summary>
+    /// How the player plays a movie: on the slide's start or on a click, again and again, with its controls.
+    /// </summary>
+    public class ccPlayback
+    {
+        public bool AutoStart { get; set; }
+
+        public bool Loop { get; set; }
+
+        public bool ShowControls { get; set; }
     }
 }

@@ -41,5 +41,11 @@ namespace Zaldaren.Chico
             get { return failSlideId; }
             set { failSlideId = value; }
         }
+
+        /// <summary>The review after a pass shows the learner's responses.</summary>
+        public bool ShowReviewResponsesWhenPassed { get; set; }
+
+        /// <summary>The review after a fail shows the learner's responses.</summary>
+        public bool ShowReviewResponsesWhenFailed { get; set; }
     }
 }

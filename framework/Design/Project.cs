@@ -520,10 +520,12 @@ namespace Zaldaren.Design
             return HistoryState.FromISerializable(this);
         }
 
-        /// <summary>Puts back the project's own settings (the scenes keep their own history).</summary>
+        /// <summary>Puts back the project's own settings (the scenes and the player template keep their own history).</summary>
         public void Restore(HistoryState state)
         {
+            PlayerTemplate template = playerTemplate;
             SetObjectData(state.Info);
+            playerTemplate = template;
             MakeDirty();
         }
 

@@ -529,7 +529,7 @@ namespace Zaldaren.Design
                     ShapeCollection restored = (ShapeCollection)entry.Value;
                     if (shapes == null)
                         shapes = restored;
-                    else
+                    else if (shapes != restored)
                         shapes.Replace(restored);
                     continue;
                 }

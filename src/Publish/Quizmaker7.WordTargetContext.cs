@@ -160,7 +160,7 @@ namespace Zaldaren.Quizmaker.Publish
                         // line is shown, taken from the correct-feedback text.
                         if (question.IsSurvey == false)
                         {
-                            if (question.FeedbackType == FeedbackType.QuestionLevel)
+                            if (question.FeedbackType == FeedbackType.Correctness)
                             {
                                 word.TypeText(String.Format("Feedback when correct: {0}\n", GetPlainText(question.Decision.CorrectFeedbackText)));
                                 word.TypeText(String.Format("Feedback when incorrect: {0}\n", GetPlainText(question.Decision.IncorrectFeedbackText)));
@@ -170,7 +170,7 @@ namespace Zaldaren.Quizmaker.Publish
                         }
                         else
                         {
-                            if (question.FeedbackType == FeedbackType.QuestionLevel)
+                            if (question.FeedbackType == FeedbackType.Correctness)
                             {
                                 word.TypeText(String.Format("Feedback: {0}\n", GetPlainText(question.Decision.CorrectFeedbackText)));
                             }

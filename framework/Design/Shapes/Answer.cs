@@ -34,7 +34,16 @@ namespace Zaldaren.Design.Shapes
         public string Text
         {
             get { return text; }
-            set { text = value == null ? string.Empty : value; }
+            set
+            {
+                if (value == null)
+                    value = string.Empty;
+                if (text == value)
+                    return;
+                AddHistory(decision);
+                text = value;
+                MakeDirty(decision);
+            }
         }
 
         public string PlainText
@@ -85,6 +94,24 @@ namespace Zaldaren.Design.Shapes
         public override string ToString()
         {
             return PlainText;
+        }
+
+        /// <summary>
+        /// Records the slide of the decision before an answer of it changes: the slide keeps the
+        /// answers of its matching choices and Likert scale.
+        /// </summary>
+        internal static void AddHistory(IDecision decision)
+        {
+            Shape shape = decision as Shape;
+            if (shape != null && shape.Slide != null)
+                shape.Slide.AddHistory();
+        }
+
+        internal static void MakeDirty(IDecision decision)
+        {
+            Shape shape = decision as Shape;
+            if (shape != null)
+                shape.MakeDirty();
         }
 
         /// <summary>

@@ -63,9 +63,31 @@ namespace Zaldaren.Design.Shapes
             return List.IndexOf(answer);
         }
 
+        protected override void OnInsert(int index, object value)
+        {
+            Answer.AddHistory(decision);
+        }
+
         protected override void OnInsertComplete(int index, object value)
         {
             ((Answer)value).Decision = decision;
+            Answer.MakeDirty(decision);
+        }
+
+        protected override void OnRemove(int index, object value)
+        {
+            Answer.AddHistory(decision);
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            Answer.MakeDirty(decision);
+        }
+
+        protected override void OnClear()
+        {
+            if (Count > 0)
+                Answer.AddHistory(decision);
         }
 
         protected override void OnValidate(object value)

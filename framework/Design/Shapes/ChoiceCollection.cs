@@ -77,6 +77,11 @@ namespace Zaldaren.Design.Shapes
             if (shape == null || !guids.Contains(shape.Guid))
                 return;
             decision.AddHistory();
+            // A matching choice takes its own match along; the others keep theirs by position.
+            Decisions.Matching matching = decision as Decisions.Matching;
+            int index = IndexOf(choice);
+            if (matching != null && index >= 0 && index < matching.Matches.Count)
+                matching.Matches.RemoveAt(index);
             guids.Remove(shape.Guid);
             if (shape.Owner != null)
                 shape.Owner.Remove(shape);

@@ -350,7 +350,14 @@ namespace Zaldaren.Design.Shapes
         public bool UserMaySkip
         {
             get { return usermayskip; }
-            set { usermayskip = value; }
+            set
+            {
+                if (usermayskip == value)
+                    return;
+                AddHistory();
+                usermayskip = value;
+                MakeDirty();
+            }
         }
 
         public bool ShowCorrectFeedback
@@ -520,6 +527,9 @@ namespace Zaldaren.Design.Shapes
             interaction.Attempts = (int)attempts;
             interaction.CorrectFeedback = Answer.GetPlainText(correctfeedbacktext);
             interaction.IncorrectFeedback = Answer.GetPlainText(incorrectfeedbacktext);
+            interaction.FeedbackType = FeedbackType.ToString();
+            interaction.ScoreType = scoretype.ToString();
+            interaction.Shuffle = Shuffle;
             foreach (IChoice choice in Choices)
             {
                 ccResponse response = new ccResponse();
@@ -535,6 +545,13 @@ namespace Zaldaren.Design.Shapes
                 IMatchingChoice matching = choice as IMatchingChoice;
                 if (matching != null && matching.Match != null)
                     response.Match = matching.Match.PlainText;
+                INumericAnswer numeric = choice as INumericAnswer;
+                if (numeric != null)
+                {
+                    response.Compare = numeric.ValueType.ToString();
+                    response.NumberA = numeric.NumberA.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+                    response.NumberB = numeric.NumberB.ToString("R", System.Globalization.CultureInfo.InvariantCulture);
+                }
                 interaction.Responses.Add(response);
             }
             ccSlideTransitionInEvt inEvent = null;
@@ -573,6 +590,7 @@ namespace Zaldaren.Design.Shapes
         {
             interaction.Type = InteractionType.neutral;
             interaction.IsTracked = false;
+            interaction.FeedbackType = (showFeedback ? feedbackType : FeedbackType.None).ToString();
             return interaction;
         }
 

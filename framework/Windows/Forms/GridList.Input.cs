@@ -476,7 +476,15 @@ namespace Zaldaren.Windows.Forms
             if (maxLength > 0)
                 box.MaxLength = maxLength;
             box.KeyDown += new KeyEventHandler(editor_KeyDown);
+            box.PreviewKeyDown += new PreviewKeyDownEventHandler(editor_PreviewKeyDown);
             return box;
+        }
+
+        /// <summary>Enter and Escape end the cell's edit instead of pressing the window's OK or Cancel button.</summary>
+        private static void editor_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
+                e.IsInputKey = true;
         }
 
         private void ShowEditor(Control control, Rectangle bounds)

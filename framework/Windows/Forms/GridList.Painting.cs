@@ -197,7 +197,8 @@ namespace Zaldaren.Windows.Forms
                 try
                 {
                     rtfconverter.Rtf = s;
-                    plain = rtfconverter.Text;
+                    // Mono's box gives the closing paragraph mark as a line break, which a cell's one line shows as a box.
+                    plain = rtfconverter.Text.TrimEnd('\r', '\n');
                 }
                 catch (ArgumentException)
                 {

@@ -236,7 +236,7 @@ namespace Zaldaren.Design.Publish.Player
             frame.Controls.Add(score);
             ccTimelimit timer = new ccTimelimit();
             timer.Text = timeFormat.ToString();
-            timer.Enabled = displayTimer;
+            timer.ShowTime = displayTimer;
             frame.Controls.Add(timer);
             ccReviewText reviewText = new ccReviewText();
             reviewText.Text = GetTemplateString(PlayerTemplateStrings.ReviewText);
@@ -250,6 +250,13 @@ namespace Zaldaren.Design.Publish.Player
             frame.Controls.Add(new ccFrameControl("print_results", GetTemplateString(PlayerTemplateStrings.PrintResults)));
             frame.Controls.Add(new ccFrameControl("finish", GetTemplateString(PlayerTemplateStrings.Finish)));
             frame.Controls.Add(new ccFrameControl("retake_quiz", GetTemplateString(PlayerTemplateStrings.RetakeQuiz)));
+            // The review and result controls start off: a result slide turns on those it offers.
+            foreach (ccFrameControl control in frame.Controls)
+            {
+                if (control == reviewText || control == reviewQuiz || control == email || control.Name == "print_results"
+                    || control.Name == "finish" || control.Name == "retake_quiz")
+                    control.Enabled = false;
+            }
             return frame;
         }
 

@@ -51,6 +51,11 @@ namespace Zaldaren.Design.Publish.Services
         {
             Directory.CreateDirectory(ContentFolder);
             ccContent content = project.GetContentObject(this);
+            if (content.ResultInfo != null)
+            {
+                content.ResultInfo.ShowReviewResponsesWhenPassed = project.ShowReviewResponsesWhenPassed;
+                content.ResultInfo.ShowReviewResponsesWhenFailed = project.ShowReviewResponsesWhenFailed;
+            }
             if (string.IsNullOrEmpty(content.Display.Frame.Movie) && PlayerTemplate != null)
                 content.Display.Frame.Movie = PlayerTemplate.Frame;
             if ((Parts & PublishParts.Content) != 0)

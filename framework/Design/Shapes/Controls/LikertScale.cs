@@ -25,7 +25,13 @@ namespace Zaldaren.Design.Shapes.Controls
         /// <summary>The labels of the scale, from the first point to the last.</summary>
         public AnswerCollection ScaleItems
         {
-            get { return scaleitems; }
+            get
+            {
+                // A copy put back by undo is read before it is on the slide; it finds its decision once it is.
+                if (scaleitems.Decision == null)
+                    scaleitems.Decision = Parent as IDecision;
+                return scaleitems;
+            }
         }
 
         public bool ShowNumbers

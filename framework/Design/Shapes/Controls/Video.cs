@@ -85,6 +85,17 @@ namespace Zaldaren.Design.Shapes.Controls
             g.DrawImage(Thumbnail, bounds);
         }
 
+        /// <summary>The player's data of the movie also holds how it plays.</summary>
+        protected override Zaldaren.Chico.ccObjData CreateObjectDataInstance(Zaldaren.Chico.ccStageObject stageobj, Zaldaren.Design.Publish.Player.IPublishService service, string fileName)
+        {
+            Zaldaren.Chico.ccObjData od = base.CreateObjectDataInstance(stageobj, service, fileName);
+            od.Playback = new Zaldaren.Chico.ccPlayback();
+            od.Playback.AutoStart = autoStart;
+            od.Playback.Loop = loop;
+            od.Playback.ShowControls = showControls;
+            return od;
+        }
+
         protected Video(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

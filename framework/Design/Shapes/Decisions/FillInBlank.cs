@@ -105,6 +105,16 @@ namespace Zaldaren.Design.Shapes.Decisions
             set { base.CanShuffle = value; }
         }
 
+        /// <summary>The interaction also holds how typed answers are checked: case, essay length, any or all numbers.</summary>
+        public override Zaldaren.Chico.ccInteraction GetInteractionObject(Zaldaren.Design.Publish.Player.IPublishService service, Zaldaren.Chico.ccSlide slide)
+        {
+            Zaldaren.Chico.ccInteraction interaction = base.GetInteractionObject(service, slide);
+            interaction.CaseSensitive = casesensitive;
+            interaction.MaxChars = layout == FillInBlankLayout.Essay ? maxessaychars : 0;
+            interaction.MatchAll = layout == FillInBlankLayout.Numeric && numericeval == NumericEvalType.All;
+            return interaction;
+        }
+
         protected FillInBlank(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

@@ -65,6 +65,23 @@ namespace Zaldaren.Design.Shapes.Decisions
                 scale.SetBounds(new RectangleF(layoutRectangle.Left, layoutRectangle.Top, layoutRectangle.Width, scale.Height));
         }
 
+        /// <summary>The interaction also holds the scale, label by label.</summary>
+        public override Zaldaren.Chico.ccInteraction GetInteractionObject(Zaldaren.Design.Publish.Player.IPublishService service, Zaldaren.Chico.ccSlide slide)
+        {
+            Zaldaren.Chico.ccInteraction interaction = base.GetInteractionObject(service, slide);
+            LikertScale scale = LikertScale;
+            if (scale != null)
+            {
+                foreach (IChoice item in scale.ScaleItems)
+                {
+                    Zaldaren.Chico.ccResponse label = new Zaldaren.Chico.ccResponse();
+                    label.Text = item.PlainText;
+                    interaction.Scale.Add(label);
+                }
+            }
+            return interaction;
+        }
+
         protected Likert(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

@@ -95,11 +95,11 @@ namespace Zaldaren.Design.UI.Decision
                 answer.Points = (int)Convert.ToSingle(val.Value);
         }
 
-        /// <summary>Marks the choice correct; in a single-response decision the others become incorrect.</summary>
+        /// <summary>Marks the choice correct; in a single-response decision the others become incorrect (not with check boxes, which take many).</summary>
         private void SetCorrect(IAnswer answer, bool value)
         {
             answer.Correct = value;
-            if (!value || !(choice.Decision is SingleResponse))
+            if (!value || !(choice.Decision is SingleResponse) || choice.Decision.ChoiceControlType == ChoiceControlType.CheckBox)
                 return;
             foreach (IChoice other in choice.Decision.Choices)
             {

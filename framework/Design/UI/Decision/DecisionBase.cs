@@ -43,6 +43,13 @@ namespace Zaldaren.Design.UI.Decision
             richTextBoxQuestion.Leave += delegate { if (!updating) OnRichTextBoxQuestionLeave(); };
             panelQuestion.Resize += delegate { SizeTextBox(); };
             labelExMedia.Click += delegate { if (MediaClick != null) MediaClick(this, EventArgs.Empty); };
+            richTextBoxQuestion.SpellChecker = ZaldarenApplication.SpellChecker;
+            richTextBoxQuestion.OnAddHyperLink += delegate { AddHyperlink(); };
+            richTextBoxQuestion.OnEditHyperLink += delegate { EditHyperlink(); };
+            richTextBoxQuestion.OnCopyHyperLink += delegate(object sender, EventArgs e) { CopyHyperlink(sender); };
+            richTextBoxQuestion.OnOpenHyperLink += delegate(object sender, EventArgs e) { OpenHyperlink(sender); };
+            richTextBoxQuestion.OnRemoveHyperLink += delegate(object sender, EventArgs e) { RemoveHyperlink(sender, richTextBoxQuestion); };
+            gridList.SelectedItemChanged += delegate { if (!updating) SelectChoices(); };
             InitGridList();
             InitFeedbackGridList();
         }
@@ -233,7 +240,9 @@ namespace Zaldaren.Design.UI.Decision
                 else
                     gridList.Invalidate();
                 gridListFeedback.Group = new FeedbackTranslator(decision, IsSurvey);
-                ShowAnswerFeedbackColumn(!IsSurvey && decision.FeedbackType == FeedbackType.ChoiceLevel);
+                // A decision without feedback (a results slide, or feedback set to None) has none to enter.
+                panelBottom.Visible = decision.FeedbackType != FeedbackType.None;
+                ShowAnswerFeedbackColumn(decision.FeedbackType == FeedbackType.ChoiceLevel);
                 ShowPointsColumn(!IsSurvey && decision.ScoreType == ScoreType.Points, !IsSurvey);
             }
             finally
@@ -270,6 +279,21 @@ namespace Zaldaren.Design.UI.Decision
                 if (column.DataID == dataID)
                     column.Visible = show;
             gridList.Invalidate();
+        }
+
+        /// <summary>Selects on the slide the choices of the selected rows, which the ribbon's Remove Choice takes.</summary>
+        private void SelectChoices()
+        {
+            bool first = true;
+            foreach (IGridListItem item in gridList.SelectedItems)
+            {
+                ChoiceTranslator ct = item as ChoiceTranslator;
+                Shape shape = ct != null ? ct.Choice as Shape : null;
+                if (shape == null)
+                    continue;
+                shape.Select(first);
+                first = false;
+            }
         }
 
         /// <summary>Writes the question text back into the decision when the text box loses focus.</summary>
