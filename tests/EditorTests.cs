@@ -446,6 +446,19 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void TheEditorsMenuSavesTheQuestionAndStartsANewOne()
+        {
+            Insert(false, 0,
+                delegate(Form f) { QuestionBox.Text = "The sky is blue"; Command.GetCommand("NewGradedQuestionItem").Execute(); },
+                delegate(Form f) { f.DialogResult = DialogResult.Yes; },
+                delegate(Form f) { f.DialogResult = DialogResult.OK; },
+                delegate(Form f) { QuestionBox.Text = "Grass is green"; Ok(f); });
+            Assert.That(Group.Questions.Count, Is.EqualTo(2));
+            Assert.That(Answer.GetPlainText(First.QuestionText), Is.EqualTo("The sky is blue"));
+            Assert.That(Answer.GetPlainText(((Question)Group.Questions[1]).QuestionText), Is.EqualTo("Grass is green"));
+        }
+
+        [Test]
         public void TheOptionsTabCheckBoxTakesTheQuestionOutOfTheCount()
         {
             bool shown = true;

@@ -7,6 +7,11 @@ namespace Zaldaren.Quizmaker.Commands
     using Resources = Zaldaren.Quizmaker.Shared.Resources;
     public class NewSurveyQuestionItemCommand : BaseCommand
     {
+        public NewSurveyQuestionItemCommand()
+        {
+            Text = "New &Survey Question...";
+        }
+
         protected override void OnUpdate()
         {
         }

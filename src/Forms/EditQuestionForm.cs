@@ -226,7 +226,7 @@ namespace Zaldaren.Quizmaker.Forms
 
 			// The groupname attributes set the menu's groupings; items with the same name are
 			// grouped together.
-			string appmenuBuilder  = "<appmenu><menuitem>AcceptChangesAndCloseItem</menuitem><menuitem>CancelChangesAndCloseItem</menuitem><menuitem groupname=\"delete\">DeleteQuestionItem</menuitem><menuitem groupname=\"navigate\">EditNextQuestionItem</menuitem><menuitem groupname=\"navigate\">EditPreviousQuestionItem</menuitem><menuitem groupname=\"properties\">QuizPropertiesItem</menuitem></appmenu>";
+			string appmenuBuilder  = "<appmenu><menuitem>AcceptChangesAndCloseItem</menuitem><menuitem>CancelChangesAndCloseItem</menuitem><menuitem groupname=\"new\">NewGradedQuestionItem</menuitem><menuitem groupname=\"new\">NewSurveyQuestionItem</menuitem><menuitem groupname=\"delete\">DeleteQuestionItem</menuitem><menuitem groupname=\"navigate\">EditNextQuestionItem</menuitem><menuitem groupname=\"navigate\">EditPreviousQuestionItem</menuitem><menuitem groupname=\"properties\">QuizPropertiesItem</menuitem></appmenu>";
 
 			XmlDocument doc = new XmlDocument();
 			doc.LoadXml (appmenuBuilder);

@@ -225,6 +225,33 @@ namespace Zaldaren.Design.UI.Decision
             DialogResult = DialogResult.OK;
         }
 
+        /// <summary>
+        /// Shows the editor as a dialog. Shown again while its dialog is still closing (a new
+        /// question from the editor's menu), it runs again inside that dialog, as Mono refuses a
+        /// second ShowDialog of a form; the closing dialog then ends as it was closed.
+        /// </summary>
+        public new DialogResult ShowDialog(IWin32Window owner)
+        {
+            if (!Modal)
+                return base.ShowDialog(owner);
+            DialogResult closing = DialogResult;
+            Control ownerControl = owner as Control;
+            if (ownerControl != null)
+                ownerControl.Enabled = false;
+            DialogResult = DialogResult.None;
+            Visible = true;
+            while (DialogResult == DialogResult.None && Visible)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+            if (ownerControl != null)
+                ownerControl.Enabled = true;
+            DialogResult result = DialogResult;
+            DialogResult = closing;
+            return result;
+        }
+
         /// <summary>Closes the editor with DialogResult.Cancel; the caller reverts the changes.</summary>
         public virtual void DoCancel()
         {
