@@ -109,8 +109,8 @@ namespace Zaldaren.Design.Commands.Ribbon
         }
 
         /// <summary>
-        /// The single flags of an enum that the supported flags hold; a member of value 0 (no
-        /// feedback) is always held.
+        /// The single flags of an enum that the supported flags hold; a member of value 0 (such as
+        /// no feedback) is always held.
         /// </summary>
         protected static object[] GetFlags(Type type, int supported)
         {

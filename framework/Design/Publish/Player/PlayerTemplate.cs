@@ -250,13 +250,9 @@ namespace Zaldaren.Design.Publish.Player
             frame.Controls.Add(new ccFrameControl("print_results", GetTemplateString(PlayerTemplateStrings.PrintResults)));
             frame.Controls.Add(new ccFrameControl("finish", GetTemplateString(PlayerTemplateStrings.Finish)));
             frame.Controls.Add(new ccFrameControl("retake_quiz", GetTemplateString(PlayerTemplateStrings.RetakeQuiz)));
-            // The review and result controls start off: a result slide turns on those it offers.
-            foreach (ccFrameControl control in frame.Controls)
-            {
-                if (control == reviewText || control == reviewQuiz || control == email || control.Name == "print_results"
-                    || control.Name == "finish" || control.Name == "retake_quiz")
-                    control.Enabled = false;
-            }
+            // The review and result controls, added last, start off: a result slide turns on those it offers.
+            for (int i = frame.Controls.IndexOf(reviewText); i < frame.Controls.Count; i++)
+                ((ccFrameControl)frame.Controls[i]).Enabled = false;
             return frame;
         }
 

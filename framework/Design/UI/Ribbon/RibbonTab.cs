@@ -71,12 +71,9 @@ namespace Zaldaren.Design.UI.Ribbon
                         items.Add(layout);
                         break;
                     case "button":
-                        ICommand command = Commands.Command.GetCommand(node.InnerText.Trim());
-                        if (command != null) items.Add(new RibbonButton(command));
-                        break;
                     case "checkbox":
-                        ICommand check = Commands.Command.GetCommand(node.InnerText.Trim());
-                        if (check != null) items.Add(new RibbonCheckBox(check));
+                        ICommand command = Commands.Command.GetCommand(node.InnerText.Trim());
+                        if (command != null) items.Add(node.Name.ToLowerInvariant() == "checkbox" ? new RibbonCheckBox(command) : new RibbonButton(command));
                         break;
                     case "custom":
                         IRibbonWidgetCommand widgetCommand = Commands.Command.GetCommand(node.InnerText.Trim()) as IRibbonWidgetCommand;
