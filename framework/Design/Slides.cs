@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Runtime.Serialization;
 using Zaldaren.Design.Commands;
 
@@ -9,7 +8,7 @@ namespace Zaldaren.Design
     /// The slides of a scene, in order. Adding, removing and moving are recorded in the history.
     /// </summary>
     [Serializable]
-    public class Slides : CollectionBase, ISerializable, IDeserializationCallback, IHistoryData
+    public class Slides : OwnedCollection<Slide>
     {
         [NonSerialized]
         private Scene scene;
@@ -20,8 +19,8 @@ namespace Zaldaren.Design
         }
 
         protected Slides(SerializationInfo info, StreamingContext context)
+            : base(info, context)
         {
-            SetObjectData(info, context);
         }
 
         public Scene Scene
@@ -39,45 +38,9 @@ namespace Zaldaren.Design
             get { return scene == null ? null : scene.Project; }
         }
 
-        private History History
+        protected override History History
         {
             get { return scene == null ? null : scene.History; }
-        }
-
-        public Slide this[int index]
-        {
-            get { return (Slide)InnerList[index]; }
-        }
-
-        public int Add(Slide slide)
-        {
-            return List.Add(slide);
-        }
-
-        public void Insert(int index, Slide slide)
-        {
-            List.Insert(index, slide);
-        }
-
-        public void Remove(Slide slide)
-        {
-            if (InnerList.Contains(slide))
-                List.Remove(slide);
-        }
-
-        public int IndexOf(Slide slide)
-        {
-            return InnerList.IndexOf(slide);
-        }
-
-        public bool Contains(Slide slide)
-        {
-            return InnerList.Contains(slide);
-        }
-
-        public void CopyTo(Array array, int index)
-        {
-            InnerList.CopyTo(array, index);
         }
 
         public Slide[] ToArray()
@@ -85,69 +48,28 @@ namespace Zaldaren.Design
             return (Slide[])InnerList.ToArray(typeof(Slide));
         }
 
-        /// <summary>Moves slide to index within this collection.</summary>
-        public void Move(Slide slide, int index)
+        protected override string Key
         {
-            int old = InnerList.IndexOf(slide);
-            if (old < 0 || old == index)
-                return;
-            if (History != null)
-                History.Add(this, "Move", ProjectHistory.ChangeTypes.Move);
-            InnerList.RemoveAt(old);
-            InnerList.Insert(Math.Max(0, Math.Min(index, InnerList.Count)), slide);
-            Changed(slide);
+            get { return "slides"; }
         }
 
-        protected override void OnValidate(object value)
+        protected override OwnedCollection<Slide> OwnerOf(Slide slide)
         {
-            if (!(value is Slide))
-                throw new ArgumentException("Only slides can be added.");
+            return slide.Owner;
         }
 
-        protected override void OnInsert(int index, object value)
+        protected override void SetOwner(Slide slide, OwnedCollection<Slide> owner)
         {
-            Slide slide = (Slide)value;
-            if (slide.Owner != null && slide.Owner != this)
-                slide.Owner.Remove(slide);
-            if (History != null)
-                History.Add(this, "Add", ProjectHistory.ChangeTypes.Add);
+            slide.SetOwner((Slides)owner);
         }
 
-        protected override void OnInsertComplete(int index, object value)
+        protected override void Removed(Slide slide)
         {
-            ((Slide)value).SetOwner(this);
-            Changed((Slide)value);
-        }
-
-        protected override void OnRemove(int index, object value)
-        {
-            if (History != null)
-                History.Add(this, "Delete", ProjectHistory.ChangeTypes.Delete);
-        }
-
-        protected override void OnRemoveComplete(int index, object value)
-        {
-            Slide slide = (Slide)value;
-            slide.SetOwner(null);
             if (Project.CurrentSlide == slide)
                 Project.CurrentSlide = null;
-            Changed(slide);
         }
 
-        protected override void OnClear()
-        {
-            if (History != null)
-                History.Add(this, "Delete", ProjectHistory.ChangeTypes.Delete);
-            foreach (Slide slide in InnerList)
-                slide.SetOwner(null);
-        }
-
-        protected override void OnClearComplete()
-        {
-            Changed(null);
-        }
-
-        private void Changed(Slide slide)
+        protected override void Changed(Slide slide)
         {
             ProjectFile file = scene == null ? null : scene.ProjectFile;
             if (file != null)
@@ -157,48 +79,5 @@ namespace Zaldaren.Design
             }
             Command.Notify(ProjectEvent.Slides | ProjectEvent.ItemDeleted);
         }
-
-        #region Serialization
-
-        [NonSerialized]
-        private Slide[] loaded;
-
-        public virtual void GetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            info.AddValue("slides", InnerList.ToArray(typeof(Slide)));
-        }
-
-        public virtual void SetObjectData(SerializationInfo info, StreamingContext context)
-        {
-            Slide[] items = (Slide[])Runtime.Serialization.Serialization.GetValue(info, "slides", typeof(Slide[]));
-            InnerList.Clear();
-            loaded = items;
-        }
-
-        /// <summary>Takes in the items read by SetObjectData (a file's items are complete only now).</summary>
-        public virtual void OnDeserialization(object sender)
-        {
-            if (loaded != null)
-                InnerList.AddRange(loaded);
-            loaded = null;
-            foreach (Slide slide in InnerList)
-                slide.SetOwner(this);
-        }
-
-        public HistoryState Save()
-        {
-            return HistoryState.FromISerializable(this);
-        }
-
-        public void Restore(HistoryState state)
-        {
-            foreach (Slide slide in InnerList)
-                slide.SetOwner(null);
-            SetObjectData(state.Info, new StreamingContext(StreamingContextStates.Other, state));
-            OnDeserialization(this);
-            Changed(null);
-        }
-
-        #endregion
     }
 }
