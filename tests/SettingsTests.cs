@@ -160,14 +160,19 @@ namespace Zaldaren.Quizmaker.Tests
             Behind.When("TabDialog", delegate(Form dialog)
             {
                 Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxCorrect").Text = "Well done";
-                Behind.When("MessageBoxForm", delegate(Form message) { told = message.Text; message.Close(); });
+                Behind.When("MessageBoxForm", delegate(Form message)
+                {
+                    told = (string)message.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(message);
+                    message.Close();
+                });
                 Find<Button>(dialog, "buttonApplyAllCorrect").PerformClick();
                 dialog.CancelButton.PerformClick();
             });
             Run("RibbonQuizProperties");
             Assert.That(first.Decision.CorrectFeedbackText, Does.Contain("Well done"));
             Assert.That(second.Decision.CorrectFeedbackText, Does.Contain("Well done"));
-            Assert.That(told, Is.Not.Null);
+            Assert.That(told, Is.EqualTo("2 feedback messages were updated."));
+            Assert.That(Quizmaker.Quiz.Quizproject.ResultsQuestionPass.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"), "result slides take no feedback");
 
             Run("Undo");
             Assert.That(first.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"));

@@ -818,8 +818,8 @@ namespace Zaldaren.Quizmaker.Forms
 
         /// <summary>
         /// Copies one feedback box's RTF into every matching question in all scenes. Correct and
-        /// incorrect feedback go only to non-survey questions. Survey feedback goes only to survey
-        /// questions that are not ResultsQuestion.
+        /// incorrect feedback go only to non-survey questions, survey feedback only to survey
+        /// questions; neither goes to a ResultsQuestion.
         /// </summary>
         private void DoApplyToAll(ApplyAllType applyAllType)
         {
@@ -836,7 +836,7 @@ namespace Zaldaren.Quizmaker.Forms
                     {
                         case ApplyAllType.Correct:
 
-                            if (!question.IsSurvey)
+                            if (!question.IsSurvey && question as ResultsQuestion == null)
                             {
                                 question.Decision.CorrectFeedbackText = this.richTextBoxCorrect.Rtf;
                                 count++;
@@ -846,7 +846,7 @@ namespace Zaldaren.Quizmaker.Forms
 
                         case ApplyAllType.Incorrect:
 
-                            if (!question.IsSurvey)
+                            if (!question.IsSurvey && question as ResultsQuestion == null)
                             {
                                 question.Decision.IncorrectFeedbackText = this.richTextBoxIncorrect.Rtf;
                                 count++;
