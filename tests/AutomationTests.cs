@@ -54,6 +54,8 @@ namespace Zaldaren.Quizmaker.Tests
             File.WriteAllText(text, "Not a quiz.");
             Assert.That(server.IsValid(quizFile), Is.True);
             Assert.That(server.IsValid(text), Is.False);
+            File.Move(text, Path.Combine(folder, "notes" + Workspace.DefaultExt));
+            Assert.That(server.IsValid(Path.Combine(folder, "notes" + Workspace.DefaultExt)), Is.False, "a text file named like a quiz");
             Assert.That(server.IsValid(Path.Combine(folder, "gone" + Workspace.DefaultExt)), Is.False);
         }
 
@@ -70,12 +72,19 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void GenerateFailsForAMissingFile()
+        public void GenerateFailsWithoutAMessageForAMissingFileOrOneThatIsNoQuiz()
         {
             string output = Path.Combine(folder, "quiz.xml"), props = string.Empty;
             string missing = Path.Combine(folder, "gone" + Workspace.DefaultExt);
             Assert.That(server.Generate(ref missing, ref output, ref props), Is.False);
             Assert.That(File.Exists(output), Is.False);
+
+            string text = Path.Combine(folder, "notes" + Workspace.DefaultExt);
+            File.WriteAllText(text, "Not a quiz.");
+            string shown = null;
+            using (Behind.When(delegate(System.Windows.Forms.Form f) { return true; }, delegate(System.Windows.Forms.Form f) { shown = f.Text; f.Close(); }))
+                Assert.That(server.Generate(ref text, ref output, ref props), Is.False);
+            Assert.That(shown, Is.Null, "no window waits for someone to close it");
         }
 
         [Test]

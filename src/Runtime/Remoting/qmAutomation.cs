@@ -744,7 +744,8 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
 
         public override bool IsValid(string fileName)
         {
-            return base.IsValid(fileName);
+            using (Quiz quiz = new Quiz())
+                return base.IsValid(fileName) && quiz.LoadFromFile(fileName, true);
         }
 
         public override bool Generate(Zaldaren.Design.Project project, ref string outputFileName, ref string props)
@@ -768,7 +769,7 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
                 ProjectFile.Current = new Quiz();
                 try
                 {
-                    ProjectFile.Current.LoadFromFile(fileName);
+                    ProjectFile.Current.LoadFromFile(fileName, true);
                     return Generate(ProjectFile.Current.Project, ref outputFileName, ref props);
                 }
                 catch
