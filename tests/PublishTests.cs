@@ -195,8 +195,15 @@ namespace Zaldaren.Quizmaker.Tests
                 string manifest = File.ReadAllText(Path.Combine(folder, "imsmanifest.xml"));
                 StringAssert.Contains("<schemaversion>1.2</schemaversion>", manifest);
                 StringAssert.Contains("<title>Sky Quiz</title>", manifest);
+                StringAssert.Contains("<adlcp:masteryscore>80</adlcp:masteryscore>", manifest);
+                ((LmsTarget)lms.UI).LmsType = LmsType.Scorm2004;
+                Assert.That(lms.Publish(), Is.True);
+                StringAssert.Contains("<imsss:minNormalizedMeasure>0.8</imsss:minNormalizedMeasure>", File.ReadAllText(Path.Combine(folder, "imsmanifest.xml")));
+                ((LmsTarget)lms.UI).LmsType = LmsType.AICC;
+                Assert.That(lms.Publish(), Is.True);
+                StringAssert.Contains("\"100\",\"80\",", File.ReadAllText(Directory.GetFiles(folder, "*.au")[0]));
                 targets.SaveState(lms);
-                StringAssert.Contains("type=\"Scorm12\"", Quizmaker.Quiz.Project.PublishSettings);
+                StringAssert.Contains("type=\"AICC\"", Quizmaker.Quiz.Project.PublishSettings);
             }
         }
 

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Xml;
@@ -38,12 +39,13 @@ namespace Zaldaren.Design.Publish
         {
             LmsData lms = Lms;
             if (lms.Lms == LmsType.AICC)
-                WriteAicc(service.ContentFolder, lms);
+                WriteAicc(service.ContentFolder, lms, Project.QuizData.PassPercent);
             else
-                WriteManifest(service.ContentFolder, lms);
+                WriteManifest(service.ContentFolder, lms, Project.QuizData.PassPercent);
         }
 
-        private static void WriteManifest(string folder, LmsData lms)
+        /// <summary>Writes the manifest; the LMS takes masteryScore (the passing percentage) as the lesson's mastery score.</summary>
+        private static void WriteManifest(string folder, LmsData lms, int masteryScore)
         {
             bool scorm2004 = lms.Lms == LmsType.Scorm2004;
             using (XmlTextWriter w = new XmlTextWriter(Path.Combine(folder, "imsmanifest.xml"), new UTF8Encoding(false)))
@@ -67,6 +69,21 @@ namespace Zaldaren.Design.Publish
                 w.WriteAttributeString("identifier", lms.Lesson.Identifier);
                 w.WriteAttributeString("identifierref", "RES-1");
                 w.WriteElementString("title", lms.Lesson.Title);
+                if (scorm2004)
+                {
+                    const string imsss = "http://www.imsglobal.org/xsd/imsss";
+                    w.WriteStartElement("imsss", "sequencing", imsss);
+                    w.WriteStartElement("imsss", "objectives", imsss);
+                    w.WriteStartElement("imsss", "primaryObjective", imsss);
+                    w.WriteAttributeString("objectiveID", "PRIMARYOBJ");
+                    w.WriteAttributeString("satisfiedByMeasure", "true");
+                    w.WriteElementString("imsss", "minNormalizedMeasure", imsss, (masteryScore / 100m).ToString(CultureInfo.InvariantCulture));
+                    w.WriteEndElement();
+                    w.WriteEndElement();
+                    w.WriteEndElement();
+                }
+                else
+                    w.WriteElementString("adlcp", "masteryscore", null, masteryScore.ToString());
                 w.WriteEndElement();
                 w.WriteEndElement();
                 w.WriteEndElement();
@@ -89,7 +106,7 @@ namespace Zaldaren.Design.Publish
             }
         }
 
-        private static void WriteAicc(string folder, LmsData lms)
+        private static void WriteAicc(string folder, LmsData lms, int masteryScore)
         {
             string id = lms.Course.Identifier;
             File.WriteAllText(Path.Combine(folder, id + ".crs"),
@@ -97,7 +114,7 @@ namespace Zaldaren.Design.Publish
                 "\r\nLevel=1\r\nMax_Fields_CST=2\r\nTotal_AUs=1\r\nTotal_Blocks=0\r\nVersion=" + lms.Course.Version + "\r\n[Course_Behavior]\r\nMax_Normal=1\r\n[Course_Description]\r\n" + lms.Course.Description + "\r\n");
             File.WriteAllText(Path.Combine(folder, id + ".au"),
                 "\"System_ID\",\"Type\",\"Command_Line\",\"File_Name\",\"Max_Score\",\"Mastery_Score\",\"Max_Time_Allowed\",\"Time_Limit_Action\",\"System_Vendor\",\"Core_Vendor\",\"Web_Launch\",\"AU_Password\"\r\n" +
-                "\"A1\",\"\",\"\",\"" + PublishService.PlayerPage + "\",\"100\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"\r\n");
+                "\"A1\",\"\",\"\",\"" + PublishService.PlayerPage + "\",\"100\",\"" + masteryScore + "\",\"\",\"\",\"\",\"\",\"\",\"\"\r\n");
             File.WriteAllText(Path.Combine(folder, id + ".des"),
                 "\"System_ID\",\"Developer_ID\",\"Title\",\"Description\"\r\n\"A1\",\"" + lms.Lesson.Identifier + "\",\"" + lms.Lesson.Title + "\",\"" + lms.Course.Description + "\"\r\n");
             File.WriteAllText(Path.Combine(folder, id + ".cst"), "\"Block\",\"Member\"\r\n\"root\",\"A1\"\r\n");
