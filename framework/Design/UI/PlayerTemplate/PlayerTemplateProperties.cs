@@ -31,7 +31,7 @@ namespace Zaldaren.Design.UI.PlayerTemplate
             LoadTabs(spellingBlock);
             ITab tab = null;
             bool ok = TabDialog.ShowDialog(this, null, "Player Template Properties", string.Empty, string.Empty,
-                playerTemplate.Name, "Change how the player looks and behaves.", ref tab, true);
+                playerTemplate.Name, "Change how the player looks and behaves.", ref tab, new Size(800, 620), -1);
             if (!ok)
                 playerTemplate.Restore(before);
             return ok;
@@ -56,6 +56,7 @@ namespace Zaldaren.Design.UI.PlayerTemplate
             tab.Name = name;
             tab.Icon = image;
             PlayerTemplateTab page = (PlayerTemplateTab)Activator.CreateInstance(tabUI);
+            page.Dock = DockStyle.Fill;
             page.Properties = this;
             page.Template = playerTemplate;
             tab.UserControl = page;
