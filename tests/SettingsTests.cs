@@ -1,8 +1,13 @@
 using System;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
+using Zaldaren.Chico;
 using Zaldaren.Design;
+using Zaldaren.Design.Publish.Player;
+using Zaldaren.Design.Publish.Services;
 using Zaldaren.Design.UI;
 using Zaldaren.Design.UI.Options;
 using Zaldaren.Quizmaker.Project;
@@ -187,21 +192,42 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void PlayerTemplateSettingsAreKeptInTheQuiz()
+        public void PlayerTemplateSettingsAreKeptInTheQuizAndPublished()
         {
+            object colorsXml = null;
             Behind.When("TabDialog", delegate(Form dialog)
             {
                 Choose(Find<ComboBox>(Page(dialog, 0), "comboBoxNumberingStyle"), (int)QuestionNumberingStyle.XofY);
                 Find<CheckBox>(dialog, "checkBoxDisplayQuestionList").Checked = false;
                 Find<RadioButton>(Page(dialog, 1), "radioButtonAllAtOnce").Checked = true;
+                Find<CheckBox>(dialog, "checkBoxFinishWithoutAnswering").Checked = true;
+                Find<CheckBox>(dialog, "checkBoxRequireScroll").Checked = true;
                 Find<CheckBox>(dialog, "checkBoxResume").Checked = true;
+                Find<CheckBox>(dialog, "checkBoxRunInLMS").Checked = true;
+                Find<CheckBox>(Page(dialog, 3), "checkBoxSoundEffects").Checked = false;
+                Find<SpinButtonEx>(dialog, "spinLikertMilliseconds").Value = 800;
+                // In Mono's colour dialog green is picked, as a click on its swatch does, then OK.
+                Behind.When("DialogForm", delegate(Form f)
+                {
+                    object colors = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
+                    typeof(ColorDialog).GetMethod("UpdateControls", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(colors, new object[] { Color.Green });
+                    ((Button)typeof(ColorDialog).GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(colors)).PerformClick();
+                });
+                Find<Button>(dialog, "buttonColorFrame").PerformClick();
+                colorsXml = Behind.Find<Zaldaren.Design.UI.PlayerTemplate.PlayerTemplateTab>(dialog).Properties.TemplatePreview.FlashVariables["colors"];
                 dialog.AcceptButton.PerformClick();
             });
             Run("PlayerTemplateManager");
+            StringAssert.Contains("<Color Name=\"Frame\" Value=\"#008000\" />", (string)colorsXml);
             SaveAndReopen();
             QMPlayerTemplate template = (QMPlayerTemplate)Quizmaker.Quiz.Project.PlayerTemplate;
-            Assert.That(new object[] { template.QuestionNumberingStyle, template.DisplayNavPanel, template.AnswerSubmission, template.Resume },
-                Is.EqualTo(new object[] { QuestionNumberingStyle.XofY, false, Zaldaren.Design.Publish.Player.AnswerSubmission.AllAtOnce, true }));
+            Assert.That(new object[] { template.QuestionNumberingStyle, template.DisplayNavPanel, template.AnswerSubmission, template.Resume, template.GetColor(0).ToArgb() },
+                Is.EqualTo(new object[] { QuestionNumberingStyle.XofY, false, AnswerSubmission.AllAtOnce, true, Color.Green.ToArgb() }));
+
+            ccFrame frame = Quizmaker.Quiz.Project.GetContentObject(new PublishService(Quizmaker.Quiz.Project, Path.GetTempPath(), PublishType.Publish, PublishParts.All)).Display.Frame;
+            Assert.That(new object[] { frame.Resume, frame.IgnoreResumeCookie, frame.ForceDecisionScroll, frame.AllowFinishWithoutAnsweringAll, frame.SoundEffects, frame.UseLikertTooltips, frame.ShowLikertTooltipsAfter },
+                Is.EqualTo(new object[] { true, true, true, true, false, true, 800 }));
+            Assert.That(((ccColor)frame.Colors[0]).Value, Is.EqualTo("#008000"));
         }
 
         [Test]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization;
 using Zaldaren.Chico;
@@ -8,8 +9,8 @@ using Zaldaren.Runtime.Serialization;
 namespace Zaldaren.Design.Publish.Player
 {
     /// <summary>
-    /// The look and behaviour of the player a project is published with: its frame, font, texts,
-    /// navigation, timer and sounds. Saved with the project; setters mark the template dirty when the
+    /// The look and behaviour of the player a project is published with: its frame, font, colours,
+    /// texts, navigation, timer and sounds. Saved with the project; setters mark the template dirty when the
     /// value changes.
     /// </summary>
     [Serializable]
@@ -31,6 +32,9 @@ namespace Zaldaren.Design.Publish.Player
             "Feedback", "Reviewing Survey", "Retake Survey", "Please enter your name:"
         };
 
+        /// <summary>Names of the player's colours, in the order GetColor and SetColor number them.</summary>
+        public static readonly string[] ColorNames = { "Frame", "Background", "Text", "Buttons" };
+
         private string name = "Default";
         private string fileName = string.Empty;
         private string fontName = "Arial";
@@ -45,6 +49,7 @@ namespace Zaldaren.Design.Publish.Player
         private bool useLikertTooltips = true;
         private int showLikertTooltipsAfter = 500;
         private Hashtable strings = new Hashtable();
+        private int[] colors = { Color.SteelBlue.ToArgb(), Color.White.ToArgb(), Color.Black.ToArgb(), Color.LightSteelBlue.ToArgb() };
         [NonSerialized]
         private bool isDirty;
 
@@ -181,6 +186,17 @@ namespace Zaldaren.Design.Publish.Player
             set { SetValue(ref showLikertTooltipsAfter, value); }
         }
 
+        /// <summary>The player colour of the index in ColorNames.</summary>
+        public Color GetColor(int index)
+        {
+            return Color.FromArgb(colors[index]);
+        }
+
+        public void SetColor(int index, Color value)
+        {
+            SetValue(ref colors[index], value.ToArgb());
+        }
+
         private void SetValue<T>(ref T field, T value)
         {
             if (!Equals(field, value))
@@ -208,13 +224,22 @@ namespace Zaldaren.Design.Publish.Player
         }
 
         /// <summary>
-        /// Builds the player frame with its controls, their texts from this template and their state
-        /// from its settings.
+        /// Builds the player frame: its colours and behaviour from this template's settings, its controls
+        /// with their texts from this template and their state from its settings.
         /// </summary>
         public virtual ccFrame GetFrameObject()
         {
             ccFrame frame = new ccFrame();
             frame.Movie = Frame;
+            for (int i = 0; i < colors.Length; i++)
+                frame.Colors.Add(new ccColor(ColorNames[i], ColorTranslator.ToHtml(GetColor(i))));
+            frame.Resume = resume;
+            frame.IgnoreResumeCookie = ignoreResumeFlashCookie;
+            frame.ForceDecisionScroll = forceDecisionScroll;
+            frame.AllowFinishWithoutAnsweringAll = allowFinishWithoutAnsweringAll;
+            frame.SoundEffects = soundEffects == SoundEffects.On;
+            frame.UseLikertTooltips = useLikertTooltips;
+            frame.ShowLikertTooltipsAfter = showLikertTooltipsAfter;
             frame.Controls.Add(new ccFrameControl("previous", GetTemplateString(PlayerTemplateStrings.Previous)));
             frame.Controls.Add(new ccFrameControl("next", GetTemplateString(PlayerTemplateStrings.Next)));
             ccFrameControl submit = new ccFrameControl("submit_btn", GetTemplateString(PlayerTemplateStrings.Submit));
@@ -284,6 +309,7 @@ namespace Zaldaren.Design.Publish.Player
             info.AddValue("ignoreResumeFlashCookie", ignoreResumeFlashCookie);
             info.AddValue("useLikertTooltips", useLikertTooltips);
             info.AddValue("showLikertTooltipsAfter", showLikertTooltipsAfter);
+            info.AddValue("colors", colors);
             string[] keys = new string[strings.Count];
             string[] values = new string[strings.Count];
             int i = 0;
@@ -311,6 +337,7 @@ namespace Zaldaren.Design.Publish.Player
             ignoreResumeFlashCookie = Serialization.GetBoolean(info, "ignoreResumeFlashCookie", ignoreResumeFlashCookie);
             useLikertTooltips = Serialization.GetBoolean(info, "useLikertTooltips", useLikertTooltips);
             showLikertTooltipsAfter = Serialization.GetInt32(info, "showLikertTooltipsAfter", showLikertTooltipsAfter);
+            colors = (int[])Serialization.GetValue(info, "colors", colors);
             string[] keys = Serialization.GetValue(info, "stringKeys", (object)null) as string[];
             string[] values = Serialization.GetValue(info, "stringValues", (object)null) as string[];
             if (keys != null && values != null)

@@ -3,6 +3,7 @@ using System.IO;
 using System.Windows.Forms;
 using AxShockwaveFlashObjects;
 using Zaldaren.Chico;
+using Zaldaren.Chico.Xml;
 using Zaldaren.Design.Publish.Player;
 using Template = Zaldaren.Design.Publish.Player.PlayerTemplate;
 
@@ -44,7 +45,10 @@ namespace Zaldaren.Design.UI.PlayerTemplate
             CreatePlayerXmlInstance(content).Save(fileName);
             flashVariables.Clear();
             flashVariables["content"] = fileName;
-            SetFlashVariables(swf, playerTemplate, string.Empty);
+            string colorsXml = string.Empty;
+            foreach (ccColor color in content.Content.Display.Frame.Colors)
+                colorsXml += ContentXml.ToXml(color);
+            SetFlashVariables(swf, playerTemplate, "<Colors>" + colorsXml + "</Colors>");
             swf.Text = playerTemplate.Name;
         }
 

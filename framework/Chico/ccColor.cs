@@ -1,0 +1,18 @@
+namespace Zaldaren.Chico
+{
+    /// <summary>
+    /// A named colour of the player, as "#RRGGBB".
+    /// </summary>
+    public class ccColor
+    {
+        public ccColor(string name, string value)
+        {
+            Name = name;
+            Value = value;
+        }
+
+        public string Name { get; set; }
+
+        public string Value { get; set; }
+    }
+}
