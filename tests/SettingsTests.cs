@@ -245,7 +245,7 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void OptionsHideTheAttemptsColumnAndAreKeptForTheNextRun()
+        public void OptionsHideTheAttemptsColumnSetSpellingAndAutoCorrectAndAreKeptForTheNextRun()
         {
             string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
             string folder = Path.Combine(Path.GetTempPath(), "quizmaker-settings-test");
@@ -257,6 +257,19 @@ namespace Zaldaren.Quizmaker.Tests
                 Behind.When("AppOptions", delegate(Form dialog)
                 {
                     Find<CheckBox>(dialog, "checkBoxShowAttempts").Checked = false;
+                    Behind.When("SpellingOptions", delegate(Form spelling)
+                    {
+                        Find<CheckBox>(spelling, "checkBoxIgnoreUppercase").Checked = true;
+                        Find<CheckBox>(spelling, "checkBoxIgnoreNumbers").Checked = false;
+                        spelling.AcceptButton.PerformClick();
+                    });
+                    Find<Button>(dialog, "buttonSpellingOptions").PerformClick();
+                    Behind.When("AutoCorrectOptions", delegate(Form autoCorrect)
+                    {
+                        Find<DataGridView>(autoCorrect, "gridAutoCorrect").Rows.Add("teh", "the");
+                        autoCorrect.AcceptButton.PerformClick();
+                    });
+                    Find<Button>(dialog, "buttonAutoCorrectOptions").PerformClick();
                     dialog.AcceptButton.PerformClick();
                 });
                 form.ShowOptions();
@@ -267,6 +280,18 @@ namespace Zaldaren.Quizmaker.Tests
                 // The next run behind the check.
                 Workspace.Settings = WorkspaceSettings.Load(typeof(QMSettings));
                 Assert.That(QMSettings.DefaultShowAttemptsColumn, Is.False);
+                // The spelling check passes the word in capitals and no longer the one with a digit.
+                Assert.That(ZaldarenApplication.SpellChecker.FindMistakes("QWZX B12x"), Is.EqualTo(new[] { new[] { 5, 4 } }));
+                // A question box puts "the" in place of "teh" when a space ends it.
+                using (Zaldaren.Windows.Forms.Spelling.RichTextBoxEx box = new Zaldaren.Windows.Forms.Spelling.RichTextBoxEx())
+                {
+                    box.SpellChecker = ZaldarenApplication.SpellChecker;
+                    box.Text = "teh";
+                    box.SelectionStart = 3;
+                    Message space = Message.Create(box.Handle, 0x102, (IntPtr)' ', IntPtr.Zero);
+                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { space });
+                    Assert.That(box.Text, Is.EqualTo("the "));
+                }
             }
             finally
             {

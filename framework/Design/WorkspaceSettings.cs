@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Runtime.Serialization;
@@ -15,12 +16,46 @@ namespace Zaldaren.Design
     public class WorkspaceSettings
     {
         private Size defaultProjectSize = new Size(720, 540);
+        [OptionalField]
+        private bool ignoreUppercase;
+        [OptionalField]
+        private bool ignoreNumbers = true;
+        [OptionalField]
+        private Dictionary<string, string> autoCorrect = new Dictionary<string, string>();
 
         /// <summary>The slide size of a new project.</summary>
         public Size DefaultProjectSize
         {
             get { return defaultProjectSize; }
             set { defaultProjectSize = value; }
+        }
+
+        /// <summary>The spelling check passes words written all in capitals.</summary>
+        public bool IgnoreUppercase
+        {
+            get { return ignoreUppercase; }
+            set { ignoreUppercase = value; }
+        }
+
+        /// <summary>The spelling check passes words that hold digits.</summary>
+        public bool IgnoreNumbers
+        {
+            get { return ignoreNumbers; }
+            set { ignoreNumbers = value; }
+        }
+
+        /// <summary>AutoCorrect: a typed word (the key) that text boxes replace with its value when the word ends.</summary>
+        public Dictionary<string, string> AutoCorrect
+        {
+            get { return autoCorrect; }
+        }
+
+        /// <summary>Settings kept by an earlier version start these at their defaults.</summary>
+        [OnDeserializing]
+        private void SetDefaults(StreamingContext context)
+        {
+            ignoreNumbers = true;
+            autoCorrect = new Dictionary<string, string>();
         }
 
         private static string FileName

@@ -51,6 +51,8 @@ namespace Zaldaren.Design.UI.Options
             labelSpelling = NewLabel("Spelling", 24, 200, true);
             buttonSpellingOptions = NewButton("Spelling Options...", 24, 232);
             buttonAutoCorrectOptions = NewButton("AutoCorrect Options...", 192, 232);
+            buttonSpellingOptions.Click += delegate { SpellingOptions.ShowOptions(); };
+            buttonAutoCorrectOptions.Click += delegate { AutoCorrectOptions.ShowOptions(); };
             labelProxySettings = NewLabel("Proxy Settings", 24, 272, true);
             radioButtonProxyIE = new RadioButtonEx();
             radioButtonProxyIE.Text = "Use the system's proxy settings";

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using WeCantSpell.Hunspell;
+using Zaldaren.Design;
 
 namespace Zaldaren.Windows.Forms.Spelling
 {
@@ -35,13 +36,14 @@ namespace Zaldaren.Windows.Forms.Spelling
             }
         }
 
-        /// <summary>Start and length of each misspelt word of text; words with digits pass.</summary>
+        /// <summary>Start and length of each misspelt word of text, less the words the spelling options ignore.</summary>
         public List<int[]> FindMistakes(string text)
         {
             List<int[]> found = new List<int[]>();
             foreach (Match m in word.Matches(text ?? string.Empty))
             {
-                if (!Regex.IsMatch(m.Value, @"\d") && !Words.Check(m.Value.Replace('’', '\'')))
+                bool ignored = Workspace.Settings.IgnoreNumbers && Regex.IsMatch(m.Value, @"\d") || Workspace.Settings.IgnoreUppercase && m.Value == m.Value.ToUpperInvariant();
+                if (!ignored && !Words.Check(m.Value.Replace('’', '\'')))
                     found.Add(new int[] { m.Index, m.Length });
             }
             return found;

@@ -1,11 +1,13 @@
 using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Zaldaren.Design;
 
 namespace Zaldaren.Windows.Forms.Spelling
 {
     /// <summary>
-    /// Single-font text box that its SpellChecker checks, with a bounded undo.
+    /// Single-font text box that its SpellChecker checks, with AutoCorrect and a bounded undo.
     /// </summary>
     public class TextBoxEx : RichTextBox
     {
@@ -19,7 +21,7 @@ namespace Zaldaren.Windows.Forms.Spelling
             AutoWordSelection = false;
         }
 
-        /// <summary>The engine that checks the text as it is typed; null for none.</summary>
+        /// <summary>The engine that checks the text as it is typed; null for none, and then no AutoCorrect.</summary>
         public SpellChecker SpellChecker
         {
             get { return spellchecker; }
@@ -38,6 +40,22 @@ namespace Zaldaren.Windows.Forms.Spelling
             base.OnTextChanged(e);
             if (spellchecker != null)
                 Invalidate();
+        }
+
+        /// <summary>A space or punctuation typed after a word of the AutoCorrect list puts the word's replacement in its place.</summary>
+        protected override void OnKeyPress(KeyPressEventArgs e)
+        {
+            if (spellchecker != null && (char.IsWhiteSpace(e.KeyChar) || char.IsPunctuation(e.KeyChar) && e.KeyChar != '\''))
+            {
+                Match typed = Regex.Match(Text.Substring(0, SelectionStart), @"[\p{L}\d']+$");
+                string with;
+                if (typed.Success && Workspace.Settings.AutoCorrect.TryGetValue(typed.Value, out with))
+                {
+                    Select(typed.Index, typed.Length);
+                    SelectedText = with;
+                }
+            }
+            base.OnKeyPress(e);
         }
 
         protected override void WndProc(ref Message m)
