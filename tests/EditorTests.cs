@@ -387,18 +387,38 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void AFeedbackCellIsEditedWithoutTheClosingLineBreak()
+        public void AFeedbackCellIsEditedWithoutTheClosingLineBreakAndTheTypedTextReplacesIt()
         {
-            string text = null;
+            string text = null, typed = null;
             Insert(false, 1, delegate(Form f)
             {
                 GridList feedback = Field<GridList>(Editor, "gridListFeedback");
-                feedback.SelectedItem = feedback.Group.GridListItems[0];
+                feedback.SelectedItem = feedback.Group.GridListItems[1];
                 feedback.EditSelectedItem("feedbackText", -1, 0);
-                text = Field<Control>(feedback, "editor").Text;
+                Control editor = Field<Control>(feedback, "editor");
+                text = editor.Text;
+                editor.Text = "No, it is Jupiter.";
+                feedback.CommitEdit();
+                typed = Answer.GetPlainText(Quizmaker.CurrentQuestion.Decision.IncorrectFeedbackText);
                 Cancel(f);
             });
-            Assert.That(text, Is.EqualTo("That's right!  You selected the correct response."));
+            Assert.That(text, Is.EqualTo("You did not select the correct response."));
+            Assert.That(typed, Is.EqualTo("No, it is Jupiter."));
+        }
+
+        [Test]
+        public void TheQuestionsPointsAreTypedBesideTheCorrectFeedback()
+        {
+            Insert(false, 0, delegate(Form f)
+            {
+                QuestionBox.Text = "The sky is blue.";
+                GridList feedback = Field<GridList>(Editor, "gridListFeedback");
+                feedback.SelectedItem = feedback.Group.GridListItems[0];
+                feedback.EditSelectedItem("feedbackPoints", -1, 0);
+                Field<Control>(feedback, "editor").Text = "25";
+                Ok(f);
+            });
+            Assert.That(First.Points, Is.EqualTo(25));
         }
 
         [Test]
@@ -448,14 +468,34 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void TheEditorsMenuSavesTheQuestionAndStartsANewOne()
         {
+            string caption = null;
             Insert(false, 0,
                 delegate(Form f) { QuestionBox.Text = "The sky is blue"; Command.GetCommand("NewGradedQuestionItem").Execute(); },
                 delegate(Form f) { f.DialogResult = DialogResult.Yes; },
                 delegate(Form f) { f.DialogResult = DialogResult.OK; },
-                delegate(Form f) { QuestionBox.Text = "Grass is green"; Ok(f); });
+                delegate(Form f) { caption = f.Text; QuestionBox.Text = "Grass is green"; Ok(f); });
+            Assert.That(caption, Is.EqualTo("True/False Question"));
             Assert.That(Group.Questions.Count, Is.EqualTo(2));
             Assert.That(Answer.GetPlainText(First.QuestionText), Is.EqualTo("The sky is blue"));
             Assert.That(Answer.GetPlainText(((Question)Group.Questions[1]).QuestionText), Is.EqualTo("Grass is green"));
+        }
+
+        [Test]
+        public void TheEditorOpensWithItsRibbonTabsWholeAndItsCombosCaptioned()
+        {
+            string cut = string.Empty, captions = string.Empty;
+            Insert(false, 10, delegate(Form f)
+            {
+                Divelements.SandRibbon.Ribbon ribbon = Find<Divelements.SandRibbon.Ribbon>(f);
+                foreach (Divelements.SandRibbon.RibbonPage tab in ribbon.Tabs)
+                    if (tab.PreferredSize.Width > ribbon.ClientSize.Width)
+                        cut += tab.Text;
+                foreach (string name in new[] { "RibbonFeedbackTypeOptions", "RibbonScoreTypeOptions", "RibbonShuffleTypeOptions", "RibbonAttemptsOptions" })
+                    captions += ((Zaldaren.Design.Commands.Ribbon.IRibbonWidgetCommand)Command.GetCommand(name)).Widget.Text;
+                Cancel(f);
+            });
+            Assert.That(cut, Is.Empty, "tabs cut at the right edge");
+            Assert.That(captions, Is.EqualTo("Feedback:Score:Shuffle Answers:Attempts:"));
         }
 
         [Test]
@@ -546,6 +586,13 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(((TextHyperlink)table[table.NextId() - 1]).Text, Is.EqualTo("map"));
         }
 
+        /// <summary>A key pressed in the control, as its window gets it.</summary>
+        private static void KeyDown(Control control, Keys key)
+        {
+            object[] message = { Message.Create(control.Handle, 0x100, (IntPtr)key, IntPtr.Zero) };
+            typeof(Control).GetMethod("WndProc", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, message);
+        }
+
         private static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
@@ -563,10 +610,13 @@ namespace Zaldaren.Quizmaker.Tests
                 combos[0].SelectedItem = NumericAnswerValueType.EqualTo;
                 typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(combos[0], new object[] { EventArgs.Empty });
                 a[0].Value = 42;
-                combos[1].SelectedItem = NumericAnswerValueType.Between;
-                typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(combos[1], new object[] { EventArgs.Empty });
-                a[1].Value = 1;
-                b[1].Value = 9;
+                // The second row is chosen with the Down key and its numbers typed; OK from the ribbon leaves the focus in the last one.
+                for (int i = 0; i < combos[1].Items.Count && !Equals(combos[1].SelectedItem, NumericAnswerValueType.Between); i++)
+                    KeyDown(combos[1], Keys.Down);
+                Find<System.Windows.Forms.TextBox>(a[1]).Text = "1";
+                System.Windows.Forms.TextBox typed = Find<System.Windows.Forms.TextBox>(b[1]);
+                typed.Focus();
+                typed.Text = "9";
                 Ok(f);
             };
             Insert(false, 9, enter);

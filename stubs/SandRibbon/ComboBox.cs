@@ -7,8 +7,8 @@ using System.Windows.Forms;
 namespace Divelements.SandRibbon
 {
     /// <summary>
-    /// A ribbon combo box: shows the selected item's text and drops down a list of gallery
-    /// buttons; clicking one selects it.
+    /// A ribbon combo box: shows its caption (the Text) and the selected item's text and drops
+    /// down a list of gallery buttons; clicking one selects it.
     /// </summary>
     public class ComboBox : WidgetBase
     {
@@ -72,27 +72,36 @@ namespace Divelements.SandRibbon
             if (SelectedItemChanged != null) SelectedItemChanged(this, e);
         }
 
+        /// <summary>Width of the caption before the box.</summary>
+        private int CaptionWidth
+        {
+            get { return Text.Length == 0 ? 0 : TextRenderer.MeasureText(Text, Font).Width; }
+        }
+
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return displaySize;
+            return new Size(CaptionWidth + displaySize.Width, displaySize.Height);
         }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (e.Button != MouseButtons.Left || !Enabled) return;
+            if (e.Button != MouseButtons.Left || !Enabled || e.X < CaptionWidth) return;
             int width = DropDownSize.Width - SystemInformation.VerticalScrollBarWidth;
             foreach (Control c in list.Controls)
                 if (Stretch) { c.AutoSize = false; c.Size = new Size(width, c.GetPreferredSize(Size.Empty).Height); }
-            dropDown.Show(this, new Point(0, Height));
+            dropDown.Show(this, new Point(CaptionWidth, Height));
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            Rectangle r = new Rectangle(0, 0, Width - 1, Height - 1);
+            int caption = CaptionWidth;
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(0, 0, caption, Height),
+                Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.HidePrefix);
+            Rectangle r = new Rectangle(caption, 0, Width - caption - 1, Height - 1);
             e.Graphics.FillRectangle(Enabled ? SystemBrushes.Window : SystemBrushes.Control, r);
             e.Graphics.DrawRectangle(SystemPens.ControlDark, r);
-            Rectangle t = new Rectangle(3, 0, Width - 18, Height);
+            Rectangle t = new Rectangle(caption + 3, 0, r.Width - 17, Height);
             TextRenderer.DrawText(e.Graphics, selectedItem == null ? string.Empty : selectedItem.Text, Font, t,
                 Enabled ? ForeColor : SystemColors.GrayText, TextFormatFlags.VerticalCenter | TextFormatFlags.HidePrefix);
             int x = Width - 12, y = Height / 2 - 1;

@@ -15,6 +15,15 @@ namespace Zaldaren.Windows.Forms
             FlatStyle = FlatStyle.Flat;
         }
 
+        /// <summary>A choice made with the keys is committed as a click's is (Mono raises SelectionChangeCommitted for the mouse alone).</summary>
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            int index = SelectedIndex;
+            base.OnKeyDown(e);
+            if (SelectedIndex != index)
+                OnSelectionChangeCommitted(EventArgs.Empty);
+        }
+
         /// <summary>Owner-drawn, each item shows its text; an enum value its Description, when it has one.</summary>
         protected override void OnDrawItem(DrawItemEventArgs e)
         {

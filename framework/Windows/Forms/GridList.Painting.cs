@@ -226,6 +226,10 @@ namespace Zaldaren.Windows.Forms
             }
             rtfconverter.SelectAll();
             rtfconverter.SelectedText = text;
+            // Mono's SelectAll after setting Rtf selects nothing (and a whole line replaced loses its
+            // format), so the text went in front of the old one: the old one goes.
+            rtfconverter.Select(text.Length, rtfconverter.TextLength - text.Length);
+            rtfconverter.SelectedText = string.Empty;
             return rtfconverter.Rtf;
         }
 

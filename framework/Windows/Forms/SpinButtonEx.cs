@@ -33,6 +33,8 @@ namespace Zaldaren.Windows.Forms
             box.TextAlign = HorizontalAlignment.Left;
             box.KeyDown += new KeyEventHandler(box_KeyDown);
             box.Leave += delegate { ParseText(); };
+            // Validated too: OK on a ribbon leaves the focus in the box (the editor validates its children).
+            box.Validated += delegate { ParseText(); };
             box.MouseWheel += delegate(object sender, MouseEventArgs e) { Step(Math.Sign(e.Delta)); };
             Controls.Add(box);
             LayoutBox();

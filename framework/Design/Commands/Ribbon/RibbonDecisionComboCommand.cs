@@ -30,7 +30,7 @@ namespace Zaldaren.Design.Commands.Ribbon
                 if (combo == null)
                 {
                     combo = new RibbonComboBox();
-                    combo.DisplaySize = new Size(120, 22);
+                    combo.DisplaySize = new Size(100, 22);
                     combo.Stretch = true;
                     combo.Command = this;
                     combo.SelectedItemChanged += ComboSelectedItemChanged;

@@ -206,7 +206,9 @@ namespace Zaldaren.Design.UI.Decision
         {
             GridListColumn type = new GridListColumn("Feedback", "feedbackType", GridListItemDisplayType.String, 120, false);
             GridListColumn text = new GridListColumn("Text", "feedbackText", GridListItemDisplayType.RtfText, 50, true);
-            gridListFeedback.Columns = new GridListColumn[] { type, text };
+            GridListColumn points = new GridListColumn("Points", "feedbackPoints", GridListItemDisplayType.Integer, 60, false);
+            points.CenterText = true;
+            gridListFeedback.Columns = new GridListColumn[] { type, text, points };
         }
 
         /// <summary>Reloads the editor from the current slide's decision.</summary>
@@ -262,23 +264,24 @@ namespace Zaldaren.Design.UI.Decision
         /// <summary>Shows or hides the per-choice feedback column.</summary>
         public virtual void ShowAnswerFeedbackColumn(bool show)
         {
-            ShowColumn("decisionFeedback", show);
+            ShowColumn(gridList, "decisionFeedback", show);
         }
 
-        /// <summary>Shows or hides the per-choice points column; the question-level points live on the ribbon.</summary>
+        /// <summary>Shows or hides the per-choice points column and the question's points beside the correct feedback.</summary>
         public virtual void ShowPointsColumn(bool showAnswerLevel, bool showQuestionLevel)
         {
-            ShowColumn("decisionPoints", showAnswerLevel);
+            ShowColumn(gridList, "decisionPoints", showAnswerLevel);
+            ShowColumn(gridListFeedback, "feedbackPoints", showQuestionLevel);
         }
 
-        private void ShowColumn(string dataID, bool show)
+        private static void ShowColumn(GridList grid, string dataID, bool show)
         {
-            if (gridList.Columns == null)
+            if (grid.Columns == null)
                 return;
-            foreach (GridListColumn column in gridList.Columns)
+            foreach (GridListColumn column in grid.Columns)
                 if (column.DataID == dataID)
                     column.Visible = show;
-            gridList.Invalidate();
+            grid.Invalidate();
         }
 
         /// <summary>Selects on the slide the choices of the selected rows, which the ribbon's Remove Choice takes.</summary>
@@ -327,6 +330,8 @@ namespace Zaldaren.Design.UI.Decision
         /// <summary>Saves what is being edited before the view changes, is saved or is closed.</summary>
         public void NotifyViewChanging()
         {
+            // A number typed into a spin box is taken on validation, as the ribbon leaves the focus where it is.
+            ValidateChildren();
             CommitGridList();
             SaveQuestionText();
         }

@@ -18,7 +18,7 @@ namespace Zaldaren.Design.UI.Decision
     /// </summary>
     public class DecisionFormBase : MainFormBase
     {
-        private const string CloseChunkXml = "<chunks><Close command='DecisionFormCloseChunk'><button>AcceptChangesAndCloseItem</button><button>CancelChangesAndCloseItem</button></Close></chunks>";
+        private const string CloseChunkXml = "<chunks><Close command='DecisionFormCloseChunk'><layout direction='Vertical'><button>AcceptChangesAndCloseItem</button><button>CancelChangesAndCloseItem</button></layout></Close></chunks>";
         private const string PreviewChunkXml = "<chunks><Preview command='DecisionFormPreviewChunk'><button>RibbonPreview</button></Preview><Proofing command='DecisionFormProofingChunk'><button>RibbonEditFormSpelling</button></Proofing></chunks>";
         private const string RibbonXml = "<ribbon><appmenu/><tabs><Home command='RibbonTabHome'/><Insert command='RibbonTabInsert'><Media command='RibbonChunkMedia'><button>RibbonPicture</button><button>RibbonMovie</button></Media></Insert><Design command='RibbonTabDesign'/></tabs></ribbon>";
         private const string SlideChecksXml = "<layout direction='Vertical'><checkbox>RibbonIncludeSlideInCount</checkbox><checkbox>RibbonShowSlideInReview</checkbox></layout>";
@@ -26,7 +26,7 @@ namespace Zaldaren.Design.UI.Decision
             + "<EditFormPropertiesDisplayGraded command='RibbonChunkEditFormPropertiesDisplayGraded'><layout direction='Vertical'><custom>RibbonFeedbackType</custom><custom>RibbonScoreType</custom><custom>RibbonShuffleType</custom></layout>" + SlideChecksXml + "</EditFormPropertiesDisplayGraded>"
             + "<EditFormPropertiesDisplaySurvey command='RibbonChunkEditFormPropertiesDisplaySurvey'><layout direction='Vertical'><custom>RibbonFeedbackTypeSurvey</custom><custom>RibbonShuffleTypeSurvey</custom><custom>RibbonUserMaySkipCombo</custom></layout>" + SlideChecksXml + "</EditFormPropertiesDisplaySurvey>"
             + "<EditFormPropertiesAttempts command='RibbonChunkEditFormPropertiesAttempts'><custom>RibbonAttempts</custom></EditFormPropertiesAttempts>"
-            + "<EditFormPropertiesChoices command='RibbonChunkEditFormPropertiesChoices'><button>RibbonAddChoiceOptions</button><button>RibbonRemoveChoiceOptions</button><button>RibbonAddHotspotChoice</button></EditFormPropertiesChoices>"
+            + "<EditFormPropertiesChoices command='RibbonChunkEditFormPropertiesChoices'><layout direction='Vertical'><button>RibbonAddChoiceOptions</button><button>RibbonRemoveChoiceOptions</button><button>RibbonAddHotspotChoice</button></layout></EditFormPropertiesChoices>"
             + "</Properties>";
 
         private static DecisionFormBase instance;
@@ -45,7 +45,7 @@ namespace Zaldaren.Design.UI.Decision
             formPanel.AutoScroll = true;
             Controls.Add(formPanel);
             formPanel.BringToFront();
-            Size = new Size(840, 720);
+            Size = new Size(1220, 720);
             StartPosition = FormStartPosition.CenterParent;
             ShowInTaskbar = false;
             MinimizeBox = false;
@@ -180,6 +180,11 @@ namespace Zaldaren.Design.UI.Decision
                 editControl.NotifyViewChanging();
             if (View == Views.Slide)
                 SlideView.Commit();
+        }
+
+        /// <summary>The editor's caption names the question it edits (the program sets it), not the project file.</summary>
+        public override void UpdateCaption()
+        {
         }
 
         /// <summary>Checks the current decision; on a problem tells the user, shows the place and returns false.</summary>

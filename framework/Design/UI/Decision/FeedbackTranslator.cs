@@ -7,8 +7,9 @@ using Zaldaren.Windows.Forms;
 namespace Zaldaren.Design.UI.Decision
 {
     /// <summary>
-    /// The group behind the question-level feedback grid: a row for the correct and one for the
-    /// incorrect feedback of a decision (one "Feedback" row for a survey).
+    /// The group behind the question-level feedback grid: a row for the correct feedback and the
+    /// question's points and one for the incorrect feedback of a decision (one "Feedback" row for
+    /// a survey).
     /// </summary>
     public class FeedbackTranslator : IGridListGroup
     {
@@ -80,13 +81,14 @@ namespace Zaldaren.Design.UI.Decision
             get { return Color.Black; }
         }
 
-        /// <summary>One feedback row: its caption and the decision's correct or incorrect feedback text.</summary>
+        /// <summary>One feedback row: its caption and the decision's correct (with its points) or incorrect feedback text.</summary>
         private class Row : IGridListItem
         {
             private IDecision decision;
             private bool correct;
             private GridListItemValue type = new GridListItemValue("feedbackType");
             private GridListItemValue text = new GridListItemValue("feedbackText");
+            private GridListItemValue points = new GridListItemValue("feedbackPoints");
 
             public Row(IDecision decision, string caption, bool correct)
             {
@@ -117,15 +119,20 @@ namespace Zaldaren.Design.UI.Decision
                 get
                 {
                     text.Value = correct ? decision.CorrectFeedbackText : decision.IncorrectFeedbackText;
-                    return new GridListItemValues(new GridListItemValue[] { type, text });
+                    if (!correct)
+                        return new GridListItemValues(new GridListItemValue[] { type, text });
+                    points.Value = decision.Points;
+                    return new GridListItemValues(new GridListItemValue[] { type, text, points });
                 }
             }
 
             public void OnItemEvent(GridListItemValue val, GridListItemEvent eventType, params object[] values)
             {
-                if (eventType != GridListItemEvent.ValueChanged || val != text)
+                if (eventType != GridListItemEvent.ValueChanged || (val != text && val != points))
                     return;
-                if (correct)
+                if (val == points)
+                    decision.Points = Convert.ToInt32(val.Value);
+                else if (correct)
                     decision.CorrectFeedbackText = Convert.ToString(val.Value);
                 else
                     decision.IncorrectFeedbackText = Convert.ToString(val.Value);

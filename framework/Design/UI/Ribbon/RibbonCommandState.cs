@@ -18,7 +18,7 @@ namespace Zaldaren.Design.UI.Ribbon
             SR.RibbonPage page = item as SR.RibbonPage;
             if (page != null) page.TabVisible = visible;
             else item.Visible = visible;
-            if (!(item is SR.TextEntry || item is SR.ComboBox))
+            if (!(item is SR.TextEntry))
                 item.Text = command.Text;
             SR.WidgetBase widget = item as SR.WidgetBase;
             if (widget == null) return;
