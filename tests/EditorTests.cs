@@ -369,8 +369,8 @@ namespace Zaldaren.Quizmaker.Tests
             });
             HyperlinkTable table = ((Explanation)First.Decision).BodyTextBox.Hyperlinks;
             Assert.That(table.Count, Is.EqualTo(1));
-            TextHyperlink link = (TextHyperlink)table[table.NextId() - 1];
-            Assert.That(link.Text + " " + link.Link, Is.EqualTo("Read http://example.com"));
+            TextHyperlink link = (TextHyperlink)((System.Collections.IDictionary)table)[table.NextId() - 1];
+            Assert.That(link.Position + " " + link.Length + " " + link.Link, Is.EqualTo("0 4 http://example.com"));
         }
 
         [Test]
@@ -543,7 +543,7 @@ namespace Zaldaren.Quizmaker.Tests
             });
             HyperlinkTable table = ((Zaldaren.Design.Shapes.DecisionBase)First.Decision).TitleBox.Hyperlinks;
             Assert.That(table.Count, Is.EqualTo(1));
-            Assert.That(((TextHyperlink)table[table.NextId() - 1]).Text, Is.EqualTo("map"));
+            Assert.That(((System.Collections.IDictionary)table)[table.NextId() - 1], Has.Property("Position").EqualTo(8).And.Property("Length").EqualTo(3));
         }
 
         private static T Field<T>(object o, string name)

@@ -121,7 +121,7 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(picture.Location, Is.EqualTo(picture.Placeholder.Location));
 
             Command.GetCommand("DecisionRemoveMedia").Execute();
-            Assert.That(q.Shapes.Contains(picture), Is.False);
+            Assert.That(q.Shapes, Has.No.Member(picture));
             Assert.That(q.LayoutMode, Is.EqualTo(QuestionLayoutMode.Normal));
             Assert.That(Shows("DecisionRemoveMedia"), Is.False);
 
@@ -250,7 +250,7 @@ namespace Zaldaren.Quizmaker.Tests
             Answer(Png("plan.png", 300, 200));
             Command.GetCommand("HotspotChangeImage").Execute();
             Assert.That(hotspot.Picture.Asset.FileName, Is.EqualTo("plan.png"));
-            Assert.That(q.Shapes.Contains(first), Is.False);
+            Assert.That(q.Shapes, Has.No.Member(first));
         }
     }
 }

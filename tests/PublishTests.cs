@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using NUnit.Framework;
 using Zaldaren.Chico;
 using Zaldaren.Design.Publish;
@@ -231,8 +232,10 @@ namespace Zaldaren.Quizmaker.Tests
         {
             using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
             {
+                string[] before = Directory.GetDirectories(Path.GetTempPath(), "publish_*");
                 Assert.That(Target(targets, "AP").Publish(), Is.True);
-                Assert.That(File.Exists(Path.Combine(PresentationHost.LastInserted, "content.xml")), Is.True);
+                string inserted = Directory.GetDirectories(Path.GetTempPath(), "publish_*").Except(before).Single();
+                Assert.That(File.Exists(Path.Combine(inserted, "content.xml")), Is.True);
                 IPublishTarget ao = Target(targets, "AO");
                 ao.UI.Controls.Find("textBoxUser", false)[0].Text = "ann";
                 Assert.That(ao.Publish(), Is.True);
@@ -240,7 +243,7 @@ namespace Zaldaren.Quizmaker.Tests
                 client.SignIn("ann");
                 Assert.That(File.Exists(Path.Combine(client.UploadFolder, "Sky Quiz", "content.xml")), Is.True);
                 Directory.Delete(client.UploadFolder, true);
-                Directory.Delete(PresentationHost.LastInserted, true);
+                Directory.Delete(inserted, true);
             }
         }
 
@@ -291,7 +294,7 @@ namespace Zaldaren.Quizmaker.Tests
             ((PreviewSelectRibbonPopup)((IRibbonPopupCommand)Command.GetCommand("RibbonPreviewSelectSlide")).Popup).Preview(second);
             Assert.That(form.View, Is.EqualTo(Views.Preview));
             Assert.That(PreviewView.Current.CurrentSlide, Is.SameAs(second));
-            Assert.That(File.Exists(PreviewView.Current.Movie), Is.True);
+            Assert.That(File.Exists(((AxShockwaveFlashObjects.AxShockwaveFlash)PreviewView.Current.Controls[0]).Movie), Is.True);
             Command.GetCommand("Preview").Execute();
             Assert.That(PreviewView.Current.CurrentSlide, Is.SameAs(((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]).Questions[0]));
         }

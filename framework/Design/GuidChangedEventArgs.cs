@@ -13,15 +13,5 @@ namespace Zaldaren.Design
             this.oldGuid = oldGuid;
             this.newGuid = newGuid;
         }
-
-        public Guid OldGuid
-        {
-            get { return oldGuid; }
-        }
-
-        public Guid NewGuid
-        {
-            get { return newGuid; }
-        }
     }
 }

@@ -19,11 +19,6 @@ namespace Zaldaren.Design
             this.context = context;
         }
 
-        public HistoryItem Item
-        {
-            get { return item; }
-        }
-
         public HistoryContext Context
         {
             get { return context; }

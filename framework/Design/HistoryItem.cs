@@ -29,11 +29,6 @@ namespace Zaldaren.Design
             get { return data; }
         }
 
-        public string Name
-        {
-            get { return name; }
-        }
-
         public virtual ProjectHistory.ChangeTypes ChangeType
         {
             get { return changeType; }

@@ -9,11 +9,6 @@ namespace Zaldaren.Design
     [Serializable]
     public class HyperlinkTable : DictionaryBase
     {
-        public HyperlinkBase this[int id]
-        {
-            get { return (HyperlinkBase)Dictionary[id]; }
-        }
-
         /// <summary>An id no link of the table has yet.</summary>
         public int NextId()
         {

@@ -14,11 +14,6 @@ namespace Zaldaren.Design
             this.includeAllShapes = includeAllShapes;
         }
 
-        public Layout Layout
-        {
-            get { return layout; }
-        }
-
         public bool IncludeAllShapes
         {
             get { return includeAllShapes; }

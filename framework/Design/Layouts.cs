@@ -7,19 +7,9 @@ namespace Zaldaren.Design
     [Serializable]
     public class Layouts : CollectionBase
     {
-        public Layout this[int index]
-        {
-            get { return (Layout)InnerList[index]; }
-        }
-
         public int Add(Layout layout)
         {
             return List.Add(layout);
-        }
-
-        public void Remove(Layout layout)
-        {
-            List.Remove(layout);
         }
     }
 }

@@ -29,12 +29,6 @@ namespace Zaldaren.Design
         /// <summary>The slide the player shows, or null when nothing plays.</summary>
         public Slide CurrentSlide { get; set; }
 
-        /// <summary>The page the player plays, or an empty string.</summary>
-        public string Movie
-        {
-            get { return player.Movie; }
-        }
-
         /// <summary>Plays the published page from the slide.</summary>
         public void Play(string page, Slide slide)
         {

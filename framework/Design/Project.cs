@@ -347,12 +347,6 @@ namespace Zaldaren.Design
             return count;
         }
 
-        /// <summary>True when the layout is used by no slide and may be purged.</summary>
-        public bool IsLayoutUnused(BaseLayout layout)
-        {
-            return GetLayoutUseCount(layout, UseCountReason.Purge) <= 0;
-        }
-
         public virtual bool CanAddContent(Placeholder placeHolder, PlaceholderType placeHolderType)
         {
             return placeHolder != null && placeHolder.PlaceholderType == placeHolderType;

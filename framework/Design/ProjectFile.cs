@@ -57,11 +57,6 @@ namespace Zaldaren.Design
             get { return lastOpenResult; }
         }
 
-        public Guid ProductId
-        {
-            get { return productId; }
-        }
-
         public virtual History History
         {
             get { return history; }

@@ -35,11 +35,6 @@ namespace Zaldaren.Design
             return new Slides(this);
         }
 
-        public Guid Guid
-        {
-            get { return guid; }
-        }
-
         public Slides Slides
         {
             get { return slides; }

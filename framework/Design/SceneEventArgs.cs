@@ -13,10 +13,5 @@ namespace Zaldaren.Design
         {
             this.scene = scene;
         }
-
-        public Scene Scene
-        {
-            get { return scene; }
-        }
     }
 }

@@ -417,11 +417,6 @@ namespace Zaldaren.Design
             candelete = value;
         }
 
-        public bool CanCopy
-        {
-            get { return cancopy; }
-        }
-
         public void SetCanCopy(bool value)
         {
             cancopy = value;

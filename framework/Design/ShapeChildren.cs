@@ -32,24 +32,9 @@ namespace Zaldaren.Design
             }
         }
 
-        public int Count
-        {
-            get { return Items.Count; }
-        }
-
-        public Shape this[int index]
-        {
-            get { return (Shape)Items[index]; }
-        }
-
         public bool Contains(Shape shape)
         {
             return shape != null && shape.Parent == parent;
-        }
-
-        public void Add(Shape shape)
-        {
-            shape.Parent = parent;
         }
 
         public void Remove(Shape shape)

@@ -36,11 +36,6 @@ namespace Zaldaren.Design
             get { return list.Count; }
         }
 
-        public Shape this[int index]
-        {
-            get { return (Shape)list[index]; }
-        }
-
         /// <summary>The canvas view of the shapes: selection and sizing handles.</summary>
         public ShapeLayers Layers
         {
@@ -107,11 +102,6 @@ namespace Zaldaren.Design
                 slide.MakeDirty();
             if (ShapeRemoved != null)
                 ShapeRemoved(this, new ShapeEventArgs(shape));
-        }
-
-        public bool Contains(Shape shape)
-        {
-            return list.Contains(shape);
         }
 
         public int IndexOf(Shape shape)

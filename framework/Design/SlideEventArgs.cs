@@ -13,10 +13,5 @@ namespace Zaldaren.Design
         {
             this.slide = slide;
         }
-
-        public Slide Slide
-        {
-            get { return slide; }
-        }
     }
 }

@@ -20,11 +20,6 @@ namespace Zaldaren.Design
             this.length = length;
         }
 
-        public string Text
-        {
-            get { return text; }
-        }
-
         public int Position
         {
             get { return position; }

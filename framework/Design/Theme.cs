@@ -24,16 +24,6 @@ namespace Zaldaren.Design
             this.appFullName = appFullName;
         }
 
-        public string FileName
-        {
-            get { return fileName; }
-        }
-
-        public string Name
-        {
-            get { return name; }
-        }
-
         public string AppFullName
         {
             get { return appFullName; }

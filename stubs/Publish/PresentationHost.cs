@@ -1,5 +1,5 @@
 // Stands in for the host presentation program (publish target "AP"), which is not on this
-// machine: "inserting" records the published folder as the last insert.
+// machine: "inserting" only checks that the published folder is there.
 namespace Zaldaren.Design.Publish.Services
 {
     /// <summary>
@@ -7,18 +7,9 @@ namespace Zaldaren.Design.Publish.Services
     /// </summary>
     public static class PresentationHost
     {
-        private static string lastInserted;
-
-        /// <summary>Folder of the content inserted last, or null.</summary>
-        public static string LastInserted
-        {
-            get { return lastInserted; }
-        }
-
         /// <summary>Inserts the published content into the open presentation.</summary>
         public static bool Insert(string folder, string contentName)
         {
-            lastInserted = folder;
             return System.IO.Directory.Exists(folder);
         }
     }

@@ -10,9 +10,7 @@ namespace Divelements.SandRibbon
     /// <summary>How a popup appears or disappears.</summary>
     public enum PopupAnimation
     {
-        None,
-        Fade,
-        Slide
+        Fade
     }
 
     /// <summary>Data of the BeforePopup event; setting Cancel keeps the popup closed.</summary>

@@ -48,11 +48,6 @@ namespace Zaldaren.Design.Publish
             tabImages.Add(tabImage);
         }
 
-        public Project Project
-        {
-            get { return project; }
-        }
-
         public int Count
         {
             get { return targets.Count; }

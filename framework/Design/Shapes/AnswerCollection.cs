@@ -43,26 +43,6 @@ namespace Zaldaren.Design.Shapes
             return List.Add(answer);
         }
 
-        public void Insert(int index, Answer answer)
-        {
-            List.Insert(index, answer);
-        }
-
-        public void Remove(Answer answer)
-        {
-            List.Remove(answer);
-        }
-
-        public bool Contains(Answer answer)
-        {
-            return List.Contains(answer);
-        }
-
-        public int IndexOf(Answer answer)
-        {
-            return List.IndexOf(answer);
-        }
-
         protected override void OnInsert(int index, object value)
         {
             Answer.AddHistory(decision);

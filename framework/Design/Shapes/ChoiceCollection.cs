@@ -88,12 +88,6 @@ namespace Zaldaren.Design.Shapes
             decision.OnChoicesChanged();
         }
 
-        public bool Contains(IChoice choice)
-        {
-            Shape shape = choice as Shape;
-            return shape != null && guids.Contains(shape.Guid);
-        }
-
         public int IndexOf(IChoice choice)
         {
             return Items.IndexOf(choice);

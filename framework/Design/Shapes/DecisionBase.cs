@@ -125,12 +125,6 @@ namespace Zaldaren.Design.Shapes
             get { return new ChoiceCollection(this, choiceguids); }
         }
 
-        public ChoiceType ChoiceType
-        {
-            get { return choicetype; }
-            set { choicetype = value; }
-        }
-
         /// <summary>
         /// How the choices are shown; changing it turns the existing choices into the new kind
         /// (radio buttons, check boxes and word bank words are one kind).

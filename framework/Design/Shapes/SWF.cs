@@ -10,11 +10,6 @@ namespace Zaldaren.Design.Shapes
     [Serializable]
     public class SWF : Video
     {
-        public SWF(Slide slide)
-            : base(slide)
-        {
-        }
-
         /// <summary>A Flash movie of the given file, added to the project's assets.</summary>
         public SWF(Slide slide, string path)
             : base(slide, path)

@@ -143,12 +143,6 @@ namespace Zaldaren.Design.UI
             set { statusLabel.Text = value; }
         }
 
-        /// <summary>True between Suspend and the matching Resume.</summary>
-        public bool IsSuspended
-        {
-            get { return suspendCount > 0; }
-        }
-
         /// <summary>Stops layout and drawing until the matching Resume (calls nest).</summary>
         public virtual void Suspend()
         {

@@ -34,12 +34,6 @@ namespace Zaldaren.Design.UI
             Controls.Add(timeLabel);
         }
 
-        /// <summary>The recording made, or null.</summary>
-        public byte[] Data
-        {
-            get { return data; }
-        }
-
         /// <summary>Starts recording, or stops it and keeps what was recorded.</summary>
         public void Toggle()
         {

@@ -19,16 +19,6 @@ namespace Zaldaren.Drawing.Imaging
             this.fileName = fileName ?? string.Empty;
         }
 
-        public Slide Slide
-        {
-            get { return slide; }
-        }
-
-        public string FileName
-        {
-            get { return fileName; }
-        }
-
         public PaintState State
         {
             get { return state; }

@@ -18,15 +18,5 @@ namespace Zaldaren.Windows.Forms
         {
             return List.Add(item);
         }
-
-        public bool Contains(IGridListItem item)
-        {
-            return List.Contains(item);
-        }
-
-        public void Remove(IGridListItem item)
-        {
-            List.Remove(item);
-        }
     }
 }

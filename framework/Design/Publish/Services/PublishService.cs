@@ -39,11 +39,6 @@ namespace Zaldaren.Design.Publish.Services
                 playerMovies.Add(name);
         }
 
-        public Project Project
-        {
-            get { return project; }
-        }
-
         /// <summary>
         /// Builds the project's content and writes the content folder.
         /// </summary>

@@ -209,12 +209,6 @@ namespace Zaldaren.Design.UI.Decision
             gridListFeedback.Columns = new GridListColumn[] { type, text };
         }
 
-        /// <summary>Reloads the editor from the current slide's decision.</summary>
-        public void UpdateDecision()
-        {
-            UpdateDecision(null);
-        }
-
         /// <summary>Reloads the editor from the current slide's decision after a change in the history.</summary>
         public virtual void UpdateDecision(HistoryEventArgs e)
         {

@@ -20,11 +20,6 @@ namespace Zaldaren.Design.UI.Options
             this.tab = tab;
         }
 
-        public OptionTab Tab
-        {
-            get { return tab; }
-        }
-
         /// <summary>Writes the page's state as XML elements.</summary>
         public virtual void GetState(XmlTextWriter writer)
         {

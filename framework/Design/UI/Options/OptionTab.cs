@@ -21,11 +21,6 @@ namespace Zaldaren.Design.UI.Options
             this.pageType = pageType;
         }
 
-        public string ImageName
-        {
-            get { return imageName; }
-        }
-
         public string Title
         {
             get { return title; }

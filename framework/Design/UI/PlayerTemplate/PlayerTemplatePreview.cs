@@ -24,12 +24,6 @@ namespace Zaldaren.Design.UI.PlayerTemplate
             Controls.Add(swf);
         }
 
-        /// <summary>The variables the movie was given last.</summary>
-        public IDictionary FlashVariables
-        {
-            get { return flashVariables; }
-        }
-
         /// <summary>
         /// Writes the template's sample content and shows it in the player.
         /// </summary>

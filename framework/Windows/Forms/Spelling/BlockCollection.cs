@@ -7,11 +7,6 @@ namespace Zaldaren.Windows.Forms.Spelling
     /// </summary>
     public class BlockCollection : CollectionBase
     {
-        public IBlock this[int index]
-        {
-            get { return (IBlock)List[index]; }
-        }
-
         public int Add(IBlock block)
         {
             return List.Add(block);
