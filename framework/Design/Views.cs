@@ -10,17 +10,23 @@ namespace Zaldaren.Design
         Normal,
         /// <summary>The list of scenes and slides (the question list).</summary>
         Edit,
-        /// <summary>The question list too: another name of Edit.</summary>
+        /// <summary>The question list too: other names of Edit.</summary>
         Results = Edit,
+        Outline = Edit,
+        Simple = Edit,
+        Layout = Edit,
         List,
         Slide,
+        /// <summary>The question editor's slide view: another name of Slide.</summary>
+        FormEdit = Slide,
         Master,
-        Layout,
         Design,
         Decision,
         Content,
-        /// <summary>The question editor's form.</summary>
-        FormView,
+        /// <summary>The question editor's form. The settings keep the editor's view by its number.</summary>
+        FormView = 10,
+        /// <summary>Another name of FormView.</summary>
+        Form = FormView,
         Preview
     }
 }

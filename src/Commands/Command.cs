@@ -21,6 +21,17 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 		}
 
+		/// <summary>The command registered under the name, or null.</summary>
+		public static CommandBase GetCommand(string name)
+		{
+			return CoreCommand.GetCommand(name);
+		}
+
+		public static void NotifyCurrentSlideChanged()
+		{
+			CoreCommand.NotifyCurrentSlideChanged();
+		}
+
 		public static CommandBase Save
 		{
 			get { return CoreCommand.GetCommand("Save"); }

@@ -129,12 +129,12 @@ namespace Zaldaren.Quizmaker.Commands
 
 		protected override void OnExecute(params object[] values)
 		{
-			Design.Commands.Command.GetCommand("CopyQuestion").Execute();
+			Command.GetCommand("CopyQuestion").Execute();
 
 			if (RibbonChunkEdit.QuestionListMode == RibbonChunkEdit.SelectionMode.Group)
-				Design.Commands.Command.GetCommand("DeleteQuestionGroup").Execute(true);
+				Command.GetCommand("DeleteQuestionGroup").Execute(true);
 			else
-				Design.Commands.Command.GetCommand("DeleteQuestion").Execute(true);
+				Command.GetCommand("DeleteQuestion").Execute(true);
 		}
 
 		protected override void OnUpdate()

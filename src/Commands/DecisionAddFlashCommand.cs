@@ -47,7 +47,7 @@ namespace Zaldaren.Quizmaker.Commands
             Zaldaren.Design.Commands.BaseCommand.History.BeginTransaction("Change Media");
             try
             {
-                Design.Commands.Command.GetCommand("RibbonSwfFromFile").Execute();
+                Command.GetCommand("RibbonSwfFromFile").Execute();
 
 				SWF newSwf = null;
 				foreach (Shape shape in Zaldaren.Design.Project.CurrentSlide.Shapes)
@@ -76,7 +76,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 Zaldaren.Design.Commands.BaseCommand.History.Commit();
             }
-            Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
+            Command.GetCommand("DecisionMediaImage").Update();
 		}
 	}
 }

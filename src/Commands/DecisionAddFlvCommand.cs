@@ -40,7 +40,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 // Only a Video that is bound to a movie placeholder counts. Pictures that sit in
                 // the same placeholder type are skipped.
-                if (shape.Placeholder != null && shape.PlaceholderType == PlaceholderType.Media && !(shape is Picture) && shape is Video)
+                if (shape.Placeholder != null && shape.PlaceholderType == PlaceholderType.Movie && !(shape is Picture) && shape is Video)
                 {
                     video = shape as Video;
                 }
@@ -50,7 +50,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 // An existing movie is edited rather than replaced, and no transaction is opened
                 // for it.
-                Design.Commands.Command.GetCommand("DecisionMediaProperties").Execute();
+                Command.GetCommand("DecisionMediaProperties").Execute();
                 return;
             }
 
@@ -60,7 +60,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 // Passing true makes the movie command fit the movie into the media area whatever
                 // the question's layout mode.
-                Design.Commands.Command.GetCommand("RibbonMovie").Execute(true);
+                Command.GetCommand("RibbonMovie").Execute(true);
             }
             finally
             {

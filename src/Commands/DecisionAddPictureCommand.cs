@@ -120,7 +120,7 @@ namespace Zaldaren.Quizmaker.Commands
                 Zaldaren.Design.Commands.BaseCommand.History.Commit();
             }
             // The media button is refreshed so that its thumbnail and state show the change.
-            Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
+            Command.GetCommand("DecisionMediaImage").Update();
 		}
 
 		protected override void OnUpdate()

@@ -49,7 +49,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 Zaldaren.Design.Shapes.Picture picture = BaseMediaCommand.GetCurrentPicture();
 				if(picture != null)
-                    Design.Commands.Command.GetCommand("DecisionAddPicture").Execute();
+                    Command.GetCommand("DecisionAddPicture").Execute();
             }
 		}
 	}

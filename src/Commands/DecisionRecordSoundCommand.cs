@@ -13,7 +13,7 @@ namespace Zaldaren.Quizmaker.Commands
 	{
 		public DecisionRecordSoundCommand()
 		{
-			CommandBase command = Design.Commands.Command.GetCommand("RibbonSoundRecord") as CommandBase;
+			CommandBase command = Command.GetCommand("RibbonSoundRecord") as CommandBase;
 			Text = command.Text;
 			Tooltip = command.Tooltip;
 			Image = command.Image;
@@ -29,7 +29,7 @@ namespace Zaldaren.Quizmaker.Commands
 		protected override void OnExecute(params object[] values)
 		{
             CommitGridList();
-			Design.Commands.Command.GetCommand("RibbonSoundRecord").Execute();
+			Command.GetCommand("RibbonSoundRecord").Execute();
 		}
 	}
 }

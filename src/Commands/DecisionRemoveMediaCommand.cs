@@ -33,7 +33,7 @@ namespace Zaldaren.Quizmaker.Commands
 
 		protected override void OnExecute(params object[] values)
 		{
-			Placeholder placeholder = Quizmaker.CurrentQuestion.GetPlaceholder(PlaceholderType.Media);
+			Placeholder placeholder = Quizmaker.CurrentQuestion.GetPlaceholder(PlaceholderType.Movie);
 			Shape shape = null;
 			// The media shape is looked up only when no movie placeholder is still free. A free
 			// placeholder means no media occupies it.
@@ -41,7 +41,7 @@ namespace Zaldaren.Quizmaker.Commands
 			{
 				foreach (Shape tempShape in Quizmaker.CurrentQuestion.Shapes)
 				{
-					if (tempShape.PlaceholderType == PlaceholderType.Media)
+					if (tempShape.PlaceholderType == PlaceholderType.Movie)
 					{
 						shape = tempShape;
 						break;
@@ -67,7 +67,7 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 Zaldaren.Design.Commands.BaseCommand.History.Commit();
             }
-            Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
+            Command.GetCommand("DecisionMediaImage").Update();
 		}
 	}
 }

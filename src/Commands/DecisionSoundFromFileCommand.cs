@@ -15,7 +15,7 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 			// The ribbon command must already be registered when this command is built, because
 			// its text, tooltip and image are read from it.
-			CommandBase command = Design.Commands.Command.GetCommand("RibbonSoundFromFile") as CommandBase;
+			CommandBase command = Command.GetCommand("RibbonSoundFromFile") as CommandBase;
 			Text = command.Text;
 			Tooltip = command.Tooltip;
 			Image = command.Image;
@@ -32,7 +32,7 @@ namespace Zaldaren.Quizmaker.Commands
 		protected override void OnExecute(params object[] values)
 		{
             CommitGridList();
-			Design.Commands.Command.GetCommand("RibbonSoundFromFile").Execute();
+			Command.GetCommand("RibbonSoundFromFile").Execute();
 		}
 	}
 }

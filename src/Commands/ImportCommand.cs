@@ -115,15 +115,15 @@ namespace Zaldaren.Quizmaker.Commands
 							{
 								lastQuestion = Quizmaker.CurrentQuestionGroup.Questions[insertIndex] as Question;
 								// Not anti-link?
-								if((lastQuestion.Link & GridListItemLinkType.Below) == 0)
+								if((lastQuestion.Link & GridListItemLinkType.Anti) == 0)
 									break; // break out
 							}
 							insertIndex++;
 
 							// We're inserting at the top, 
-							if(insertIndex < 1 && lastQuestion != null && (lastQuestion.Link & GridListItemLinkType.Above) > 0)
+							if(insertIndex < 1 && lastQuestion != null && (lastQuestion.Link & GridListItemLinkType.Predecessor) > 0)
 							{
-								lastQuestion.Link = lastQuestion.Link ^ GridListItemLinkType.Above;
+								lastQuestion.Link = lastQuestion.Link ^ GridListItemLinkType.Predecessor;
 							}
 							Question newQuestion = null;
 							bool showConfirmPromote = false;

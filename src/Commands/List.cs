@@ -399,7 +399,7 @@ namespace Zaldaren.Quizmaker.Commands {
 				// and question selection is restored after editing.
 				if (Quizmaker.RequestDelete)
 				{
-					Design.Commands.Command.GetCommand("DeleteQuestion").Execute(true);
+					Command.GetCommand("DeleteQuestion").Execute(true);
 				}
 				else
 				{

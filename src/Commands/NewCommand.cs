@@ -32,7 +32,7 @@ namespace Zaldaren.Quizmaker.Commands
 		protected override void OnExecute(params object[] values)
 		{
 			// A non-empty string argument skips the dialog and creates the quiz from that path.
-			// Otherwise the dialog supplies the path, size, tab and template, and a cancel aborts.
+			// Otherwise the dialog supplies the path, size, tab and title, and a cancel aborts.
 			string path = string.Empty;
 			string title = string.Empty;
 			Size size = Workspace.Settings.DefaultProjectSize;

@@ -175,7 +175,7 @@ namespace Zaldaren.Quizmaker.Commands
 					string.Concat(ex.Message, ex.StackTrace);
 				}
 
-				// Only a completed edit is kept; otherwise the previous question, the list view and
+				// Only a completed edit is kept; otherwise the previous question, layout view and
 				// dirty state are restored.
 				if (bSuccess)
 				{
@@ -185,7 +185,7 @@ namespace Zaldaren.Quizmaker.Commands
 				else
 				{
 					Quizmaker.CurrentQuestion = lastQuestion;
-					View = Design.Views.Edit;
+					View = Design.Views.Layout;
 					History.Rollback();
 
 					Quizmaker.Quiz.IsDirty = dirty;
@@ -198,10 +198,10 @@ namespace Zaldaren.Quizmaker.Commands
 				// closed, as its own action.
 				if (Quizmaker.RequestDelete)
 				{
-					Design.Commands.Command.GetCommand("DeleteQuestion").Execute(true);
+					Command.GetCommand("DeleteQuestion").Execute(true);
 				}
 
-				Design.Commands.Command.NotifyCurrentSlideChanged();
+				Command.NotifyCurrentSlideChanged();
 			}
 		}
 
@@ -231,14 +231,14 @@ namespace Zaldaren.Quizmaker.Commands
 					// Example: current index 4 gives index 5; if question 4 is forward-locked and
 					// 5 equals the scene's slide count minus one, the new question goes to index 4
 					// instead.
-					if (((q1.Link & GridListItemLinkType.Below) > 0) && (question.Index == q1.Scene.Slides.Count - 1))
+					if (((q1.Link & GridListItemLinkType.ForwardLocked) > 0) && (question.Index == q1.Scene.Slides.Count - 1))
 					{
 						//can't link to a forward-locked referenced question at the end of a scene, so add it before
 						question.Index = currIndex;
 					}
 					else
 					{
-						q1.Link &= ~GridListItemLinkType.Below;
+						q1.Link &= ~GridListItemLinkType.ForwardLocked;
 					}
 				}
 
@@ -246,7 +246,7 @@ namespace Zaldaren.Quizmaker.Commands
 				//backward-linked, we need to uncheck it, since the new question is 
 				//inserted between it and the referenced question.
 				if (question.Index < question.QuestionGroup.Questions.Count - 1)
-					(question.QuestionGroup.Questions[question.Index + 1] as Question).Link &= ~GridListItemLinkType.Above;
+					(question.QuestionGroup.Questions[question.Index + 1] as Question).Link &= ~GridListItemLinkType.BackwardLocked;
 			}
 		}
 	}

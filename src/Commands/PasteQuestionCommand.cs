@@ -101,7 +101,7 @@ namespace Zaldaren.Quizmaker.Commands
 						// pasted questions don't join its chain.
 						Question existingQuestion = Quizmaker.CurrentQuestionGroup.Questions[index-1] as Question;
 						if (existingQuestion != null)
-							existingQuestion.Link &= ~GridListItemLinkType.Below; // Turn off the last child link.
+							existingQuestion.Link &= ~GridListItemLinkType.Child; // Turn off the last child link.
 					}
 
 					CopyGroupData copy = null;
@@ -149,7 +149,7 @@ namespace Zaldaren.Quizmaker.Commands
 							// When loose questions are pasted, the first one loses its parent
 							// link. A pasted group keeps its links as they were copied.
 							if (cnt == 0 && copy == null)
-								newQuestion.Link &= ~GridListItemLinkType.Above;
+								newQuestion.Link &= ~GridListItemLinkType.Parent;
 
 							cnt++;
 
@@ -173,14 +173,14 @@ namespace Zaldaren.Quizmaker.Commands
 					}
 
 					if (lastQuestion != null && copy == null)
-						lastQuestion.Link &= ~GridListItemLinkType.Below; // Turn off the last child link.
+						lastQuestion.Link &= ~GridListItemLinkType.Child; // Turn off the last child link.
 					
 					// Link the next slide, if needed.
 					if (index < Quizmaker.CurrentQuestionGroup.Questions.Count && copy == null)
 					{
 						Question existingQuestion = Quizmaker.CurrentQuestionGroup.Questions[index] as Question;
 						if (existingQuestion != null)
-							existingQuestion.Link &= ~GridListItemLinkType.Above; // Turn off the last parent link.
+							existingQuestion.Link &= ~GridListItemLinkType.Parent; // Turn off the last parent link.
 					}
 
 					// Assets and byte buffers are paired by position. The i-th buffer belongs to

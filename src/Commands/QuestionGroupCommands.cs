@@ -183,7 +183,7 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 			this.Text = "De&lete Question";
 			this.Tooltip = "Delete|Delete the selected question.";
-			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionDeletedEvent | ProjectEvent.QuestionSelected;
+			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionDeletedEvent | ProjectEvent.QuestionSelectedEvent;
 			this.Image = Shared.Resources.GetSharedImage(Shared.Resources.SharedImages.Delete);
             // Changes are not tracked automatically. Execute opens and commits its own history
             // transaction.
@@ -220,7 +220,7 @@ namespace Zaldaren.Quizmaker.Commands
 
 				try
 				{
-					if (Quizmaker.View == Views.Edit)
+					if (Quizmaker.View == Views.Outline)
 					{
 						Question[] questions = Quizmaker.MainForm.QuestionListSelectedQuestions;
 
@@ -338,7 +338,7 @@ namespace Zaldaren.Quizmaker.Commands
 			this.Text = "D&uplicate Question";
 			this.Tooltip = "Duplicate|Duplicate the selected question.";
 			this.Shortcut = Shortcut.CtrlD;
-			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelected;
+			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelectedEvent;
 			this.Image = Shared.Resources.GetSharedImage(Shared.Resources.SharedImages.Duplicate);
             this.TrackChanges = false;
 		}
@@ -373,14 +373,14 @@ namespace Zaldaren.Quizmaker.Commands
 
 					// The original loses its child link, and the question now at index+2 loses its
 					// parent link, so the copy sits between two separate chains.
-					Quizmaker.CurrentQuestion.Link &= ~GridListItemLinkType.Below;
+					Quizmaker.CurrentQuestion.Link &= ~GridListItemLinkType.Child;
                     
 					// Don't do this if the question is the last in the group.
 					if (index+2 < Quizmaker.CurrentQuestionGroup.Questions.Count)
 					{
 						Question next = Quizmaker.CurrentQuestionGroup.Questions[index+2] as Question;
 						if (next != null)
-							next.Link &= ~GridListItemLinkType.Above;
+							next.Link &= ~GridListItemLinkType.Parent;
 					}
 
 					Quizmaker.CurrentQuestion = newQuestion;
@@ -404,7 +404,7 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 			// Duplicating is allowed only in the Outline view, in single-question mode, outside
 			// dialog mode and never for a ResultsQuestion.
-			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.CurrentQuestion != null && !(Quizmaker.CurrentQuestion is ResultsQuestion) && View == Views.Edit && !Quizmaker.Quiz.InDialogMode);
+			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.CurrentQuestion != null && !(Quizmaker.CurrentQuestion is ResultsQuestion) && View == Views.Outline && !Quizmaker.Quiz.InDialogMode);
 			base.Visible = (RibbonChunkEdit.QuestionListMode == RibbonChunkEdit.SelectionMode.Question);
 		}
 
@@ -434,7 +434,7 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 			this.Text = "&Move Question";
 			this.Tooltip = "Move Question|Move the selected question or questions.";
-			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelected;
+			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelectedEvent;
 			this.Image = Shared.Resources.GetSharedImage(Shared.Resources.SharedImages.MoveQuestion);
 		}
 
@@ -474,7 +474,7 @@ namespace Zaldaren.Quizmaker.Commands
 		protected override void OnUpdate()
 		{
 			// This stays enabled while the selection can move in at least one direction.
-			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.CurrentQuestion != null && Quizmaker.View == Views.Edit && (Quizmaker.MainForm.QuestionList.CanMoveSelectedItems(true) || Quizmaker.MainForm.QuestionList.CanMoveSelectedItems(false)));
+			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.CurrentQuestion != null && Quizmaker.View == Views.Outline && (Quizmaker.MainForm.QuestionList.CanMoveSelectedItems(true) || Quizmaker.MainForm.QuestionList.CanMoveSelectedItems(false)));
 			base.Visible = RibbonChunkEdit.QuestionListMode == RibbonChunkEdit.SelectionMode.Question || RibbonChunkEdit.QuestionListMode == RibbonChunkEdit.SelectionMode.Questions;
 		}
 
@@ -497,7 +497,7 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 			this.Text = "&Up";
 			this.Tooltip = "Move Question(s) Up|Move the selected question or questions up.";
-			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelected;
+			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelectedEvent;
 			this.Image = Shared.Resources.GetSharedImage(Shared.Resources.SharedImages.TriangleUp);
             this.TrackChanges = false;
 		}
@@ -579,7 +579,7 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 			this.Text = "&Down";
 			this.Tooltip = "Move Question(s) Down|Move the selected question or questions down.";
-			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelected;
+			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelectedEvent;
 			this.Image = Shared.Resources.GetSharedImage(Shared.Resources.SharedImages.TriangleDown);
             this.TrackChanges = false;
 		}
@@ -669,7 +669,7 @@ namespace Zaldaren.Quizmaker.Commands
 			this.Text = "&Move Group";
 			this.Tooltip = "Move Group|Move the selected group.";
 			this.Image = Shared.Resources.GetSharedImage(Shared.Resources.SharedImages.MoveQuestion);
-			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelected;
+			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelectedEvent;
 		}
 
 		#endregion
@@ -706,7 +706,7 @@ namespace Zaldaren.Quizmaker.Commands
 		protected override void OnUpdate()
 		{
 			// This stays enabled while the selected group can move up or down.
-			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.View == Views.Edit && (Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(true) || Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(false)));
+			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.View == Views.Outline && (Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(true) || Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(false)));
 			base.Visible = base.Visible = RibbonChunkEdit.QuestionListMode == RibbonChunkEdit.SelectionMode.Group;
 		}
 
@@ -728,7 +728,7 @@ namespace Zaldaren.Quizmaker.Commands
 		{
 			this.Text = "&Up";
 			this.Tooltip = "Move Group Up|Move the selected group up.";
-			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelected;
+			this.Events = ProjectEvent.QuizOpenEvent | ProjectEvent.QuestionSelectedEvent;
 			this.Image = Shared.Resources.GetSharedImage(Shared.Resources.SharedImages.TriangleUp);
             this.TrackChanges = false;
 		}
@@ -755,7 +755,7 @@ namespace Zaldaren.Quizmaker.Commands
 		protected override void OnUpdate()
 		{
 			// Group moves are allowed only in the Outline view.
-			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.View == Views.Edit && Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(true));
+			base.Enabled = (Quizmaker.Quiz != null && Quizmaker.View == Views.Outline && Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(true));
 			base.Visible = true;
 		}
 

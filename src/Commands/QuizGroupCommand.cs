@@ -26,7 +26,7 @@ namespace Zaldaren.Quizmaker.Commands
         protected override void OnUpdate()
         {
             this.Enabled = (Quizmaker.Quiz != null);
-            this.Visible = (Quizmaker.View == Design.Views.Edit);
+            this.Visible = (Quizmaker.View == Design.Views.Simple);
         }
     }
 
@@ -53,7 +53,7 @@ namespace Zaldaren.Quizmaker.Commands
         protected override void OnUpdate()
         {
             this.Enabled = (Quizmaker.Quiz != null);
-            this.Visible = (Quizmaker.View == Design.Views.Edit);
+            this.Visible = (Quizmaker.View == Design.Views.Simple);
         }
 
         protected override void OnUndo()
@@ -85,7 +85,7 @@ namespace Zaldaren.Quizmaker.Commands
         protected override void OnUpdate()
         {
             this.Enabled = (Quizmaker.Quiz != null);
-            this.Visible = (Quizmaker.View == Design.Views.Edit);
+            this.Visible = (Quizmaker.View == Design.Views.Simple);
         }
 
         protected override void OnUndo()

@@ -27,7 +27,7 @@ namespace Zaldaren.Quizmaker.Commands
         {
             // Enabled only in Simple view with a current group that can move at least one way, so
             // a group at neither limit keeps the button live.
-            this.Enabled = (Quizmaker.Quiz != null && Quizmaker.View == Design.Views.Edit && Quizmaker.CurrentQuestionGroup != null && (Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(true) || Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(false)));
+            this.Enabled = (Quizmaker.Quiz != null && Quizmaker.View == Design.Views.Simple && Quizmaker.CurrentQuestionGroup != null && (Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(true) || Quizmaker.MainForm.QuestionList.CanMoveSelectedGroup(false)));
             this.Visible = true;
         }
 

@@ -75,7 +75,7 @@ namespace Zaldaren.Quizmaker.Commands
                    if (BaseCommand.History.InTransaction)
                        BaseCommand.History.Commit();
                }
-               Design.Commands.Command.GetCommand("DecisionMediaImage").Update();
+               Command.GetCommand("DecisionMediaImage").Update();
 
 				return;
 			}

@@ -36,7 +36,7 @@ namespace Zaldaren.Quizmaker.Commands
                     Quizmaker.MainForm.EditQuestionForm.View == Views.Slide)
                     Quizmaker.MainForm.EditQuestionForm.NotifyViewChanging();
 
-                Design.Commands.Command.GetCommand("RibbonPreviewSlide").Execute();
+                Command.GetCommand("RibbonPreviewSlide").Execute();
             }
             else
             {

@@ -382,13 +382,13 @@ namespace Zaldaren.Quizmaker.Commands
 				case RibbonChunkEdit.SelectionMode.Question:
 					// Single and multiple questions both go to DeleteQuestion, which is expected
 					// to act on the whole selection.
-					Design.Commands.Command.GetCommand("DeleteQuestion").Execute();
+					Command.GetCommand("DeleteQuestion").Execute();
 					break;
 				case RibbonChunkEdit.SelectionMode.Questions:
-					Design.Commands.Command.GetCommand("DeleteQuestion").Execute();
+					Command.GetCommand("DeleteQuestion").Execute();
 					break;
 				case RibbonChunkEdit.SelectionMode.Group:
-					Design.Commands.Command.GetCommand("DeleteQuestionGroup").Execute();
+					Command.GetCommand("DeleteQuestionGroup").Execute();
 					break;
 				case RibbonChunkEdit.SelectionMode.None:
 					break;

@@ -46,7 +46,7 @@ namespace Zaldaren.Quizmaker.Commands
                     {
                         // IndexInProject is zero-based, so the first question shows as "Question
                         // 1".
-                        questionNum = Quizmaker.CurrentQuestion.IndexInQuiz + 1;
+                        questionNum = Quizmaker.CurrentQuestion.IndexInProject + 1;
                         questionCount = Quizmaker.Quiz.Quizproject.QuestionCount;
 
                         // With no current question the text from the previous update stays

@@ -760,8 +760,8 @@ namespace Zaldaren.Quizmaker.Project
     {
       ccSlide o = base.GetSlideObject(service);
       o.Name = QuestionTypeDescription;
-      o.LinkNext = (Link & GridListItemLinkType.Below) > 0;
-      o.LinkPrev = (Link & GridListItemLinkType.Above) > 0;
+      o.LinkNext = (Link & GridListItemLinkType.Next) > 0;
+      o.LinkPrev = (Link & GridListItemLinkType.Previous) > 0;
       // A link pointing past the end of the group, or before its start, marks the slide for
       // shuffle inclusion.
       if (o.LinkNext && Index == Scene.Slides.Count - 1)

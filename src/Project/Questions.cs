@@ -33,20 +33,20 @@ namespace Zaldaren.Quizmaker.Project
 			if (fixLinks)
 			{
 				// handle previous slides link flag
-				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.Above) > 0 )
+				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious) > 0 )
 				{					
 					if (question.Index > 0)
 					{	
-						((Question)base.InnerList[question.Index - 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.Below;
+						((Question)base.InnerList[question.Index - 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToNext;
 					}
 				}
 						
 				// handle next slides link flag
-				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.Below) > 0)
+				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToNext) > 0)
 				{					
 					if (question.Index < base.InnerList.Count - 1)
 					{	
-						((Question)base.InnerList[question.Index + 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.Above;
+						((Question)base.InnerList[question.Index + 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious;
 					}
 				}						
 			

@@ -32,6 +32,8 @@ namespace Zaldaren.Design.Commands
         ItemDeleted = 1 << 20,
         GroupSelected = 1 << 21,
         QuestionSelected = 1 << 22,
+        /// <summary>Another name of QuestionSelected.</summary>
+        QuestionSelectedEvent = QuestionSelected,
         CurrentQuestionChanged = 1 << 23,
         QuestionCreatedEvent = 1 << 24,
         QuestionDeletedEvent = 1 << 25,

@@ -12,6 +12,8 @@ namespace Zaldaren.Design.Shapes
         Content = 4,
         Decision = 5,
         Media = 6,
+        /// <summary>Another name of Media.</summary>
+        Movie = Media,
         StaticContent = 7
     }
 }

@@ -11,6 +11,18 @@ namespace Zaldaren.Windows.Forms
     {
         None = 0,
         Below = 1,
-        Above = 2
+        Above = 2,
+        /// <summary>Other names of Below.</summary>
+        Child = Below,
+        ForwardLocked = Below,
+        Anti = Below,
+        ToNext = Below,
+        Next = Below,
+        /// <summary>Other names of Above.</summary>
+        Parent = Above,
+        BackwardLocked = Above,
+        Predecessor = Above,
+        ToPrevious = Above,
+        Previous = Above
     }
 }

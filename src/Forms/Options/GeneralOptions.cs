@@ -34,8 +34,8 @@ namespace Zaldaren.Quizmaker.Forms.Options
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 
-			// Item order matters: GetState and SetState map index 0 to Views.FormView and index 1 to
-			// Views.Slide.
+			// Item order matters: GetState and SetState map index 0 to Views.Form and index 1 to
+			// Views.FormEdit.
 			comboBoxView.Items.Add("Form View");
 			comboBoxView.Items.Add("Slide View");
 		}
@@ -209,11 +209,11 @@ namespace Zaldaren.Quizmaker.Forms.Options
 			
 			QMSettings.DefaultShowAttemptsColumn = checkBoxShowAttempts.Checked;
 
-			// Any index other than 0, including -1 when nothing is selected, saves Slide.
+			// Any index other than 0, including -1 when nothing is selected, saves FormEdit.
 			if (comboBoxView.SelectedIndex == 0)
-				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.FormView;
+				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.Form;
 			else
-				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.Slide;
+				QMSettings.DefaultEditFormView = Zaldaren.Design.Views.FormEdit;
 		}
 
 		public override void SetState(string state)
@@ -224,7 +224,7 @@ namespace Zaldaren.Quizmaker.Forms.Options
 			checkBoxShowAttempts.Checked = QMSettings.DefaultShowAttemptsColumn;
 
 			// Edit form view
-			if (QMSettings.DefaultEditFormView == Zaldaren.Design.Views.FormView)
+			if (QMSettings.DefaultEditFormView == Zaldaren.Design.Views.Form)
 				comboBoxView.SelectedIndex = 0;
 			else
 				comboBoxView.SelectedIndex = 1;
