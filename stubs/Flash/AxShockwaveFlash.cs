@@ -1,5 +1,5 @@
 // Stands in for AxShockwaveFlashObjects.AxShockwaveFlash, the ActiveX wrapper of a Flash
-// player (a renderer that cannot be had here): a plain control that keeps the movie it is given
+// player (a renderer outside the program): a plain control that keeps the movie it is given
 // and shows its text.
 using System.Drawing;
 using System.Windows.Forms;

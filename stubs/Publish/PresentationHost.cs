@@ -1,5 +1,5 @@
-// Stands in for the host presentation program (publish target "AP"), which is not on this
-// machine: "inserting" only checks that the published folder is there.
+// Stands in for the host presentation program (publish target "AP"), a program of its own
+// outside this one: "inserting" only checks that the published folder is there.
 namespace Zaldaren.Design.Publish.Services
 {
     /// <summary>

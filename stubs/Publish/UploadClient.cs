@@ -1,5 +1,5 @@
 // Stands in for the client of the online quiz service (publish target "AO"), whose servers and
-// sign-in cannot be reached here: it "uploads" by copying the published folder into a local
+// sign-in are not part of the program: it "uploads" by copying the published folder into a local
 // folder named after the user.
 using System.IO;
 

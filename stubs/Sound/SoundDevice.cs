@@ -1,5 +1,5 @@
 // Stands in for the sound device: the machine's microphone and speakers, reached on Windows
-// through the wave audio API, which this machine does not have. Recording gives silence of the
+// through the wave audio API, which is not part of the program. Recording gives silence of the
 // recorded length as a WAV file; playing waits for the length of the sound without a sound.
 using System;
 using System.IO;

@@ -1,3 +1,5 @@
+// Stands in for the player's Flash movies (art, which there is none of): each movie added with
+// AddPlayerMovie is published as an empty file. The content and the player page are real.
 using System.IO;
 using System.Text;
 using System.Web;
