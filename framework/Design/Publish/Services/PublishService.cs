@@ -1,3 +1,5 @@
+// Stands in for the player's Flash movies (art, which there is none of): each movie added with
+// AddPlayerMovie is published as an empty file. The content and the player page are real.
 using System.IO;
 using System.Text;
 using System.Web;
@@ -37,11 +39,6 @@ namespace Zaldaren.Design.Publish.Services
         {
             if (!playerMovies.Contains(name))
                 playerMovies.Add(name);
-        }
-
-        public Project Project
-        {
-            get { return project; }
         }
 
         /// <summary>
