@@ -194,7 +194,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void PlayerTemplateSettingsAreKeptInTheQuizAndPublished()
         {
-            object colorsXml = null;
+            string previewXml = null;
             Behind.When("TabDialog", delegate(Form dialog)
             {
                 Choose(Find<ComboBox>(Page(dialog, 0), "comboBoxNumberingStyle"), (int)QuestionNumberingStyle.XofY);
@@ -214,11 +214,11 @@ namespace Zaldaren.Quizmaker.Tests
                     ((Button)typeof(ColorDialog).GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(colors)).PerformClick();
                 });
                 Find<Button>(dialog, "buttonColorFrame").PerformClick();
-                colorsXml = Behind.Find<Zaldaren.Design.UI.PlayerTemplate.PlayerTemplateTab>(dialog).Properties.TemplatePreview.FlashVariables["colors"];
+                previewXml = File.ReadAllText(Path.Combine(Path.Combine(Path.GetTempPath(), "templatepreview"), "preview.xml"));
                 dialog.AcceptButton.PerformClick();
             });
             Run("PlayerTemplateManager");
-            StringAssert.Contains("<Color Name=\"Frame\" Value=\"#008000\" />", (string)colorsXml);
+            StringAssert.Contains("<Color Name=\"Frame\" Value=\"#008000\" />", previewXml);
             SaveAndReopen();
             QMPlayerTemplate template = (QMPlayerTemplate)Quizmaker.Quiz.Project.PlayerTemplate;
             Assert.That(new object[] { template.QuestionNumberingStyle, template.DisplayNavPanel, template.AnswerSubmission, template.Resume, template.GetColor(0).ToArgb() },

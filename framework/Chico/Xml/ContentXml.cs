@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.IO;
 using System.Reflection;
 using System.Text;
 using System.Xml;
@@ -24,6 +25,22 @@ namespace Zaldaren.Chico.Xml
                 writer.WriteStartDocument();
                 WriteObject(writer, content, null);
                 writer.WriteEndDocument();
+            }
+        }
+
+        /// <summary>
+        /// Returns the XML of the object.
+        /// </summary>
+        public static string ToXml(object content)
+        {
+            using (StringWriter text = new StringWriter())
+            {
+                using (XmlTextWriter writer = new XmlTextWriter(text))
+                {
+                    writer.Formatting = Formatting.Indented;
+                    WriteObject(writer, content, null);
+                }
+                return text.ToString();
             }
         }
 
