@@ -203,11 +203,32 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void WordDocumentHoldsTheQuestionsAndChoices()
         {
+            // A hotspot question on a clear picture, its area in the middle.
+            HotspotQuestion hotspot = new HotspotQuestion((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]);
+            hotspot.DoDecisionInit();
+            Directory.CreateDirectory(folder);
+            string picture = Path.Combine(folder, "clear.png");
+            using (System.Drawing.Bitmap clear = new System.Drawing.Bitmap(300, 200))
+                clear.Save(picture, System.Drawing.Imaging.ImageFormat.Png);
+            Zaldaren.Design.Shapes.Decisions.Hotspot decision = (Zaldaren.Design.Shapes.Decisions.Hotspot)hotspot.Decision;
+            decision.Picture = new Zaldaren.Design.Shapes.Controls.HotspotPicture(hotspot, picture);
+            Zaldaren.Design.Shapes.Controls.HotspotOval oval = new Zaldaren.Design.Shapes.Controls.HotspotOval(decision);
+            oval.Location = new System.Drawing.RectangleF(decision.Picture.Left + 100, decision.Picture.Top + 50, 100, 100);
+            decision.Choices.Add(oval);
             using (qmPublishTargets targets = new qmPublishTargets(Quizmaker.Quiz.Project))
                 Assert.That(Target(targets, "Word").Publish(), Is.True);
             string text;
+            System.Drawing.Color middle = System.Drawing.Color.Empty;
             using (WordprocessingDocument doc = WordprocessingDocument.Open(Path.Combine(folder, "Sky Quiz.docx"), false))
+            {
                 text = doc.MainDocumentPart.Document.Body.InnerText;
+                foreach (ImagePart part in doc.MainDocumentPart.ImageParts)
+                    using (Stream stream = part.GetStream())
+                    using (System.Drawing.Bitmap image = new System.Drawing.Bitmap(stream))
+                        if (image.Size == new System.Drawing.Size(300, 200))
+                            middle = image.GetPixel(150, 100);
+            }
+            Assert.That(middle.R, Is.GreaterThan(0), "the area drawn on the hotspot picture");
             StringAssert.Contains("Quiz Settings", text);
             StringAssert.Contains("Which colour is the sky?", text);
             StringAssert.Contains("Blue", text);

@@ -217,7 +217,7 @@ namespace Zaldaren.Quizmaker.Forms {
                         Rectangle loc = GetShapeLoc(metashape);
                         loc.Offset(-picBounds.Left, -picBounds.Top);
                         using (EnhMetafile meta = metashape.GetEnhMetafile(args)) {
-                            Metafile metafile = meta.Metafile;
+                            Image metafile = meta.Metafile;
                             // Shapes of 1 pixel or less in either direction are not drawn. Their
                             // selection state is still noted.
                             if (loc.Width > 1 && loc.Height > 1) {

@@ -451,7 +451,7 @@ namespace Zaldaren.Quizmaker.Publish
         //
         // Draw a metafile on a bitmap image
         //
-        private static string DrawMetafileOnImage(Image img, Metafile mf, float hsleft, float hstop, Shape shape)
+        private static string DrawMetafileOnImage(Image img, Image mf, float hsleft, float hstop, Shape shape)
         {
             string areax;
             int x;

@@ -1,40 +1,27 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 
 namespace Zaldaren.Drawing.Imaging
 {
     /// <summary>
-    /// An enhanced metafile of a given size in pixels to draw into (CreateGraphics) and then
-    /// play back (Metafile).
+    /// A drawing of a given size in pixels to draw into (CreateGraphics) and then play back
+    /// (Metafile). It is kept in a transparent bitmap: libgdiplus records nothing into a Metafile.
     /// </summary>
     public sealed class EnhMetafile : IDisposable
     {
-        private Metafile metafile;
+        private Bitmap metafile;
 
         public EnhMetafile(int width, int height)
         {
-            using (Bitmap reference = new Bitmap(1, 1))
-            using (Graphics g = Graphics.FromImage(reference))
-            {
-                IntPtr hdc = g.GetHdc();
-                try
-                {
-                    metafile = new Metafile(hdc, new Rectangle(0, 0, width, height), MetafileFrameUnit.Pixel, EmfType.EmfPlusDual);
-                }
-                finally
-                {
-                    g.ReleaseHdc(hdc);
-                }
-            }
+            metafile = new Bitmap(width, height);
         }
 
-        public Metafile Metafile
+        public Image Metafile
         {
             get { return metafile; }
         }
 
-        /// <summary>Graphics that records into the metafile; dispose it before playing back.</summary>
+        /// <summary>Graphics that draws into the picture; dispose it before playing back.</summary>
         public Graphics CreateGraphics()
         {
             return Graphics.FromImage(metafile);
