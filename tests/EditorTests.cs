@@ -698,6 +698,33 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void HotspotPictureShowsInTheMiddleWithItsAreaDrawnOnIt()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "clear.png");
+            using (System.Drawing.Bitmap clear = new System.Drawing.Bitmap(300, 200))
+                clear.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            System.Drawing.Color middle = System.Drawing.Color.Empty;
+            Insert(false, 10, delegate(Form f)
+            {
+                OpenFile(path);
+                ((Button)Editor.Controls.Find("buttonAddChange", true)[0]).PerformClick();
+                Command.GetCommand("HotspotAddOval").Update();
+                Command.GetCommand("HotspotAddOval").Execute();
+                Application.DoEvents();
+                // The area is added in the middle of the picture, which shows in the middle of its panel.
+                Control panel = Editor.Controls.Find("panelPicture", true)[0];
+                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(1, 1))
+                {
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+                        g.CopyFromScreen(panel.PointToScreen(new System.Drawing.Point(panel.Width / 2, panel.Height / 2)), System.Drawing.Point.Empty, shot.Size);
+                    middle = shot.GetPixel(0, 0);
+                }
+                Ok(f);
+            });
+            Assert.That(middle.R - middle.G, Is.GreaterThan(40), "the area's red: " + middle);
+        }
+
+        [Test]
         public void EachInsertedTypeOpensItsEditorAndIsKept()
         {
             string[] graded = { "trueFalse", "multipleChoice", "multipleResponse", "fillBlank", "wordBank", "matchingDragDrop",

@@ -26,22 +26,6 @@ namespace Zaldaren.Quizmaker.Tests
             Behind.When(delegate (Form f) { return f is T; }, delegate (Form f) { action((T)f); });
         }
 
-        /// <summary>Answers the next file dialog with the path, as a user types it and clicks Open.</summary>
-        private static void Answer(string path)
-        {
-            Behind.When(delegate (Form f) { return f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm"; }, delegate (Form dialog)
-            {
-                ComboBox name = null;
-                foreach (Control c in dialog.Controls)
-                    if (c.GetType() == typeof(ComboBox) && (name == null || c.Top < name.Top))
-                        name = (ComboBox)c;
-                name.Text = path;
-                foreach (Control c in dialog.Controls)
-                    if (c is Button && c.Text == "Open")
-                        ((Button)c).PerformClick();
-            });
-        }
-
         private static string Write(string name, byte[] data)
         {
             Directory.CreateDirectory(dir);
@@ -102,7 +86,7 @@ namespace Zaldaren.Quizmaker.Tests
         public void APictureIsAddedChangedAndRemovedThroughTheMediaMenu()
         {
             Question q = Edit<MultipleChoiceQuestion>();
-            Answer(Png("small.png", 40, 30));
+            Behind.OpenFile(Png("small.png", 40, 30));
             Command.GetCommand("DecisionAddPicture").Execute();
 
             Picture picture = (Picture)Media(q);
@@ -113,7 +97,7 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Shows("DecisionRemoveMedia") && Shows("DecisionMediaThumbnail"), Is.True);
 
             // With a picture, the same command changes it; a larger one is zoomed into the media area.
-            Answer(Png("large.png", 1600, 1200));
+            Behind.OpenFile(Png("large.png", 1600, 1200));
             Command.GetCommand("DecisionAddPicture").Execute();
             Assert.That(Media(q), Is.SameAs(picture));
             Assert.That(picture.Asset.FileName, Is.EqualTo("large.png"));
@@ -135,7 +119,7 @@ namespace Zaldaren.Quizmaker.Tests
         {
             Question q = Edit<MultipleChoiceQuestion>();
             string message = null;
-            Answer(Write("notes.png", new byte[] { 65, 66, 67 }));
+            Behind.OpenFile(Write("notes.png", new byte[] { 65, 66, 67 }));
             Behind.When(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
             {
                 message = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
@@ -156,7 +140,7 @@ namespace Zaldaren.Quizmaker.Tests
             Question q = Edit<MultipleChoiceQuestion>();
             byte[] flv = { (byte)'F', (byte)'L', (byte)'V', 1, 5, 0, 0, 0, 9 };
             byte[] swf = { (byte)'F', (byte)'W', (byte)'S', 9, 30, 0, 0, 0 };
-            Answer(Write("clip.flv", flv));
+            Behind.OpenFile(Write("clip.flv", flv));
             Command.GetCommand("DecisionAddFLV").Execute();
             Assert.That(Media(q).GetType(), Is.EqualTo(typeof(Video)));
 
@@ -168,12 +152,12 @@ namespace Zaldaren.Quizmaker.Tests
                         ((CheckBox)c).Checked = true;
                 d.DialogResult = DialogResult.OK;
             });
-            Answer(Write("movie.swf", swf));
+            Behind.OpenFile(Write("movie.swf", swf));
             Command.GetCommand("DecisionAddFlash").Execute();
             Assert.That(Media(q), Is.TypeOf<SWF>());
 
             Zaldaren.Devices.SoundDevice.StartRecording();
-            Answer(Write("voice.wav", Zaldaren.Devices.SoundDevice.StopRecording()));
+            Behind.OpenFile(Write("voice.wav", Zaldaren.Devices.SoundDevice.StopRecording()));
             Command.GetCommand("DecisionSoundFromFile").Execute();
             Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Not.Null);
 
@@ -236,7 +220,7 @@ namespace Zaldaren.Quizmaker.Tests
         {
             HotspotQuestion q = Edit<HotspotQuestion>();
             Hotspot hotspot = (Hotspot)q.Decision;
-            Answer(Png("map.png", 2000, 1000));
+            Behind.OpenFile(Png("map.png", 2000, 1000));
             Command.GetCommand("HotspotChangeImage").Update();
             Command.GetCommand("HotspotChangeImage").Execute();
             Picture first = hotspot.Picture;
@@ -247,10 +231,11 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(first.Width, Is.LessThanOrEqualTo(hotspot.Width));
             Assert.That(first.Width / first.Height, Is.EqualTo(2).Within(0.01));
 
-            Answer(Png("plan.png", 300, 200));
+            Behind.OpenFile(Png("plan.png", 300, 200));
             Command.GetCommand("HotspotChangeImage").Execute();
             Assert.That(hotspot.Picture.Asset.FileName, Is.EqualTo("plan.png"));
             Assert.That(q.Shapes.Contains(first), Is.False);
         }
+
     }
 }

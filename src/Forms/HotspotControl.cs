@@ -29,8 +29,6 @@ namespace Zaldaren.Quizmaker.Forms
 			// This call is required by the Windows.Forms Designer.
 			InitializeComponent();
 
-			// Re-centres the picture whenever a new image or scale changes its size.
-			this.hotspotPicture.SizeChanged += new EventHandler(hotspotPicture_SizeChanged);
 			this.hotspotPicture.HotspotControl = this;
 			this.hotspotPicture.Move += new EventHandler(hotspotPicture_Move);
 
@@ -263,6 +261,9 @@ namespace Zaldaren.Quizmaker.Forms
 			scaleCommand.Update();
 
 			this.hotspotPicture.UpdateImage();
+			// Re-centres the picture at its new size; not from the picture's SizeChanged, as Mono
+			// puts a control moved inside its own SizeChanged back at its old place.
+			this.LayoutPicture();
 
 			// The slide holds at most one area, so the same button adds when empty and removes
 			// when not. The arrow is drawn only while it opens the add menu.
@@ -358,13 +359,6 @@ namespace Zaldaren.Quizmaker.Forms
 				this.UpdateUI();
 			}
 
-		}
-		#endregion
-
-		#region HotspotPicture Events
-		private void hotspotPicture_SizeChanged(object sender, EventArgs e)
-		{
-			this.LayoutPicture();
 		}
 		#endregion
 
