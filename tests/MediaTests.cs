@@ -212,7 +212,14 @@ namespace Zaldaren.Quizmaker.Tests
             });
             Command.GetCommand("DecisionEditSound").Execute();
             Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Null);
-            Assert.That(Shows("DecisionRecordSound"), Is.True);
+            // The Sound menu follows the removal, which is one undo step; so does Remove Sound's.
+            Assert.That(Command.GetCommand("DecisionRecordSound").Visible && !Command.GetCommand("DecisionPlaySound").Visible, Is.True);
+            Quizmaker.Quiz.History.Undo();
+            Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Not.Null);
+            Command.GetCommand("DecisionRemoveSound").Execute();
+            Assert.That(Command.GetCommand("DecisionSoundFromFile").Visible && !Command.GetCommand("DecisionEditSound").Visible, Is.True);
+            Quizmaker.Quiz.History.Undo();
+            Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Not.Null);
         }
 
         [Test]

@@ -17,6 +17,8 @@ namespace Zaldaren.Quizmaker.Commands
 			Tooltip = "Open the sound in the audio editor";
             Image = Zaldaren.Resources.StockResources.GetSharedImage(Zaldaren.Resources.StockImages.Edit);
 			Events = ProjectEvent.DecisionChange|ProjectEvent.TemplateChange;
+			// A deletion in the editor is one undo step, and the menus update after it.
+			TrackChanges = true;
 		}
 
 		protected override void OnUpdate()

@@ -20,6 +20,8 @@ namespace Zaldaren.Quizmaker.Commands
             Image = Zaldaren.Quizmaker.Shared.Resources.GetSharedImage(Zaldaren.Quizmaker.Shared.Resources.SharedImages.Delete);
 			Events = ProjectEvent.DecisionChange|ProjectEvent.TemplateChange;
             this.TransactionName = "Remove Sound";
+            // In one transaction, so the menus update after the sound is gone.
+            this.TrackChanges = true;
 		}
 
 		protected override void OnUpdate()
