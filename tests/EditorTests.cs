@@ -402,11 +402,24 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void TheResultSlideEditorOffersNoFeedbackToEnter()
+        public void TheResultSlideEditorShowsWholeLabelsAndNoFeedbackToEnter()
         {
             bool shown = true;
-            Run("RibbonEditPassResult", delegate(Form f) { shown = Field<Control>(Editor, "panelBottom").Visible; Cancel(f); });
+            string cut = "";
+            Run("RibbonEditPassResult", delegate(Form f)
+            {
+                shown = Field<Control>(Editor, "panelBottom").Visible;
+                // Each check box shows its whole label, clear of the email address box.
+                Control email = Editor.Controls.Find("textBoxEmail", true)[0];
+                foreach (Control c in email.Parent.Controls)
+                    if (c is CheckBox)
+                        using (CheckBox whole = new CheckBox { AutoSize = true, Text = c.Text, Font = c.Font })
+                            if (whole.PreferredSize.Width > c.Width || (c.Name == "checkBoxAllowEmail" && c.Right > email.Left))
+                                cut += c.Text + "; ";
+                Cancel(f);
+            });
             Assert.That(shown, Is.False);
+            Assert.That(cut, Is.Empty);
         }
 
         [Test]

@@ -303,7 +303,7 @@ namespace Zaldaren.Quizmaker.Forms
 			this.textBoxEmail.AutoSize = true;
 			this.textBoxEmail.AutoWordSelection = true;
 			this.textBoxEmail.Enabled = false;
-			this.textBoxEmail.Location = new System.Drawing.Point(183, 41);
+			this.textBoxEmail.Location = new System.Drawing.Point(240, 41);
 			this.textBoxEmail.Multiline = false;
 			this.textBoxEmail.Name = "textBoxEmail";
 			this.textBoxEmail.Size = new System.Drawing.Size(192, 20);
@@ -317,7 +317,7 @@ namespace Zaldaren.Quizmaker.Forms
 			this.checkBoxExIncludeNameInPrint.Enabled = false;
 			this.checkBoxExIncludeNameInPrint.Location = new System.Drawing.Point(32, 80);
 			this.checkBoxExIncludeNameInPrint.Name = "checkBoxExIncludeNameInPrint";
-			this.checkBoxExIncludeNameInPrint.Size = new System.Drawing.Size(240, 22);
+			this.checkBoxExIncludeNameInPrint.Size = new System.Drawing.Size(320, 22);
 			this.checkBoxExIncludeNameInPrint.TabIndex = 5;
 			this.checkBoxExIncludeNameInPrint.Text = "Pro&mpt the user for their name before printing";
 			this.checkBoxExIncludeNameInPrint.UseVisualStyleBackColor = false;
@@ -350,7 +350,7 @@ namespace Zaldaren.Quizmaker.Forms
 			this.checkBoxEnableQuizReview.BackColor = System.Drawing.Color.Transparent;
 			this.checkBoxEnableQuizReview.Location = new System.Drawing.Point(16, 0);
 			this.checkBoxEnableQuizReview.Name = "checkBoxEnableQuizReview";
-			this.checkBoxEnableQuizReview.Size = new System.Drawing.Size(152, 22);
+			this.checkBoxEnableQuizReview.Size = new System.Drawing.Size(184, 22);
 			this.checkBoxEnableQuizReview.TabIndex = 0;
 			this.checkBoxEnableQuizReview.Text = "Allow user to &review quiz";
 			this.checkBoxEnableQuizReview.UseVisualStyleBackColor = false;
@@ -482,7 +482,7 @@ namespace Zaldaren.Quizmaker.Forms
 			this.checkBoxShowResponses.BackColor = System.Drawing.Color.Transparent;
 			this.checkBoxShowResponses.Location = new System.Drawing.Point(32, 20);
 			this.checkBoxShowResponses.Name = "checkBoxShowResponses";
-			this.checkBoxShowResponses.Size = new System.Drawing.Size(280, 22);
+			this.checkBoxShowResponses.Size = new System.Drawing.Size(320, 22);
 			this.checkBoxShowResponses.TabIndex = 1;
 			this.checkBoxShowResponses.Text = "S&how correct/incorrect responses when reviewing";
 			this.checkBoxShowResponses.UseVisualStyleBackColor = false;
