@@ -77,7 +77,7 @@ namespace Zaldaren.Quizmaker.Tests
         {
             NewQuiz("Teh Colors Quiz", "A bananna");
             SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker);
-            dialog.Check(Quizmaker.Quiz.Quizproject.GetSpellingBlocks());
+            dialog.Check(Quizmaker.Quiz.Quizproject.GetSpellingBlocks);
             Assert.That(Words(dialog), Is.EqualTo(new[] {
                 "bananna @ Question 1 - '" + question.DisplayName + "'",
                 "Teh @ Quiz Title - Click here to go to this spelling mistake." }));
@@ -98,6 +98,75 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(editor(), Is.Not.Null);
             Assert.That(edited, Is.SameAs(question));
             Assert.That(Words(dialog), Is.EqualTo(new[] { "Teh @ Quiz Title - Click here to go to this spelling mistake." }));
+        }
+
+        [Test]
+        public void FeedbackIsCheckedAndItsLinkSelectsTheWordInItsRow()
+        {
+            NewQuiz("Colors Quiz", "A banana");
+            question.Decision.IncorrectFeedbackText = "No, a lemmon is yellow.";
+            SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker);
+            dialog.Check(Quizmaker.Quiz.Quizproject.GetSpellingBlocks);
+            Assert.That(Words(dialog), Is.EqualTo(new[] { "lemmon @ Question 1 - 'What is yellow?'" }));
+
+            string selected = null;
+            Func<EditQuestionForm> editor = WhenShown<EditQuestionForm>(delegate(EditQuestionForm f)
+            {
+                Control focused = f;
+                while (focused is ContainerControl && ((ContainerControl)focused).ActiveControl != null)
+                    focused = ((ContainerControl)focused).ActiveControl;
+                if (!(focused is TextBoxBase) || !(focused.Parent is GridList))
+                    return false;
+                selected = ((TextBoxBase)focused).SelectedText;
+                f.DoCancel();
+                return true;
+            });
+            dialog.Follow(dialog.Mistakes[0]);
+            Assert.That(editor(), Is.Not.Null);
+            Assert.That(selected, Is.EqualTo("lemmon"));
+        }
+
+        /// <summary>Clicks the button that the list offers with text for the mistake word, as the user does.</summary>
+        private static void Click(SpellingDialog dialog, string word, string text)
+        {
+            bool at = false;
+            foreach (Control c in Find<LinkLabel>(dialog).Parent.Controls)
+            {
+                if (c is Label && !(c is LinkLabel))
+                    at = c.Text == "\"" + word + "\"";
+                else if (at && c is Button && c.Text == text)
+                {
+                    ((Button)c).PerformClick();
+                    return;
+                }
+            }
+            Assert.Fail(text + " for " + word);
+        }
+
+        [Test]
+        public void AChosenSuggestionCorrectsItsTextAndLinksAndIgnoreSkipsTheWord()
+        {
+            NewQuiz("Colors Quizz", "A bananna");
+            question.Decision.Text = @"{\rtf1\ansi\deff0{\fonttbl{\f0 DejaVu Sans;}}\f0\fs16 What is \b yelow\b0 ?\par}";
+            List<string> corrected = null;
+            Func<SpellingDialog> list = WhenShown<SpellingDialog>(delegate(SpellingDialog d)
+            {
+                Click(d, "yelow", "yellow");
+                corrected = Words(d);
+                Click(d, "bananna", "Ignore");
+                Click(d, "Quizz", "Quiz");
+                corrected.AddRange(Words(d));
+                d.Close();
+                return true;
+            });
+            Command.GetCommand("RibbonSpelling").Execute();
+            Assert.That(list(), Is.Not.Null);
+            Assert.That(corrected, Is.EqualTo(new[] {
+                "bananna @ Question 1 - 'What is yellow?'",
+                "Quizz @ Quiz Title - Click here to go to this spelling mistake." }));
+            Assert.That(Answer.GetPlainText(question.Decision.Text), Is.EqualTo("What is yellow?"));
+            Assert.That(question.Decision.Text, Does.Contain(@"\b yellow"), "in its formatting");
+            Assert.That(Quizmaker.Quiz.Quizproject.Title, Is.EqualTo("Colors Quiz"));
         }
 
         [Test]
@@ -131,12 +200,40 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
+        public void InTheEditorAChosenSuggestionShowsInTheEditorAndIsKept()
+        {
+            NewQuiz("Colors Quiz", "A banana");
+            question.Decision.Text = "What is yelow?";
+            Quizmaker.CurrentQuestion = question;
+            Func<SpellingDialog> list = WhenShown<SpellingDialog>(delegate(SpellingDialog d)
+            {
+                Click(d, "yelow", "yellow");
+                d.Close();
+                return true;
+            });
+            bool ran = false;
+            Func<EditQuestionForm> editor = WhenShown<EditQuestionForm>(delegate(EditQuestionForm f)
+            {
+                if (ran)
+                    return false;
+                ran = true;
+                Command.GetCommand("RibbonSpelling").Execute();
+                f.DoOK(false);
+                return true;
+            });
+            Command.GetCommand("RibbonEditQuestion").Execute();
+            Assert.That(editor(), Is.Not.Null);
+            Assert.That(list(), Is.Not.Null);
+            Assert.That(Answer.GetPlainText(question.Decision.Text), Is.EqualTo("What is yellow?"));
+        }
+
+        [Test]
         public void TheTitleLinkSelectsTheMisspeltWordInTheQuizProperties()
         {
             NewQuiz("Sky Quizz", "A banana");
             using (SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker))
             {
-                dialog.Check(Quizmaker.Quiz.Quizproject.GetSpellingBlocks());
+                dialog.Check(Quizmaker.Quiz.Quizproject.GetSpellingBlocks);
                 string selected = null;
                 Func<Form> properties = WhenShown<Form>(delegate(Form f)
                 {

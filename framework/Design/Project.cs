@@ -400,8 +400,9 @@ namespace Zaldaren.Design
 
         /// <summary>
         /// A block for each text box (question text, choices: the text as typed, without fields
-        /// filled in) and each answer (matches, scale labels) of the slide. Following its link calls linkClicked with the text's owner, and
-        /// reads the text again when it was edited.
+        /// filled in), each answer (matches, scale labels) and the correct and incorrect feedback
+        /// of the slide. Following its link calls linkClicked with the text's owner, and reads the
+        /// text again when it was edited; a correction in the block is written into the text.
         /// </summary>
         public void AddBlocksToSpellCheck(BlockCollection blocks, Slide slide, Action<object, SpellingLinkClickedEventArgs> linkClicked)
         {
@@ -410,7 +411,7 @@ namespace Zaldaren.Design
             {
                 Shapes.Controls.TextBoxBase box = shape as Shapes.Controls.TextBoxBase;
                 if (box != null)
-                    AddSpellingBlock(blocks, slide, box, delegate { return Answer.GetPlainText(box.Text); }, linkClicked);
+                    AddSpellingBlock(blocks, slide, box, delegate { return box.Text; }, delegate(string text) { box.Text = text; }, linkClicked);
                 IChoice choice = shape as IChoice;
                 Shapes.Controls.LikertScale scale = shape as Shapes.Controls.LikertScale;
                 AnswerCollection list = choice != null ? choice.Answers : scale != null ? scale.ScaleItems : null;
@@ -420,20 +421,58 @@ namespace Zaldaren.Design
                     if (!answers.Contains(a))
                     {
                         answers.Add(a);
-                        AddSpellingBlock(blocks, slide, a, delegate { return a.PlainText; }, linkClicked);
+                        AddSpellingBlock(blocks, slide, a, delegate { return a.Text; }, delegate(string text) { a.Text = text; }, linkClicked);
                     }
             }
+            // A survey question has the one feedback, in the correct feedback's place.
+            Shapes.DecisionBase d = slide.Decision as Shapes.DecisionBase;
+            if (d == null || d.FeedbackType == FeedbackType.None)
+                return;
+            AddSpellingBlock(blocks, slide, new DecisionFeedback(d, true), delegate { return d.CorrectFeedbackText; }, delegate(string text) { d.CorrectFeedbackText = text; }, linkClicked);
+            if (d.Type != DecisionType.Survey)
+                AddSpellingBlock(blocks, slide, new DecisionFeedback(d, false), delegate { return d.IncorrectFeedbackText; }, delegate(string text) { d.IncorrectFeedbackText = text; }, linkClicked);
         }
 
-        private static void AddSpellingBlock(BlockCollection blocks, Slide slide, object context, Func<string> text, Action<object, SpellingLinkClickedEventArgs> linkClicked)
+        /// <summary>A block over the plain text of the (RTF) text that read gives and write takes.</summary>
+        private static void AddSpellingBlock(BlockCollection blocks, Slide slide, object context, Func<string> read, Action<string> write, Action<object, SpellingLinkClickedEventArgs> linkClicked)
         {
-            StringTextBlock block = new StringTextBlock(text());
+            StringTextBlock block = new StringTextBlock(Answer.GetPlainText(read()));
             block.Link = slide.SpellingContextLinkText;
             block.OnLinkClicked += delegate(object sender, SpellingLinkClickedEventArgs e)
             {
                 linkClicked(context, e);
                 if (e.Recheck)
-                    block.TextToSpellCheck = text();
+                    block.TextToSpellCheck = Answer.GetPlainText(read());
+            };
+            // A correction replaced the range of the mistake; the same range of the text takes the
+            // new word, in the formatting around it. A block read again from its text is no correction.
+            block.OnChanged += delegate
+            {
+                int start = 0, length = 0;
+                block.GetRange(ref start, ref length);
+                string text = read();
+                string plain = Answer.GetPlainText(text);
+                if (block.TextToSpellCheck == plain)
+                    return;
+                string word = block.TextToSpellCheck.Substring(start, length + block.TextToSpellCheck.Length - plain.Length);
+                if (!text.StartsWith(@"{\rtf"))
+                {
+                    write(text.Remove(start, length).Insert(start, word));
+                    return;
+                }
+                using (System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox())
+                {
+                    box.Rtf = text;
+                    box.Select(start, length);
+                    Font font = box.SelectionFont;
+                    Color color = box.SelectionColor;
+                    box.SelectedText = word;
+                    // Mono's box gives the new text the formatting before it.
+                    box.Select(start, word.Length);
+                    box.SelectionFont = font;
+                    box.SelectionColor = color;
+                    write(box.Rtf);
+                }
             };
             blocks.Add(block);
         }
@@ -442,7 +481,7 @@ namespace Zaldaren.Design
         public virtual void SpellingLinkClicked(object context, SpellingLinkClickedEventArgs e)
         {
             Slide slide = context as Slide;
-            Shape shape = context as Shape;
+            Shape shape = context is DecisionFeedback ? ((DecisionFeedback)context).Decision : context as Shape;
             if (shape != null)
                 slide = shape.Slide;
             if (slide != null)

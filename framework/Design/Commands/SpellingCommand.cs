@@ -22,11 +22,11 @@ namespace Zaldaren.Design.Commands
         protected override void OnExecute(params object[] values)
         {
             using (SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker))
-                Check(dialog, Project.GetSpellingBlocks());
+                Check(dialog, Project.GetSpellingBlocks);
         }
 
-        /// <summary>Lists the mistakes of the blocks in the dialog, or says that there are none.</summary>
-        protected static void Check(SpellingDialog dialog, BlockCollection blocks)
+        /// <summary>Lists the mistakes of the blocks that blocks gathers in the dialog, or says that there are none.</summary>
+        protected static void Check(SpellingDialog dialog, System.Func<BlockCollection> blocks)
         {
             try
             {

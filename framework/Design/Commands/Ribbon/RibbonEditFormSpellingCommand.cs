@@ -25,14 +25,20 @@ namespace Zaldaren.Design.Commands.Ribbon
             form.NotifyViewChanging();
             using (SpellingDialog dialog = new SpellingDialog(ZaldarenApplication.SpellChecker))
             {
-                BlockCollection blocks = new BlockCollection();
-                Project.AddBlocksToSpellCheck(blocks, slide, delegate(object context, SpellingLinkClickedEventArgs e)
+                Check(dialog, delegate
                 {
-                    dialog.Close();
-                    form.View = Views.FormView;
-                    form.EditControl.ShowSpellingMistake(context, e.Block);
+                    BlockCollection blocks = new BlockCollection();
+                    Project.AddBlocksToSpellCheck(blocks, slide, delegate(object context, SpellingLinkClickedEventArgs e)
+                    {
+                        dialog.Close();
+                        form.View = Views.FormView;
+                        form.EditControl.ShowSpellingMistake(context, e.Block);
+                    });
+                    // The editor shows a correction made in the list.
+                    foreach (StringTextBlock block in blocks)
+                        block.OnChanged += delegate { form.UpdateDecision(); };
+                    return blocks;
                 });
-                Check(dialog, blocks);
             }
         }
     }

@@ -383,6 +383,17 @@ namespace Zaldaren.Design.UI.Decision
                 richTextBoxQuestion.Select(begin, length);
                 return;
             }
+            DecisionFeedback feedback = spellingContext as DecisionFeedback;
+            foreach (IGridListItem item in gridListFeedback.Items)
+            {
+                if (feedback != null && item.ID == (feedback.Correct ? "correct" : "incorrect"))
+                {
+                    gridListFeedback.Focus();
+                    gridListFeedback.SelectedItem = item;
+                    gridListFeedback.EditSelectedItem("feedbackText", begin, length);
+                    return;
+                }
+            }
             foreach (IGridListItem item in gridList.Items)
             {
                 ChoiceTranslator ct = item as ChoiceTranslator;

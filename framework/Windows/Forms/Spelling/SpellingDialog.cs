@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
@@ -5,8 +6,8 @@ using System.Windows.Forms;
 namespace Zaldaren.Windows.Forms.Spelling
 {
     /// <summary>
-    /// Lists the mistakes of the blocks, each with its suggestions and the block's link; after a
-    /// followed link that edited the text, that block is checked again.
+    /// Lists the mistakes of the blocks, each with Ignore, its suggestions and the block's link;
+    /// after a correction, or a followed link that edited the text, the blocks are checked again.
     /// </summary>
     public class SpellingDialog : BaseDialogForm
     {
@@ -14,13 +15,15 @@ namespace Zaldaren.Windows.Forms.Spelling
         private readonly Panel list = new Panel();
 
         private List<SpellingMistake> mistakes = new List<SpellingMistake>();
+        private readonly List<string> ignored = new List<string>();
+        private Func<BlockCollection> blocks;
 
         public SpellingDialog(SpellChecker checker)
         {
             this.checker = checker;
             Text = "Spelling";
             Title = "Spelling";
-            Content = "Follow a link to go to the mistake and correct it there.";
+            Content = "Choose the word to write in place of a mistake, or follow its link to correct it there.";
             ClientSize = new Size(560, 380);
             okButton.Text = "Close";
             okButton.Location = cancelButton.Location;
@@ -32,10 +35,14 @@ namespace Zaldaren.Windows.Forms.Spelling
             list.BringToFront();
         }
 
-        /// <summary>Checks the blocks (reading the dictionary on first use) and lists their mistakes.</summary>
-        public void Check(BlockCollection blocks)
+        /// <summary>
+        /// Checks the blocks that blocks gathers (reading the dictionary on first use) and lists
+        /// their mistakes, but for the ignored words; it gathers them again for each check.
+        /// </summary>
+        public void Check(Func<BlockCollection> blocks)
         {
-            mistakes = checker.Check(blocks);
+            this.blocks = blocks;
+            mistakes = checker.Check(blocks()).FindAll(delegate(SpellingMistake m) { return !ignored.Contains(m.Word); });
             FillList();
         }
 
@@ -53,17 +60,32 @@ namespace Zaldaren.Windows.Forms.Spelling
             {
                 Label word = new Label();
                 word.AutoSize = true;
-                word.Location = new Point(12, y);
-                word.Text = "\"" + m.Word + "\"  " + string.Join(", ", checker.Suggest(m.Word).ToArray());
+                word.Location = new Point(12, y + 5);
+                word.Text = "\"" + m.Word + "\"";
+                list.Controls.Add(word);
+                SpellingMistake mistake = m;
+                // Ignore (null), then the suggestions, as buttons after the word.
+                List<string> choices = checker.Suggest(m.Word);
+                choices.Insert(0, null);
+                int x = word.Right + 8;
+                foreach (string choice in choices)
+                {
+                    Button button = new Button();
+                    button.AutoSize = true;
+                    button.Location = new Point(x, y);
+                    button.Text = choice ?? "Ignore";
+                    string chosen = choice;
+                    button.Click += delegate { Correct(mistake, chosen); };
+                    list.Controls.Add(button);
+                    x = button.Right + 4;
+                }
                 LinkLabel link = new LinkLabel();
                 link.AutoSize = true;
-                link.Location = new Point(28, y + 18);
+                link.Location = new Point(28, y + 30);
                 link.Text = m.Block.Link;
-                SpellingMistake mistake = m;
                 link.LinkClicked += delegate { Follow(mistake); };
-                list.Controls.Add(word);
                 list.Controls.Add(link);
-                y += 44;
+                y += 56;
             }
             if (mistakes.Count == 0)
             {
@@ -75,15 +97,21 @@ namespace Zaldaren.Windows.Forms.Spelling
             }
         }
 
-        /// <summary>Follows the mistake's link and, when its text was edited, checks it again.</summary>
+        /// <summary>Follows the mistake's link and, when its text was edited, checks again.</summary>
         public void Follow(SpellingMistake mistake)
         {
-            if (!mistake.Follow())
-                return;
-            int at = mistakes.FindIndex(delegate(SpellingMistake m) { return m.Block == mistake.Block; });
-            mistakes.RemoveAll(delegate(SpellingMistake m) { return m.Block == mistake.Block; });
-            mistakes.InsertRange(at, checker.Check(mistake.Block));
-            FillList();
+            if (mistake.Follow())
+                Check(blocks);
+        }
+
+        /// <summary>Writes word in place of the mistake, or ignores the mistake's word when word is null; then checks again.</summary>
+        public void Correct(SpellingMistake mistake, string word)
+        {
+            if (word == null)
+                ignored.Add(mistake.Word);
+            else
+                mistake.Correct(word);
+            Check(blocks);
         }
     }
 }

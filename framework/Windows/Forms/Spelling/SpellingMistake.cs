@@ -42,5 +42,14 @@ namespace Zaldaren.Windows.Forms.Spelling
             sb.LinkClicked(e);
             return e.Recheck;
         }
+
+        /// <summary>Writes word in place of the mistake; the block tells its owner, which finds the mistake as its range.</summary>
+        public void Correct(string word)
+        {
+            StringTextBlock sb = block as StringTextBlock;
+            if (sb != null)
+                sb.SetRange(start, length);
+            block.TextToSpellCheck = block.TextToSpellCheck.Remove(start, length).Insert(start, word);
+        }
     }
 }
