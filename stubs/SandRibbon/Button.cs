@@ -48,6 +48,12 @@ namespace Divelements.SandRibbon
                 PerformClick();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && Popup != null) Popup.Dispose();
+            base.Dispose(disposing);
+        }
+
         public void PerformClick()
         {
             if (Popup != null)

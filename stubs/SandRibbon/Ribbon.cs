@@ -127,6 +127,13 @@ namespace Divelements.SandRibbon
             return null;
         }
 
+        /// <summary>The application menu goes with the ribbon; its buttons dispose their popups.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) ApplicationMenu.Dispose();
+            base.Dispose(disposing);
+        }
+
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
