@@ -422,11 +422,24 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void TheResultSlideEditorOffersNoFeedbackToEnter()
+        public void TheResultSlideEditorShowsWholeLabelsAndNoFeedbackToEnter()
         {
             bool shown = true;
-            Run("RibbonEditPassResult", delegate(Form f) { shown = Field<Control>(Editor, "panelBottom").Visible; Cancel(f); });
+            string cut = "";
+            Run("RibbonEditPassResult", delegate(Form f)
+            {
+                shown = Field<Control>(Editor, "panelBottom").Visible;
+                // Each check box shows its whole label, clear of the email address box.
+                Control email = Editor.Controls.Find("textBoxEmail", true)[0];
+                foreach (Control c in email.Parent.Controls)
+                    if (c is CheckBox)
+                        using (CheckBox whole = new CheckBox { AutoSize = true, Text = c.Text, Font = c.Font })
+                            if (whole.PreferredSize.Width > c.Width || (c.Name == "checkBoxAllowEmail" && c.Right > email.Left))
+                                cut += c.Text + "; ";
+                Cancel(f);
+            });
             Assert.That(shown, Is.False);
+            Assert.That(cut, Is.Empty);
         }
 
         [Test]
@@ -745,6 +758,33 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(d.Choices.Count, Is.EqualTo(3));
             Assert.That(d.Choices[0], Is.InstanceOf<Zaldaren.Design.Shapes.Controls.HotspotOval>());
             Assert.That(d.Picture.Location.Contains(((Shape)d.Choices[2]).Location), Is.True);
+        }
+
+        [Test]
+        public void HotspotPictureShowsInTheMiddleWithItsAreaDrawnOnIt()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "clear.png");
+            using (System.Drawing.Bitmap clear = new System.Drawing.Bitmap(300, 200))
+                clear.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            System.Drawing.Color middle = System.Drawing.Color.Empty;
+            Insert(false, 10, delegate(Form f)
+            {
+                OpenFile(path);
+                ((Button)Editor.Controls.Find("buttonAddChange", true)[0]).PerformClick();
+                Command.GetCommand("HotspotAddOval").Update();
+                Command.GetCommand("HotspotAddOval").Execute();
+                Application.DoEvents();
+                // The area is added in the middle of the picture, which shows in the middle of its panel.
+                Control panel = Editor.Controls.Find("panelPicture", true)[0];
+                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(1, 1))
+                {
+                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+                        g.CopyFromScreen(panel.PointToScreen(new System.Drawing.Point(panel.Width / 2, panel.Height / 2)), System.Drawing.Point.Empty, shot.Size);
+                    middle = shot.GetPixel(0, 0);
+                }
+                Ok(f);
+            });
+            Assert.That(middle.R - middle.G, Is.GreaterThan(40), "the area's red: " + middle);
         }
 
         [Test]
