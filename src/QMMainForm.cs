@@ -33,8 +33,8 @@ namespace Zaldaren.Quizmaker
 			"<layout direction=\"Vertical\"><button>RibbonDeleteItem</button><button>RibbonMoveItem</button><button>RibbonConnectQuestion</button></layout><layout direction=\"Vertical\"><button>Undo</button><button>Redo</button></layout></Edit>" +
 			"<Group command=\"RibbonChunkRandomize\"><button>RibbonShuffleQuestions</button>" +
 			"<layout direction=\"Vertical\"><button>RibbonIncludeCountLabel</button><custom>RibbonIncludeCount</custom><button>RibbonMoveQuestionGroup</button></layout></Group>" +
-			"<Results command=\"RibbonChunkResults\"><button>RibbonShowResults</button>" +
-			"<layout direction=\"Vertical\"><button>RibbonEditPassResult</button><button>RibbonEditFailResult</button><button>RibbonEditSurveyResult</button></layout></Results>" +
+			"<Results command=\"RibbonChunkResults\"><dropdown command=\"RibbonShowResults\">" +
+			"<button>RibbonEditPassResult</button><button>RibbonEditFailResult</button><button>RibbonEditSurveyResult</button></dropdown></Results>" +
 			"<Quiz command=\"RibbonChunkQuiz\"><button>RibbonQuizProperties</button><layout direction=\"Vertical\"><button>RibbonPreview</button><button>RibbonPreviewSelectSlide</button></layout><button>RibbonPublish</button></Quiz>" +
 			"<Proofing command=\"RibbonChunkMainFormProofing\"><button>RibbonSpelling</button></Proofing>" +
 			"</Home></tabs></ribbon>";

@@ -80,6 +80,41 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(form.QuestionList.Items[2], Is.SameAs(third));
         }
 
+        private static int VisibleExits(Control parent)
+        {
+            int count = 0;
+            foreach (Control c in parent.Controls)
+                count += (c.Visible && c.Text.StartsWith("Exit") ? 1 : 0) + VisibleExits(c);
+            return count;
+        }
+
+        [Test]
+        public void TheHomeTabFitsTheWindowAndTheMenusOfferOneExitAndTheResultSlides()
+        {
+            form.Show();
+            Divelements.SandRibbon.Ribbon ribbon = Behind.Find<Divelements.SandRibbon.Ribbon>(form);
+            Assert.That(ribbon.SelectedTab.PreferredSize.Width, Is.LessThanOrEqualTo(ribbon.Width), "graded quiz");
+            Quizmaker.Quiz.Quizproject.Properties.IsSurvey = true;
+            Command.UpdateAll();
+            Assert.That(ribbon.SelectedTab.PreferredSize.Width, Is.LessThanOrEqualTo(ribbon.Width), "survey");
+
+            Zaldaren.Design.UI.Ribbon.RibbonButton results = null;
+            foreach (Control chunk in ribbon.SelectedTab.Controls)
+                if (chunk.Text == "Results")
+                    results = Behind.Find<Zaldaren.Design.UI.Ribbon.RibbonButton>(chunk);
+            Assert.That(results.Text, Is.EqualTo("Show Survey Results"));
+            Assert.That(results.Popup, Is.Not.Null, "a click opens the drop-down");
+            string offered = string.Empty;
+            foreach (Zaldaren.Design.UI.Ribbon.RibbonButton item in ((Divelements.SandRibbon.Menu)results.Popup.Items[0]).Items)
+                offered += item.Command.Text + ",";
+            Assert.That(offered, Is.EqualTo("Pass Result,Fail Result,Survey Result,"));
+
+            form.ApplicationMenu.Show(ribbon, System.Drawing.Point.Empty);
+            Control special = form.ApplicationMenu.SpecialItems[0].Parent;
+            Assert.That(VisibleExits(special), Is.EqualTo(1));
+            Divelements.SandRibbon.Button.CloseOwningDropDown(special);
+        }
+
         [Test]
         public void AQuizMadeAfterTheStartViewShowsTheCommandsThatFollowTheView()
         {

@@ -8,7 +8,8 @@ namespace Divelements.SandRibbon
 {
     /// <summary>
     /// The menu under the ribbon's application button: a column of menu items, a display area
-    /// beside it, and a bottom row of special items (the Options and Exit buttons).
+    /// beside it, and a bottom row of special items (the Options button, and the Exit button once
+    /// it has a text).
     /// </summary>
     public class ApplicationMenu : Popup
     {
@@ -29,7 +30,7 @@ namespace Divelements.SandRibbon
             specialItems.AutoSize = true;
             specialItems.Dock = DockStyle.Bottom;
             optionsButton.Text = "Options";
-            exitButton.Text = "Exit";
+            exitButton.Visible = false;
             optionsButton.Click += delegate { if (OptionsButtonClick != null) OptionsButtonClick(this, EventArgs.Empty); };
             exitButton.Click += delegate { if (ExitButtonClick != null) ExitButtonClick(this, EventArgs.Empty); };
             specialItems.Controls.Add(exitButton);
@@ -62,7 +63,7 @@ namespace Divelements.SandRibbon
         public string ExitButtonText
         {
             get { return exitButton.Text; }
-            set { exitButton.Text = value; }
+            set { exitButton.Text = value; exitButton.Visible = !string.IsNullOrEmpty(value); }
         }
 
         public bool OptionsButtonVisible

@@ -46,7 +46,7 @@ namespace Divelements.SandRibbon
             {
                 Button b = c as Button;
                 if (b == null || !b.Visible) continue;
-                if (group != null && b.GroupName != group)
+                if (group != null && (b.GroupName ?? string.Empty) != group)
                     e.Graphics.DrawLine(SystemPens.ControlDark, 2, b.Top - 1, Width - 3, b.Top - 1);
                 group = b.GroupName ?? string.Empty;
             }

@@ -35,7 +35,8 @@ namespace Zaldaren.Design.UI.Ribbon
         /// <summary>
         /// Adds a chunk for each child element of the node. The element's "command" attribute
         /// names the chunk command; inside, &lt;button&gt;Name&lt;/button&gt; adds a command's
-        /// button, &lt;checkbox&gt;Name&lt;/checkbox&gt; its check box, &lt;custom&gt;Name&lt;/custom&gt; the widget of a widget command, and
+        /// button, &lt;checkbox&gt;Name&lt;/checkbox&gt; its check box, &lt;custom&gt;Name&lt;/custom&gt; the widget of a widget command,
+        /// &lt;dropdown command="Name"&gt; a command's button that opens a menu of the buttons it holds, and
         /// &lt;layout direction="Vertical"&gt; stacks the items it holds. Commands that are not
         /// registered are left out.
         /// </summary>
@@ -74,6 +75,17 @@ namespace Zaldaren.Design.UI.Ribbon
                     case "checkbox":
                         ICommand command = Commands.Command.GetCommand(node.InnerText.Trim());
                         if (command != null) items.Add(node.Name.ToLowerInvariant() == "checkbox" ? new RibbonCheckBox(command) : new RibbonButton(command));
+                        break;
+                    case "dropdown":
+                        ICommand header = Commands.Command.GetCommand(node.Attributes["command"].Value);
+                        if (header == null) break;
+                        RibbonMenu menu = new RibbonMenu();
+                        AddItems(menu.Items, node);
+                        RibbonButton dropDown = new RibbonButton(header);
+                        dropDown.Popup = new RibbonPopup();
+                        dropDown.Popup.Items.Add(menu);
+                        dropDown.Disposed += delegate { dropDown.Popup.Dispose(); };
+                        items.Add(dropDown);
                         break;
                     case "custom":
                         IRibbonWidgetCommand widgetCommand = Commands.Command.GetCommand(node.InnerText.Trim()) as IRibbonWidgetCommand;
