@@ -284,6 +284,14 @@ namespace Zaldaren.Quizmaker.Tests
         public void QuestionsAreCutCopiedAndPastedIntoAnotherGroup()
         {
             FiveQuestions();
+            Clipboard.Clear();
+            Command.GetCommand("PasteQuestion").Update();
+            Select(3);
+            Assert.That(Command.ExecuteShortcut(Keys.Control | Keys.C), Is.True);
+            Assert.That(Command.ExecuteShortcut(Keys.Control | Keys.V), Is.True, "Ctrl+V acts on Paste's state now");
+            Assert.That(Order(), Is.EqualTo("1 2 3 0 | 4 5"));
+            Undo();
+
             Select(1, 2);
             Run("CopyQuestion");
             Select(4);

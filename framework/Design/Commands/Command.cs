@@ -99,12 +99,15 @@ namespace Zaldaren.Design.Commands
                 | ProjectEvent.SlideSelected | ProjectEvent.CurrentQuestionChanged | ProjectEvent.QuestionSelected);
         }
 
-        /// <summary>Runs the enabled and visible command whose shortcut the keys are; false when there is none.</summary>
+        /// <summary>Runs the command whose shortcut the keys are when, updated now, it is enabled and visible; false when there is none.</summary>
         public static bool ExecuteShortcut(Keys keys)
         {
             foreach (CommandBase command in new ArrayList(instances.Values))
             {
-                if (command.Shortcut != Shortcut.None && (Keys)command.Shortcut == keys && command.Enabled && command.Visible)
+                if (command.Shortcut == Shortcut.None || (Keys)command.Shortcut != keys)
+                    continue;
+                command.Update();
+                if (command.Enabled && command.Visible)
                 {
                     command.Execute();
                     return true;
