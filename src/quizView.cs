@@ -365,6 +365,8 @@ namespace Zaldaren.Quizmaker
 			IGridListItem gi = questionGrid.SelectedItem;
 			if(gi == null || gi is Project.Question)
 				Quizmaker.CurrentQuestion = (Project.Question)gi;
+			// Ctrl- and shift-clicks change the selection but not the current question.
+			Design.Commands.Command.NotifyCurrentSlideChanged();
 			selectionChanging = false;
 		}
 		#endregion
@@ -403,8 +405,16 @@ namespace Zaldaren.Quizmaker
                     //the history data variable and the index at the same time
                     Quizmaker.History.Add(question);
                     
-                    //Remove Question from current group and stick it in new group
-                    question.QuestionGroup.Questions.Remove(question);
+                    //Remove Question from current group and stick it in new group; it leaves its
+                    //chain on both sides first
+                    Project.Questions questions = question.QuestionGroup.Questions;
+                    int at = questions.IndexOf(question);
+                    if ((question.Link & GridListItemLinkType.Above) != 0 && at > 0)
+                        ((Project.Question)questions[at - 1]).Link &= ~GridListItemLinkType.Below;
+                    if ((question.Link & GridListItemLinkType.Below) != 0 && at < questions.Count - 1)
+                        ((Project.Question)questions[at + 1]).Link &= ~GridListItemLinkType.Above;
+                    question.Link = GridListItemLinkType.None;
+                    questions.Remove(question);
 					// A target index inside the group is applied after appending; otherwise the
 					// question stays appended at the end.
 					if(info.NewIndexWithinGroup < group.Questions.Count)

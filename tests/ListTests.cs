@@ -148,6 +148,11 @@ namespace Zaldaren.Quizmaker.Tests
             Undo();
             Assert.That(Titles(), Is.EqualTo("Question Group 1,Question Group 2,Quiz Results"));
 
+            form.Show();
+            Run("NewQuestionGroup");
+            Undo();
+            Assert.That(Command.GetCommand("RibbonMoveQuestionGroup").Enabled, Is.True, "Move Group follows the group made current");
+
             List.SelectedGroup = Group(1);
             Run("RibbonShuffleQuestions");
             Assert.That(Group(1).Randomize, Is.True);
@@ -191,6 +196,11 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(include.IncludeComboBox.Items.Count, Is.EqualTo(3), "All, 1, 2");
             include.IncludeComboBox.SelectedItem = (Divelements.SandRibbon.WidgetBase)include.IncludeComboBox.Items[2];
             Assert.That(Group(0).IncludeCount, Is.EqualTo(2));
+            Select(3);
+            Answer(DialogResult.OK, delegate { Run("RibbonDeleteItem"); });
+            Assert.That(Group(0).IncludeCount, Is.EqualTo(-1), "the two left are all drawn");
+            Undo();
+            Assert.That(Group(0).IncludeCount, Is.EqualTo(2), "back with the question");
             Undo();
             Assert.That(Group(0).IncludeCount, Is.EqualTo(-1));
         }
@@ -228,7 +238,9 @@ namespace Zaldaren.Quizmaker.Tests
             Undo();
             Assert.That(Order(), Is.EqualTo("1 2 3 | 4 5"));
 
+            Select(1);
             Select(1, 3);
+            Assert.That(Command.GetCommand("RibbonDeleteItem").Text, Is.EqualTo("Delete Questions"), "the ribbon follows the selection");
             DropBelow(4);
             Assert.That(Order(), Is.EqualTo("2 | 4 1 3 5"));
             Assert.That(List.SelectedItems.Count, Is.EqualTo(2));
@@ -262,6 +274,18 @@ namespace Zaldaren.Quizmaker.Tests
             Run("LinkQuestionAbove");
             Run("LinkQuestionBelow");
             Assert.That(Order(), Is.EqualTo("1v 2^v 3^ | 4 5"));
+            Select(1);
+            Select(1, 2);
+            Assert.That(Command.GetCommand("RibbonConnectQuestion").Enabled, Is.False, "locks one question at a time");
+            Select(2);
+            Run("DuplicateSlide");
+            Assert.That(Order(), Is.EqualTo("1v 2^ 0 3 | 4 5"), "the copy, unlocked, right after the original");
+            Undo();
+            Select(3);
+            Run("MoveQuestionsDown");
+            Assert.That(Order(), Is.EqualTo("1v 2^ | 3 4 5"), "a moved question leaves its chain");
+            Undo();
+            Select(2);
             Run("RemoveLink");
             Assert.That(Order(), Is.EqualTo("1 2 3 | 4 5"));
             Undo();

@@ -362,11 +362,11 @@ namespace Zaldaren.Quizmaker.Commands
 					int index = Quizmaker.CurrentQuestion.Index;
 
 					Question newQuestion = (Question) Quizmaker.CurrentQuestion.Clone();
-                    // The clone starts with no links, so it stands apart from the original
-                    // question's chain.
-                    newQuestion.Link = GridListItemLinkType.None;
 
 					Quizmaker.CurrentQuestionGroup.Questions.Add(newQuestion);
+                    // Once in the group (the change dirties its quiz), the clone drops its links, so
+                    // it stands apart from the original question's chain.
+                    newQuestion.Link = GridListItemLinkType.None;
 					// The copy goes right after the original. With the original at 2, the copy
 					// takes 3, and the old next question moves to 4.
 					newQuestion.Index = index+1;

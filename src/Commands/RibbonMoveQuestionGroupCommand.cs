@@ -17,7 +17,7 @@ namespace Zaldaren.Quizmaker.Commands
         {
             this.Text = "M&ove Group";
             this.Tooltip = "Move Group|Move the selected group.";
-            this.Events = Zaldaren.Design.Commands.ProjectEvent.Scenes | Zaldaren.Design.Commands.ProjectEvent.Projects;
+            this.Events = Zaldaren.Design.Commands.ProjectEvent.Scenes | Zaldaren.Design.Commands.ProjectEvent.Projects | Zaldaren.Design.Commands.ProjectEvent.CurrentSlideChanged;
 
             this.Image = Zaldaren.Quizmaker.Shared.Resources.GetSharedImage(Zaldaren.Quizmaker.Shared.Resources.SharedImages.Group);
             this.QuickAccessKey = "MG";

@@ -52,13 +52,14 @@ namespace Zaldaren.Quizmaker.Project
 			
 			}
 
-			base.Remove(question);
-			
-			// handle include count
-			if (this.QuestionGroup.Questions.Count < this.QuestionGroup.IncludeCount)
+			// handle include count: drawing as many as are left draws them all. Reset before the
+			// removal, in the history so undo brings it back; after it the getter resets it unrecorded.
+			if (this.Count - 1 <= this.QuestionGroup.IncludeCount)
 			{
 				this.QuestionGroup.IncludeCount = -1;
 			}
+
+			base.Remove(question);
 		}
 
 		public new Question[] ToArray()
