@@ -19,14 +19,21 @@ namespace Zaldaren.Quizmaker.Tests
     {
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "import-tests");
 
+        /// <summary>What the open dialog's lists (its folder and file type) showed when it opened.</summary>
+        private static string openedOn;
+
         /// <summary>Picks file in the open dialog.</summary>
         private static void Open(string file)
         {
             When("DialogForm", delegate(Form dialog)
             {
+                openedOn = string.Empty;
                 foreach (Control c in dialog.Controls)
                     if (c is ComboBox)
+                    {
+                        openedOn += c.Text + "\n";
                         c.Text = file;
+                    }
                 foreach (Control c in dialog.Controls)
                     if (c is Button && c.Text == "Open")
                         ((Button)c).PerformClick();
@@ -126,6 +133,7 @@ namespace Zaldaren.Quizmaker.Tests
             Pick(aqm);
             Command.GetCommand("RibbonImportQuestions").Execute();
 
+            Assert.That(openedOn, Does.Contain("*.quiz;*.quiztemplate;*.aqm"), "the dialog lists every file the import takes");
             Assert.That(File.Exists(Path.Combine(dir, "old.quiz")), Is.True);
             Assert.That(Texts(), Is.EqualTo(new[] { "Pick a colour", "The sky is blue" }));
             QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];

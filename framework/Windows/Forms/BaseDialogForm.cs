@@ -45,9 +45,11 @@ namespace Zaldaren.Windows.Forms
             cancelButton.Anchor = AnchorStyles.Top | AnchorStyles.Right;
             cancelButton.BackColor = Color.White;
 
-            learnMoreLabel.Location = new Point(12, 6);
+            // Top aligned and placed level with the buttons: Mono clips a link label's text aligned
+            // in the middle.
+            learnMoreLabel.Location = new Point(12, 15);
             learnMoreLabel.Size = new Size(300, 32);
-            learnMoreLabel.TextAlign = ContentAlignment.MiddleLeft;
+            learnMoreLabel.TextAlign = ContentAlignment.TopLeft;
             learnMoreLabel.Visible = false;
             learnMoreLabel.Click += new EventHandler(learnMoreLabel_Click);
 
