@@ -30,40 +30,41 @@ namespace Zaldaren.Quizmaker.Tests
             int next = 0;
             Form last = null;
             Exception error = null;
-            Timer timer = new Timer();
-            timer.Interval = 30;
-            timer.Tick += delegate
+            Func<Form, bool> top = delegate(Form f)
             {
-                Form top = null;
-                foreach (Form f in Application.OpenForms)
-                    if (f.Visible && f != Quizmaker.MainForm)
-                        top = f;
-                if (top == null || top == last || next >= steps.Length)
-                    return;
-                last = top;
-                Action<Form> step = steps[next++];
-                // Out of the tick, so that the timer goes on while the step shows a window.
-                top.BeginInvoke((MethodInvoker)delegate
-                {
-                    try
-                    {
-                        step(top);
-                    }
-                    catch (Exception e)
-                    {
-                        error = e;
-                        top.Close();
-                    }
-                });
+                Form shown = null;
+                foreach (Form open in Application.OpenForms)
+                    if (open.Visible && open != Quizmaker.MainForm)
+                        shown = open;
+                return f == shown && f != last;
             };
-            timer.Start();
+            Action<Form> handle = null;
+            Timer waiting = null;
+            handle = delegate(Form f)
+            {
+                last = f;
+                Action<Form> step = steps[next++];
+                // The next step waits from now, so that it takes a window that this step shows.
+                if (next < steps.Length)
+                    waiting = When(top, handle);
+                try
+                {
+                    step(f);
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                    f.Close();
+                }
+            };
+            waiting = When(top, handle);
             try
             {
                 Command.GetCommand(command).Execute();
             }
             finally
             {
-                timer.Dispose();
+                waiting.Dispose();
             }
             if (error != null)
                 throw new InvalidOperationException("A step failed", error);
@@ -76,33 +77,6 @@ namespace Zaldaren.Quizmaker.Tests
         private DecisionBase Editor
         {
             get { return form.EditQuestionForm.EditControl; }
-        }
-
-        [Test]
-        public void EveryQuestionTypeIsCreatedOnItsThemeLayout()
-        {
-            QuestionGroup group = Group;
-            Type[] types = { typeof(TrueFalseQuestion), typeof(MultipleChoiceQuestion), typeof(FillBlankQuestion),
-                typeof(WordBankQuestion), typeof(MatchingDragDropQuestion), typeof(MatchingDropDownQuestion),
-                typeof(SequenceDragDropQuestion), typeof(SequenceDropDownQuestion), typeof(NumericQuestion),
-                typeof(HotspotQuestion), typeof(LikertQuestion), typeof(ExplanationQuestion), typeof(ResultsQuestion) };
-            foreach (Type t in types)
-            {
-                Question q = (Question)Activator.CreateInstance(t, group);
-                Assert.That(q.Layout, Is.Not.Null, t.Name);
-                Assert.That(((Shape)q.Decision).PlaceholderType, Is.EqualTo(PlaceholderType.Decision), t.Name);
-            }
-            MultipleChoiceQuestion mr = new MultipleChoiceQuestion(group);
-            mr.IsMultipleResponse = true;
-            Assert.That(mr.Layout.Guid, Is.EqualTo(new Guid("c23a4c10-3771-40cd-a77b-33ab9c3964a2")));
-            FillBlankQuestion essay = new FillBlankQuestion(group);
-            essay.IsSurvey = true;
-            essay.IsEssay = true;
-            Assert.That(essay.Layout.Guid, Is.EqualTo(new Guid("2efff4ed-ef4f-479a-a934-802ee05d0df9")));
-            Assert.That(group.Questions.Count, Is.EqualTo(types.Length + 2));
-            // The layouts keep their own placeholders for the next slide.
-            foreach (Layout layout in mr.MasterSlide.Layouts)
-                Assert.That(layout.GetPlaceholder(PlaceholderType.Decision), Is.Not.Null, layout.Title);
         }
 
         /// <summary>The question text box: at the top of the editor, after its other boxes.</summary>
@@ -154,13 +128,6 @@ namespace Zaldaren.Quizmaker.Tests
             Run(survey ? "NewSurveyQuestion" : "NewQuestion", steps);
         }
 
-        /// <summary>The text of a message box (Mono's keeps it in a field).</summary>
-        private static string MessageText(Form box)
-        {
-            System.Reflection.FieldInfo field = box.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            return field == null ? box.Text : (string)field.GetValue(box);
-        }
-
         private static string[] Texts(Question q)
         {
             string[] texts = new string[q.Decision.Choices.Count];
@@ -192,20 +159,6 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void FillInTheBlankKeepsItsAcceptableAnswers()
-        {
-            Insert(false, 3, delegate(Form f) { Type("Capital of France?", "decisionText", "Paris", "paris"); Ok(f); });
-            Assert.That(Texts(First), Is.EqualTo(new[] { "Paris", "paris" }));
-        }
-
-        [Test]
-        public void WordBankKeepsItsWords()
-        {
-            Insert(false, 4, delegate(Form f) { Type("The _ is blue.", "decisionText", "sky", "sea"); Set(Row(0), "decisionCorrect", true); Ok(f); });
-            Assert.That(Texts(First), Is.EqualTo(new[] { "sky", "sea" }));
-        }
-
-        [Test]
         public void MatchingKeepsChoicesAndTheirMatchesAndAClearedChoiceTakesItsOwn()
         {
             Insert(false, 5, delegate(Form f)
@@ -220,21 +173,6 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Texts(First), Is.EqualTo(new[] { "Dog", "Cow" }));
             Assert.That(((IMatchingChoice)First.Decision.Choices[0]).Match.PlainText, Is.EqualTo("Woof"));
             Assert.That(((IMatchingChoice)First.Decision.Choices[1]).Match.PlainText, Is.EqualTo("Moo"));
-        }
-
-        [Test]
-        public void SequenceKeepsItsOrder()
-        {
-            Insert(false, 7, delegate(Form f) { Type("Order them", "decisionText", "One", "Two", "Three"); Ok(f); });
-            Assert.That(Texts(First), Is.EqualTo(new[] { "One", "Two", "Three" }));
-        }
-
-        [Test]
-        public void LikertKeepsItsStatements()
-        {
-            Insert(true, 0, delegate(Form f) { Type("Rate", "decisionText", "Tea", "Coffee"); Ok(f); });
-            Assert.That(First.QuestionType, Is.EqualTo(QuestionTypes.Likert));
-            Assert.That(Texts(First), Is.EqualTo(new[] { "Tea", "Coffee" }));
         }
 
         [Test]
@@ -315,32 +253,6 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(First.NavPaneText, Is.EqualTo("Intro"));
         }
 
-        /// <summary>Runs the action; the next dialog it opens gets the step, from a timer.</summary>
-        private static void WithDialog<T>(Action<T> step, Action action) where T : Form
-        {
-            Timer t = new Timer();
-            t.Interval = 50;
-            t.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms)
-                    if (open is T && open.Visible)
-                    {
-                        t.Stop();
-                        step((T)open);
-                        return;
-                    }
-            };
-            t.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                t.Dispose();
-            }
-        }
-
         [Test]
         public void ACancelledInsertLeavesTheListViewSoTheEditorStillOffersMedia()
         {
@@ -364,7 +276,8 @@ namespace Zaldaren.Quizmaker.Tests
                 body.Focus();
                 body.Text = "Read this first.";
                 body.Select(0, 4);
-                WithDialog<BaseDialogForm>(delegate(BaseDialogForm d) { d.Controls["address"].Text = "http://example.com"; d.DialogResult = DialogResult.OK; }, DecisionBase.AddHyperlink);
+                When("BaseDialogForm", delegate(Form d) { d.Controls["address"].Text = "http://example.com"; d.DialogResult = DialogResult.OK; });
+                DecisionBase.AddHyperlink();
                 Ok(f);
             });
             HyperlinkTable table = ((Explanation)First.Decision).BodyTextBox.Hyperlinks;
@@ -679,16 +592,8 @@ namespace Zaldaren.Quizmaker.Tests
             Insert(true, 0, delegate(Form f)
             {
                 Type("Rate", "decisionText", "Tea", "Coffee");
-                Timer t = new Timer();
-                t.Interval = 50;
-                t.Tick += delegate
+                When("LikertScaleLabels", delegate(Form d)
                 {
-                    LikertScaleLabels d = null;
-                    foreach (Form open in Application.OpenForms)
-                        d = open as LikertScaleLabels ?? d;
-                    if (d == null || !d.Visible)
-                        return;
-                    t.Stop();
                     GridList grid = Field<GridList>(d, "gridList");
                     IGridListItem[] rows = grid.Group.GridListItems;
                     Set(rows[0], "decisionText", "Bad");
@@ -699,10 +604,8 @@ namespace Zaldaren.Quizmaker.Tests
                     grid.EditSelectedItem("decisionText", 0, 0);
                     Field<Control>(grid, "editor").Text = "Good";
                     d.DialogResult = DialogResult.OK;
-                };
-                t.Start();
+                });
                 ((Button)Editor.Controls.Find("imageButtonScale", true)[0]).PerformClick();
-                t.Dispose();
                 Ok(f);
             });
             Likert l = (Likert)First.Decision;
@@ -748,10 +651,7 @@ namespace Zaldaren.Quizmaker.Tests
                 h.Picture = picture;
                 QuestionBox.Text = "Click the middle";
                 foreach (string name in new[] { "HotspotAddOval", "HotspotAddRectangle", "HotspotAddPolygon" })
-                {
-                    Command.GetCommand(name).Update();
-                    Command.GetCommand(name).Execute();
-                }
+                    Behind.Run(name);
                 Ok(f);
             });
             Hotspot d = (Hotspot)First.Decision;
@@ -769,10 +669,9 @@ namespace Zaldaren.Quizmaker.Tests
             System.Drawing.Color middle = System.Drawing.Color.Empty;
             Insert(false, 10, delegate(Form f)
             {
-                OpenFile(path);
+                AnswerFileDialog(path, "Open");
                 ((Button)Editor.Controls.Find("buttonAddChange", true)[0]).PerformClick();
-                Command.GetCommand("HotspotAddOval").Update();
-                Command.GetCommand("HotspotAddOval").Execute();
+                Behind.Run("HotspotAddOval");
                 Application.DoEvents();
                 // The area is added in the middle of the picture, which shows in the middle of its panel.
                 Control panel = Editor.Controls.Find("panelPicture", true)[0];

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using NUnit.Framework;
@@ -16,30 +15,9 @@ using Command = Zaldaren.Design.Commands.Command;
 namespace Zaldaren.Quizmaker.Tests
 {
     /// <summary>New quiz, open and save, undo and redo (jobs 2, 3, 4) through the main window's commands.</summary>
-    public class FileTests
+    public class FileTests : MainFormTest
     {
         private static readonly string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "file-tests");
-        private QMMainForm form;
-        private ApplicationContextEx context;
-
-        [SetUp]
-        public void SetUp()
-        {
-            Behind.Load();
-            Directory.CreateDirectory(dir);
-            form = new QMMainForm();
-            context = new ApplicationContextEx(form);
-            Assert.That(form.NewProject(), Is.True);
-        }
-
-        [TearDown]
-        public void TearDown()
-        {
-            if (ProjectFile.Current != null)
-                ProjectFile.Current.IsDirty = false;
-            context.Dispose();
-            form.Dispose();
-        }
 
         private static Quiz Quiz
         {
@@ -51,20 +29,9 @@ namespace Zaldaren.Quizmaker.Tests
             get { return (QuestionGroup)Quiz.Quizproject.QuestionGroups[0]; }
         }
 
-        /// <summary>Answers the next message box with the button; returns a getter of its text.</summary>
-        private static Func<string> AnswerMessage(DialogResult answer)
-        {
-            string text = null;
-            When("MessageBoxForm", delegate(Form box)
-            {
-                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.DialogResult = answer;
-            });
-            return delegate { return text; };
-        }
-
         private static string Path(string name)
         {
+            Directory.CreateDirectory(dir);
             return System.IO.Path.Combine(dir, name);
         }
 
@@ -198,15 +165,7 @@ namespace Zaldaren.Quizmaker.Tests
             string file = Path("closed.quiz");
             File.Delete(file);
             AnswerMessage(DialogResult.Yes);
-            When("DialogForm", delegate(Form dialog)
-            {
-                foreach (Control c in dialog.Controls)
-                    if (c is ComboBox)
-                        c.Text = file;
-                foreach (Control c in dialog.Controls)
-                    if (c is Button && c.Text == "Save")
-                        ((Button)c).PerformClick();
-            });
+            AnswerFileDialog(file, "Save");
             Command.GetCommand("Close").Execute();
 
             Assert.That(File.Exists(file), Is.True);
@@ -221,15 +180,7 @@ namespace Zaldaren.Quizmaker.Tests
             string first = Path("first.quiz"), second = Path("second.quiz");
             Command.GetCommand("Save").Execute(first);
             File.Delete(second);
-            When("DialogForm", delegate(Form dialog)
-            {
-                foreach (Control c in dialog.Controls)
-                    if (c is ComboBox)
-                        c.Text = second;
-                foreach (Control c in dialog.Controls)
-                    if (c is Button && c.Text == "Save")
-                        ((Button)c).PerformClick();
-            });
+            AnswerFileDialog(second, "Save");
             Command.GetCommand("SaveAs").Execute();
 
             Assert.That(File.Exists(second), Is.True);

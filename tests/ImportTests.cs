@@ -19,31 +19,13 @@ namespace Zaldaren.Quizmaker.Tests
     {
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "import-tests");
 
-        /// <summary>What the open dialog's lists (its folder and file type) showed when it opened.</summary>
-        private static string openedOn;
-
-        /// <summary>Picks file in the open dialog.</summary>
-        private static void Open(string file)
+        /// <summary>
+        /// Picks file in the open dialog, then checks the questions whose text is in check (all if none)
+        /// and presses OK; returns a getter of what the open dialog's lists showed.
+        /// </summary>
+        private static Func<string> Pick(string file, params string[] check)
         {
-            When("DialogForm", delegate(Form dialog)
-            {
-                openedOn = string.Empty;
-                foreach (Control c in dialog.Controls)
-                    if (c is ComboBox)
-                    {
-                        openedOn += c.Text + "\n";
-                        c.Text = file;
-                    }
-                foreach (Control c in dialog.Controls)
-                    if (c is Button && c.Text == "Open")
-                        ((Button)c).PerformClick();
-            });
-        }
-
-        /// <summary>Picks file in the open dialog, then checks the questions whose text is in check (all if none) and presses OK.</summary>
-        private static void Pick(string file, params string[] check)
-        {
-            Open(file);
+            Func<string> shown = AnswerFileDialog(file, "Open");
             When("ImportQuestions", delegate(Form import)
             {
                 if (check.Length == 0)
@@ -55,18 +37,7 @@ namespace Zaldaren.Quizmaker.Tests
                             q.Include = true;
                 import.DialogResult = DialogResult.OK;
             });
-        }
-
-        /// <summary>Answers the next message box with the button; returns a getter of its text.</summary>
-        private static Func<string> AnswerMessage(DialogResult answer)
-        {
-            string text = null;
-            When("MessageBoxForm", delegate(Form box)
-            {
-                text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.DialogResult = answer;
-            });
-            return delegate { return text; };
+            return shown;
         }
 
         private static string[] Texts()
@@ -130,10 +101,10 @@ namespace Zaldaren.Quizmaker.Tests
             File.Delete(Path.Combine(dir, "old.quiz"));
 
             AnswerMessage(DialogResult.Yes);
-            Pick(aqm);
+            Func<string> openedOn = Pick(aqm);
             Command.GetCommand("RibbonImportQuestions").Execute();
 
-            Assert.That(openedOn, Does.Contain("*.quiz;*.quiztemplate;*.aqm"), "the dialog lists every file the import takes");
+            Assert.That(openedOn(), Does.Contain("*.quiz;*.quiztemplate;*.aqm"), "the dialog lists every file the import takes");
             Assert.That(File.Exists(Path.Combine(dir, "old.quiz")), Is.True);
             Assert.That(Texts(), Is.EqualTo(new[] { "Pick a colour", "The sky is blue" }));
             QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
@@ -176,7 +147,7 @@ namespace Zaldaren.Quizmaker.Tests
             File.WriteAllText(aqm, "Old quiz~too short");
             Quiz quiz = Quizmaker.Quiz;
             AnswerMessage(DialogResult.Yes);
-            Open(aqm);
+            AnswerFileDialog(aqm, "Open");
             Command.GetCommand("RibbonImportQuestions").Execute();
 
             Assert.That(ProjectFile.Current, Is.SameAs(quiz));
@@ -190,7 +161,7 @@ namespace Zaldaren.Quizmaker.Tests
             string file = Fresh("junk.quiz");
             File.WriteAllText(file, "not a quiz");
             Func<string> said = AnswerMessage(DialogResult.OK);
-            Open(file);
+            AnswerFileDialog(file, "Open");
             Command.GetCommand("RibbonImportQuestions").Execute();
 
             Assert.That(said(), Does.Contain("cannot be opened"));

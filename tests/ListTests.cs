@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static Zaldaren.Quizmaker.Tests.Behind;
 using Zaldaren.Design;
 using Zaldaren.Design.UI;
 using Zaldaren.Quizmaker.Project;
@@ -42,15 +43,6 @@ namespace Zaldaren.Quizmaker.Tests
             return string.Join(",", titles.ToArray());
         }
 
-        /// <summary>Runs the command as its ribbon button does: updated first, then only when enabled.</summary>
-        private static void Run(string name, params object[] values)
-        {
-            Zaldaren.Windows.Forms.CommandBase command = Command.GetCommand(name);
-            command.Update();
-            Assert.That(command.Enabled, Is.True, name + " is disabled");
-            command.Execute(values);
-        }
-
         private static void Undo()
         {
             Run("Undo");
@@ -60,20 +52,9 @@ namespace Zaldaren.Quizmaker.Tests
         private static string Answer(DialogResult answer, Action action)
         {
             string text = null;
-            using (Behind.When(delegate(Form f) { return f.Modal; }, delegate(Form f) { text = Texts(f); f.DialogResult = answer; }))
+            using (When(delegate(Form f) { return f.Modal; }, delegate(Form f) { text = MessageText(f); f.DialogResult = answer; }))
                 action();
             return text;
-        }
-
-        private static string Texts(Control c)
-        {
-            string s = c is Label ? c.Text + "\n" : string.Empty;
-            System.Reflection.FieldInfo field = c.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-            if (field != null)
-                s += field.GetValue(c);
-            foreach (Control child in c.Controls)
-                s += Texts(child);
-            return s;
         }
 
         private Question[] q;

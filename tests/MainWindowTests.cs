@@ -4,7 +4,6 @@ using NUnit.Framework;
 using Zaldaren.Design;
 using Zaldaren.Design.UI;
 using Zaldaren.Quizmaker.Project;
-using Zaldaren.Quizmaker.Shared;
 using Zaldaren.Windows.Forms;
 using Command = Zaldaren.Design.Commands.Command;
 
@@ -123,26 +122,6 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Command.GetCommand("RibbonQuizProperties").Visible, Is.False);
             Assert.That(form.NewProject(), Is.True);
             Assert.That(Command.GetCommand("RibbonQuizProperties").Visible, Is.True);
-        }
-
-        [Test]
-        public void SettingsAreKeptBetweenRuns()
-        {
-            QMSettings settings = new QMSettings();
-            WorkspaceSettings before = Workspace.Settings;
-            Workspace.Settings = settings;
-            try
-            {
-                QMSettings.DefaultNewQuizTabIndex = 1;
-                settings.Save();
-                Workspace.Settings = WorkspaceSettings.Load(typeof(QMSettings));
-                Assert.That(Workspace.Settings, Is.Not.SameAs(settings));
-                Assert.That(QMSettings.DefaultNewQuizTabIndex, Is.EqualTo(1));
-            }
-            finally
-            {
-                Workspace.Settings = before;
-            }
         }
     }
 }

@@ -86,7 +86,7 @@ namespace Zaldaren.Quizmaker.Tests
         public void APictureIsAddedChangedAndRemovedThroughTheMediaMenu()
         {
             Question q = Edit<MultipleChoiceQuestion>();
-            Behind.OpenFile(Png("small.png", 40, 30));
+            Behind.AnswerFileDialog(Png("small.png", 40, 30), "Open");
             Command.GetCommand("DecisionAddPicture").Execute();
 
             Picture picture = (Picture)Media(q);
@@ -97,7 +97,7 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Shows("DecisionRemoveMedia") && Shows("DecisionMediaThumbnail"), Is.True);
 
             // With a picture, the same command changes it; a larger one is zoomed into the media area.
-            Behind.OpenFile(Png("large.png", 1600, 1200));
+            Behind.AnswerFileDialog(Png("large.png", 1600, 1200), "Open");
             Command.GetCommand("DecisionAddPicture").Execute();
             Assert.That(Media(q), Is.SameAs(picture));
             Assert.That(picture.Asset.FileName, Is.EqualTo("large.png"));
@@ -118,17 +118,12 @@ namespace Zaldaren.Quizmaker.Tests
         public void AFileOfTheWrongKindIsRefusedWithAMessage()
         {
             Question q = Edit<MultipleChoiceQuestion>();
-            string message = null;
-            Behind.OpenFile(Write("notes.png", new byte[] { 65, 66, 67 }));
-            Behind.When(delegate (Form f) { return f.GetType().Name == "MessageBoxForm"; }, delegate (Form f)
-            {
-                message = (string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(f);
-                f.Close();
-            });
+            Behind.AnswerFileDialog(Write("notes.png", new byte[] { 65, 66, 67 }), "Open");
+            Func<string> message = Behind.AnswerMessage(DialogResult.OK);
             int shapes = q.Shapes.Count;
             Command.GetCommand("DecisionAddPicture").Execute();
 
-            Assert.That(message, Is.EqualTo("The file \"notes.png\" is not a picture that can be inserted."));
+            Assert.That(message(), Is.EqualTo("The file \"notes.png\" is not a picture that can be inserted."));
             Assert.That(q.Shapes.Count, Is.EqualTo(shapes));
             Assert.That(Quizmaker.Quiz.Assets.Files, Is.Empty);
             Assert.That(q.LayoutMode, Is.EqualTo(QuestionLayoutMode.Normal));
@@ -140,7 +135,7 @@ namespace Zaldaren.Quizmaker.Tests
             Question q = Edit<MultipleChoiceQuestion>();
             byte[] flv = { (byte)'F', (byte)'L', (byte)'V', 1, 5, 0, 0, 0, 9 };
             byte[] swf = { (byte)'F', (byte)'W', (byte)'S', 9, 30, 0, 0, 0 };
-            Behind.OpenFile(Write("clip.flv", flv));
+            Behind.AnswerFileDialog(Write("clip.flv", flv), "Open");
             Command.GetCommand("DecisionAddFLV").Execute();
             Assert.That(Media(q).GetType(), Is.EqualTo(typeof(Video)));
 
@@ -152,12 +147,12 @@ namespace Zaldaren.Quizmaker.Tests
                         ((CheckBox)c).Checked = true;
                 d.DialogResult = DialogResult.OK;
             });
-            Behind.OpenFile(Write("movie.swf", swf));
+            Behind.AnswerFileDialog(Write("movie.swf", swf), "Open");
             Command.GetCommand("DecisionAddFlash").Execute();
             Assert.That(Media(q), Is.TypeOf<SWF>());
 
             Zaldaren.Devices.SoundDevice.StartRecording();
-            Behind.OpenFile(Write("voice.wav", Zaldaren.Devices.SoundDevice.StopRecording()));
+            Behind.AnswerFileDialog(Write("voice.wav", Zaldaren.Devices.SoundDevice.StopRecording()), "Open");
             Command.GetCommand("DecisionSoundFromFile").Execute();
             Assert.That(BaseMediaCommand.GetCurrentSound(), Is.Not.Null);
 
@@ -189,8 +184,7 @@ namespace Zaldaren.Quizmaker.Tests
                 d.Toggle();
                 d.DialogResult = DialogResult.OK;
             });
-            Command.GetCommand("DecisionRecordSound").Update();
-            Command.GetCommand("DecisionRecordSound").Execute();
+            Behind.Run("DecisionRecordSound");
 
             Sound sound = BaseMediaCommand.GetCurrentSound();
             Assert.That(sound.Asset.FileName, Is.EqualTo("Recording.wav"));
@@ -227,18 +221,16 @@ namespace Zaldaren.Quizmaker.Tests
         {
             HotspotQuestion q = Edit<HotspotQuestion>();
             Hotspot hotspot = (Hotspot)q.Decision;
-            Behind.OpenFile(Png("map.png", 2000, 1000));
-            Command.GetCommand("HotspotChangeImage").Update();
-            Command.GetCommand("HotspotChangeImage").Execute();
+            Behind.AnswerFileDialog(Png("map.png", 2000, 1000), "Open");
+            Behind.Run("HotspotChangeImage");
             Picture first = hotspot.Picture;
             Assert.That(first, Is.TypeOf<Zaldaren.Design.Shapes.Controls.HotspotPicture>());
 
-            Command.GetCommand("HotspotScaleImage").Update();
-            Command.GetCommand("HotspotScaleImage").Execute();
+            Behind.Run("HotspotScaleImage");
             Assert.That(first.Width, Is.LessThanOrEqualTo(hotspot.Width));
             Assert.That(first.Width / first.Height, Is.EqualTo(2).Within(0.01));
 
-            Behind.OpenFile(Png("plan.png", 300, 200));
+            Behind.AnswerFileDialog(Png("plan.png", 300, 200), "Open");
             Command.GetCommand("HotspotChangeImage").Execute();
             Assert.That(hotspot.Picture.Asset.FileName, Is.EqualTo("plan.png"));
             Assert.That(q.Shapes, Has.No.Member(first));

@@ -4,6 +4,7 @@ using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using NUnit.Framework;
+using static Zaldaren.Quizmaker.Tests.Behind;
 using Zaldaren.Chico;
 using Zaldaren.Design;
 using Zaldaren.Design.Publish.Player;
@@ -29,13 +30,6 @@ namespace Zaldaren.Quizmaker.Tests
         private static QuizProperties Properties
         {
             get { return Quizmaker.Quiz.Quizproject.Properties; }
-        }
-
-        /// <summary>Runs the command as its ribbon button does: updated first, then only when enabled.</summary>
-        private static void Run(string name)
-        {
-            Command.GetCommand(name).Update();
-            Command.GetCommand(name).Execute();
         }
 
         private static T Find<T>(Control parent, string name) where T : Control
@@ -161,22 +155,17 @@ namespace Zaldaren.Quizmaker.Tests
             first.DoDecisionInit();
             Question second = new TrueFalseQuestion(group);
             second.DoDecisionInit();
-            string told = null;
+            Func<string> told = AnswerMessage(DialogResult.OK);
             Behind.When("TabDialog", delegate(Form dialog)
             {
                 Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxCorrect").Text = "Well done";
-                Behind.When("MessageBoxForm", delegate(Form message)
-                {
-                    told = (string)message.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(message);
-                    message.Close();
-                });
                 Find<Button>(dialog, "buttonApplyAllCorrect").PerformClick();
                 dialog.CancelButton.PerformClick();
             });
             Run("RibbonQuizProperties");
             Assert.That(first.Decision.CorrectFeedbackText, Does.Contain("Well done"));
             Assert.That(second.Decision.CorrectFeedbackText, Does.Contain("Well done"));
-            Assert.That(told, Is.EqualTo("2 feedback messages were updated."));
+            Assert.That(told(), Is.EqualTo("2 feedback messages were updated."));
             Assert.That(Quizmaker.Quiz.Quizproject.ResultsQuestionPass.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"), "result slides take no feedback");
 
             Run("Undo");
@@ -247,11 +236,6 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void OptionsHideTheAttemptsColumnSetSpellingAndAutoCorrectAndAreKeptForTheNextRun()
         {
-            string config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
-            string folder = Path.Combine(Path.GetTempPath(), "quizmaker-settings-test");
-            if (Directory.Exists(folder))
-                Directory.Delete(folder, true);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
             try
             {
                 Behind.When("AppOptions", delegate(Form dialog)
@@ -296,7 +280,6 @@ namespace Zaldaren.Quizmaker.Tests
             finally
             {
                 Workspace.Settings = new QMSettings();
-                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
             }
         }
     }
