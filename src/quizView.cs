@@ -363,10 +363,13 @@ namespace Zaldaren.Quizmaker
 				Quizmaker.CurrentQuestionGroup = (Project.QuestionGroup)grp;
 			
 			IGridListItem gi = questionGrid.SelectedItem;
+			Project.Question current = Quizmaker.CurrentQuestion;
 			if(gi == null || gi is Project.Question)
 				Quizmaker.CurrentQuestion = (Project.Question)gi;
-			// Ctrl- and shift-clicks change the selection but not the current question.
-			Design.Commands.Command.NotifyCurrentSlideChanged();
+			// Ctrl- and shift-clicks change the selection but not the current question, whose
+			// change alone tells the commands.
+			if(Quizmaker.CurrentQuestion == current)
+				Design.Commands.Command.NotifyCurrentSlideChanged();
 			selectionChanging = false;
 		}
 		#endregion
@@ -407,14 +410,9 @@ namespace Zaldaren.Quizmaker
                     
                     //Remove Question from current group and stick it in new group; it leaves its
                     //chain on both sides first
-                    Project.Questions questions = question.QuestionGroup.Questions;
-                    int at = questions.IndexOf(question);
-                    if ((question.Link & GridListItemLinkType.Above) != 0 && at > 0)
-                        ((Project.Question)questions[at - 1]).Link &= ~GridListItemLinkType.Below;
-                    if ((question.Link & GridListItemLinkType.Below) != 0 && at < questions.Count - 1)
-                        ((Project.Question)questions[at + 1]).Link &= ~GridListItemLinkType.Above;
+                    question.QuestionGroup.Questions.FixLinks(question);
                     question.Link = GridListItemLinkType.None;
-                    questions.Remove(question);
+                    question.QuestionGroup.Questions.Remove(question);
 					// A target index inside the group is applied after appending; otherwise the
 					// question stays appended at the end.
 					if(info.NewIndexWithinGroup < group.Questions.Count)

@@ -26,31 +26,11 @@ namespace Zaldaren.Quizmaker.Project
 
 		/// <summary>
 		/// With fixLinks true, the neighbours drop their link flags toward the removed question.
-		/// Their indexes are read before the removal.
 		/// </summary>
 		public void Remove(Question question, bool fixLinks)
 		{
 			if (fixLinks)
-			{
-				// handle previous slides link flag
-				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious) > 0 )
-				{					
-					if (question.Index > 0)
-					{	
-						((Question)base.InnerList[question.Index - 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToNext;
-					}
-				}
-						
-				// handle next slides link flag
-				if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToNext) > 0)
-				{					
-					if (question.Index < base.InnerList.Count - 1)
-					{	
-						((Question)base.InnerList[question.Index + 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious;
-					}
-				}						
-			
-			}
+				FixLinks(question);
 
 			// handle include count: drawing as many as are left draws them all. Reset before the
 			// removal, in the history so undo brings it back; after it the getter resets it unrecorded.
@@ -60,6 +40,31 @@ namespace Zaldaren.Quizmaker.Project
 			}
 
 			base.Remove(question);
+		}
+
+		/// <summary>
+		/// The neighbours drop their link flags toward the question, which is still in the list:
+		/// their indexes are read before it leaves.
+		/// </summary>
+		public void FixLinks(Question question)
+		{
+			// handle previous slides link flag
+			if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious) > 0 )
+			{					
+				if (question.Index > 0)
+				{	
+					((Question)base.InnerList[question.Index - 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToNext;
+				}
+			}
+					
+			// handle next slides link flag
+			if ( (question.Link & Zaldaren.Windows.Forms.GridListItemLinkType.ToNext) > 0)
+			{					
+				if (question.Index < base.InnerList.Count - 1)
+				{	
+					((Question)base.InnerList[question.Index + 1]).Link &= ~Zaldaren.Windows.Forms.GridListItemLinkType.ToPrevious;
+				}
+			}
 		}
 
 		public new Question[] ToArray()

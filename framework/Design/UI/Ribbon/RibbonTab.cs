@@ -84,7 +84,6 @@ namespace Zaldaren.Design.UI.Ribbon
                         RibbonButton dropDown = new RibbonButton(header);
                         dropDown.Popup = new RibbonPopup();
                         dropDown.Popup.Items.Add(menu);
-                        dropDown.Disposed += delegate { dropDown.Popup.Dispose(); };
                         items.Add(dropDown);
                         break;
                     case "custom":
