@@ -11,8 +11,8 @@ namespace Zaldaren.Chico
             Value = value;
         }
 
-        public string Name { get; set; }
+        public string Name { get; }
 
-        public string Value { get; set; }
+        public string Value { get; }
     }
 }

@@ -10,12 +10,10 @@ namespace Zaldaren.Design
     /// </summary>
     public class HistoryEventArgs : EventArgs
     {
-        private readonly HistoryItem item;
         private HistoryContext context;
 
         public HistoryEventArgs(HistoryItem item, HistoryContext context)
         {
-            this.item = item;
             this.context = context;
         }
 

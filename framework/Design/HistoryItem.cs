@@ -9,7 +9,6 @@ namespace Zaldaren.Design
     public class HistoryItem
     {
         private readonly IHistoryData data;
-        private readonly string name;
         private readonly ProjectHistory.ChangeTypes changeType;
         private HistoryState state;
         private HistoryContext context;
@@ -17,7 +16,6 @@ namespace Zaldaren.Design
         public HistoryItem(IHistoryData data, string name, ProjectHistory.ChangeTypes changeType)
         {
             this.data = data;
-            this.name = name;
             this.changeType = changeType;
             if (data != null)
                 state = data.Save();

@@ -5,12 +5,10 @@ namespace Zaldaren.Design
     /// <summary>A layout was applied to a slide; IncludeAllShapes tells whether every shape was placed anew.</summary>
     public class LayoutSlideEventArgs : EventArgs
     {
-        private readonly Layout layout;
         private readonly bool includeAllShapes;
 
         public LayoutSlideEventArgs(Layout layout, bool includeAllShapes)
         {
-            this.layout = layout;
             this.includeAllShapes = includeAllShapes;
         }
 

@@ -7,11 +7,8 @@ namespace Zaldaren.Design
     /// <summary>Tells which scene an event is about.</summary>
     public class SceneEventArgs : EventArgs
     {
-        private readonly Scene scene;
-
         public SceneEventArgs(Scene scene)
         {
-            this.scene = scene;
         }
     }
 }

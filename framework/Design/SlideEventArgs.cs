@@ -7,11 +7,8 @@ namespace Zaldaren.Design
     /// <summary>Tells which slide an event is about.</summary>
     public class SlideEventArgs : EventArgs
     {
-        private readonly Slide slide;
-
         public SlideEventArgs(Slide slide)
         {
-            this.slide = slide;
         }
     }
 }

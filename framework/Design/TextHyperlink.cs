@@ -8,14 +8,12 @@ namespace Zaldaren.Design
     [Serializable]
     public class TextHyperlink : HyperlinkBase
     {
-        private readonly string text;
         private readonly int position;
         private readonly int length;
 
         public TextHyperlink(int id, string text, int position, int length)
             : base(id)
         {
-            this.text = text;
             this.position = position;
             this.length = length;
         }

@@ -6,21 +6,17 @@ using Zaldaren.Design.Shapes;
 namespace Zaldaren.Design
 {
     /// <summary>
-    /// A design theme file: its name, the application (full assembly name) it was made for, and
-    /// its master slides with their layouts and placeholders:
+    /// A design theme file: the application (full assembly name) it was made for and its master
+    /// slides with their layouts and placeholders:
     /// &lt;theme name app&gt;&lt;master&gt;&lt;layout guid name&gt;&lt;placeholder type bounds="x,y,w,h"/&gt;
     /// </summary>
     public class Theme
     {
-        private readonly string fileName;
-        private readonly string name;
         private readonly string appFullName;
         private readonly MasterSlides masterSlides = new MasterSlides();
 
         public Theme(string fileName, string name, string appFullName)
         {
-            this.fileName = fileName;
-            this.name = name;
             this.appFullName = appFullName;
         }
 

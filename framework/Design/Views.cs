@@ -20,11 +20,10 @@ namespace Zaldaren.Design
         /// <summary>The question editor's slide view: another name of Slide.</summary>
         FormEdit = Slide,
         Master,
-        Design,
         Decision,
         Content,
-        /// <summary>The question editor's form. The settings keep the editor's view by its number.</summary>
-        FormView = 10,
+        /// <summary>The question editor's form.</summary>
+        FormView,
         /// <summary>Another name of FormView.</summary>
         Form = FormView,
         Preview

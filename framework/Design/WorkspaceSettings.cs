@@ -16,11 +16,8 @@ namespace Zaldaren.Design
     public class WorkspaceSettings
     {
         private Size defaultProjectSize = new Size(720, 540);
-        [OptionalField]
         private bool ignoreUppercase;
-        [OptionalField]
         private bool ignoreNumbers = true;
-        [OptionalField]
         private Dictionary<string, string> autoCorrect = new Dictionary<string, string>();
 
         /// <summary>The slide size of a new project.</summary>
@@ -48,14 +45,6 @@ namespace Zaldaren.Design
         public Dictionary<string, string> AutoCorrect
         {
             get { return autoCorrect; }
-        }
-
-        /// <summary>Settings kept by an earlier version start these at their defaults.</summary>
-        [OnDeserializing]
-        private void SetDefaults(StreamingContext context)
-        {
-            ignoreNumbers = true;
-            autoCorrect = new Dictionary<string, string>();
         }
 
         private static string FileName

@@ -227,7 +227,7 @@ namespace Zaldaren.Windows.Forms
             rtfconverter.SelectAll();
             rtfconverter.SelectedText = text;
             // Mono's SelectAll after setting Rtf selects nothing (and a whole line replaced loses its
-            // format), so the text went in front of the old one: the old one goes.
+            // format), so the text goes in front of the old one, in its format; the old one is removed.
             rtfconverter.Select(text.Length, rtfconverter.TextLength - text.Length);
             rtfconverter.SelectedText = string.Empty;
             return rtfconverter.Rtf;

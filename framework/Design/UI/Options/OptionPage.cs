@@ -9,15 +9,12 @@ namespace Zaldaren.Design.UI.Options
     /// </summary>
     public class OptionPage : BaseUserControl
     {
-        private readonly OptionTab tab;
-
         public OptionPage()
         {
         }
 
         public OptionPage(OptionTab tab)
         {
-            this.tab = tab;
         }
 
         /// <summary>Writes the page's state as XML elements.</summary>

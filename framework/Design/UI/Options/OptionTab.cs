@@ -3,11 +3,10 @@ using System;
 namespace Zaldaren.Design.UI.Options
 {
     /// <summary>
-    /// One entry of the options dialog: its image, title, description and the page that shows it.
+    /// One entry of the options dialog: its title, description and the page that shows it.
     /// </summary>
     public class OptionTab
     {
-        private readonly string imageName;
         private readonly string title;
         private readonly string description;
         private readonly Type pageType;
@@ -15,7 +14,6 @@ namespace Zaldaren.Design.UI.Options
 
         public OptionTab(string imageName, string title, string description, Type pageType)
         {
-            this.imageName = imageName;
             this.title = title;
             this.description = description;
             this.pageType = pageType;
