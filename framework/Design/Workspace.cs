@@ -37,7 +37,7 @@ namespace Zaldaren.Design
 
         public static string ProjectOpenFilter
         {
-            get { return string.Format("Project files (*{0})|*{0}|Templates (*{1})|*{1}|All files (*.*)|*.*", DefaultExt, DefaultTemplateExt); }
+            get { return string.Format("Project files (*{0})|*{0}|Quizzes (*{0};*{1};*.aqm)|*{0};*{1};*.aqm|All files (*.*)|*.*", DefaultExt, DefaultTemplateExt); }
         }
 
         public static string PictureOpenFilter

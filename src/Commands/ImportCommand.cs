@@ -71,10 +71,11 @@ namespace Zaldaren.Quizmaker.Commands
 				{
 					Quizmaker.CurrentQuestionGroup = (Project.QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
 				}
-				// The dialog opens on the first entry, which lists every file the import takes.
-				dialog.Filter = string.Format("Quizzes (*{0};*{1};*.aqm)|*{0};*{1};*.aqm|", CommonSettings.DefaultExt, CommonSettings.DefaultTemplateExt) + CommonSettings.ProjectOpenFilter;
+				dialog.Filter = CommonSettings.ProjectOpenFilter;
 				dialog.DefaultExt = CommonSettings.DefaultExt;
 				dialog.InitialDirectory = CommonSettings.ProjectBrowseDirectory;
+				// FilterIndex is 1-based, so 2 selects the second entry of the open filter.
+				dialog.FilterIndex = 2;
 				dialog.FileOk += new System.ComponentModel.CancelEventHandler(this.dialog_FileOk);
 				if(Windows.Forms.VisualStyles.Dialog.ShowDialog(dialog) == DialogResult.OK)
 				{
