@@ -409,7 +409,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void TheEditorOpensWithItsRibbonTabsWholeAndItsCombosCaptioned()
         {
-            string cut = string.Empty, captions = string.Empty;
+            string cut = string.Empty, narrow = string.Empty;
             Insert(false, 10, delegate(Form f)
             {
                 Divelements.SandRibbon.Ribbon ribbon = Find<Divelements.SandRibbon.Ribbon>(f);
@@ -417,11 +417,15 @@ namespace Zaldaren.Quizmaker.Tests
                     if (tab.PreferredSize.Width > ribbon.ClientSize.Width)
                         cut += tab.Text;
                 foreach (string name in new[] { "RibbonFeedbackTypeOptions", "RibbonScoreTypeOptions", "RibbonShuffleTypeOptions", "RibbonAttemptsOptions" })
-                    captions += ((Zaldaren.Design.Commands.Ribbon.IRibbonWidgetCommand)Command.GetCommand(name)).Widget.Text;
+                {
+                    Divelements.SandRibbon.ComboBox combo = (Divelements.SandRibbon.ComboBox)((Zaldaren.Design.Commands.Ribbon.IRibbonWidgetCommand)Command.GetCommand(name)).Widget;
+                    if (combo.Width < combo.DisplaySize.Width + TextRenderer.MeasureText(Command.GetCommand(name).Text, combo.Font).Width)
+                        narrow += name;
+                }
                 Cancel(f);
             });
             Assert.That(cut, Is.Empty, "tabs cut at the right edge");
-            Assert.That(captions, Is.EqualTo("Feedback:Score:Shuffle Answers:Attempts:"));
+            Assert.That(narrow, Is.Empty, "combos without room for their caption");
         }
 
         [Test]

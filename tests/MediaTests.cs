@@ -235,6 +235,5 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(hotspot.Picture.Asset.FileName, Is.EqualTo("plan.png"));
             Assert.That(q.Shapes, Has.No.Member(first));
         }
-
     }
 }

@@ -14,6 +14,7 @@ using Zaldaren.Design.UI.Options;
 using Zaldaren.Quizmaker.Project;
 using Zaldaren.Quizmaker.Shared;
 using Zaldaren.Windows.Forms;
+using Zaldaren.Windows.Forms.Spelling;
 using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
@@ -64,7 +65,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void PropertiesOkWritesTheTabsInOneUndoableStep()
         {
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
                 Find<SpinButtonEx>(Page(dialog, 0), "spinButtonPassingScore").Value = 70;
                 Find<CheckBox>(dialog, "checkBoxEndQuizAfter").Checked = true;
@@ -92,7 +93,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void ATimeLimitUnderThirtySecondsBecomesThirtySeconds()
         {
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
                 Find<CheckBox>(Page(dialog, 0), "checkBoxEndQuizAfter").Checked = true;
                 Find<SpinButtonEx>(dialog, "spinButtonMinutes").Value = 1;
@@ -109,9 +110,9 @@ namespace Zaldaren.Quizmaker.Tests
         {
             new MultipleChoiceQuestion((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]).DoDecisionInit();
             int chosen = -1;
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
-                Behind.When("MessageBoxForm", delegate(Form message) { message.Close(); });
+                When("MessageBoxForm", delegate(Form message) { message.Close(); });
                 Choose(QuizType(dialog), 1);
                 chosen = QuizType(dialog).SelectedIndex;
                 dialog.AcceptButton.PerformClick();
@@ -125,7 +126,7 @@ namespace Zaldaren.Quizmaker.Tests
         public void EnteringAFeedbackBoxToTypeKeepsTheTypedFeedback()
         {
             Exception thrown = null;
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
                 PlainRichTextBox box = Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxIncorrect");
                 // As a click or Tab into the box does.
@@ -156,7 +157,7 @@ namespace Zaldaren.Quizmaker.Tests
             Question second = new TrueFalseQuestion(group);
             second.DoDecisionInit();
             Func<string> told = AnswerMessage(DialogResult.OK);
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
                 Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxCorrect").Text = "Well done";
                 Find<Button>(dialog, "buttonApplyAllCorrect").PerformClick();
@@ -184,7 +185,7 @@ namespace Zaldaren.Quizmaker.Tests
         public void PlayerTemplateSettingsAreKeptInTheQuizAndPublished()
         {
             string previewXml = null;
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
                 Choose(Find<ComboBox>(Page(dialog, 0), "comboBoxNumberingStyle"), (int)QuestionNumberingStyle.XofY);
                 Find<CheckBox>(dialog, "checkBoxDisplayQuestionList").Checked = false;
@@ -196,7 +197,7 @@ namespace Zaldaren.Quizmaker.Tests
                 Find<CheckBox>(Page(dialog, 3), "checkBoxSoundEffects").Checked = false;
                 Find<SpinButtonEx>(dialog, "spinLikertMilliseconds").Value = 800;
                 // In Mono's colour dialog green is picked, as a click on its swatch does, then OK.
-                Behind.When("DialogForm", delegate(Form f)
+                When("DialogForm", delegate(Form f)
                 {
                     object colors = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f);
                     typeof(ColorDialog).GetMethod("UpdateControls", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(colors, new object[] { Color.Green });
@@ -223,7 +224,7 @@ namespace Zaldaren.Quizmaker.Tests
         public void CancelledPlayerTemplateLeavesNothingToUndo()
         {
             Assert.That(Quizmaker.Quiz.History.CanUndo, Is.False);
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
                 Find<CheckBox>(Page(dialog, 0), "checkBoxDisplayQuestionList").Checked = false;
                 dialog.CancelButton.PerformClick();
@@ -238,17 +239,17 @@ namespace Zaldaren.Quizmaker.Tests
         {
             try
             {
-                Behind.When("AppOptions", delegate(Form dialog)
+                When("AppOptions", delegate(Form dialog)
                 {
                     Find<CheckBox>(dialog, "checkBoxShowAttempts").Checked = false;
-                    Behind.When("SpellingOptions", delegate(Form spelling)
+                    When("SpellingOptions", delegate(Form spelling)
                     {
                         Find<CheckBox>(spelling, "checkBoxIgnoreUppercase").Checked = true;
                         Find<CheckBox>(spelling, "checkBoxIgnoreNumbers").Checked = false;
                         spelling.AcceptButton.PerformClick();
                     });
                     Find<Button>(dialog, "buttonSpellingOptions").PerformClick();
-                    Behind.When("AutoCorrectOptions", delegate(Form autoCorrect)
+                    When("AutoCorrectOptions", delegate(Form autoCorrect)
                     {
                         Find<DataGridView>(autoCorrect, "gridAutoCorrect").Rows.Add("teh", "the");
                         autoCorrect.AcceptButton.PerformClick();
@@ -265,17 +266,24 @@ namespace Zaldaren.Quizmaker.Tests
                 Workspace.Settings = WorkspaceSettings.Load(typeof(QMSettings));
                 Assert.That(QMSettings.DefaultShowAttemptsColumn, Is.False);
                 // The spelling check passes the word in capitals and no longer the one with a digit.
-                Assert.That(ZaldarenApplication.SpellChecker.FindMistakes("QWZX B12x"), Is.EqualTo(new[] { new[] { 5, 4 } }));
-                // A question box puts "the" in place of "teh" when a space ends it.
-                using (Zaldaren.Windows.Forms.Spelling.RichTextBoxEx box = new Zaldaren.Windows.Forms.Spelling.RichTextBoxEx())
+                Quizmaker.Quiz.Quizproject.Title = "QWZX B12x";
+                string mistakes = null;
+                When("SpellingDialog", delegate(Form d) { mistakes = string.Join(",", ((SpellingDialog)d).Mistakes.ConvertAll(m => m.Word)); d.Close(); });
+                Run("RibbonSpelling");
+                Assert.That(mistakes, Is.EqualTo("B12x"));
+                // The question editor's box puts "the" in place of "teh" when a typed space ends it.
+                Quizmaker.CurrentQuestion = new MultipleChoiceQuestion((QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0]);
+                string typed = null;
+                When("EditQuestionForm", delegate(Form f)
                 {
-                    box.SpellChecker = ZaldarenApplication.SpellChecker;
-                    box.Text = "teh";
-                    box.SelectionStart = 3;
-                    Message space = Message.Create(box.Handle, 0x102, (IntPtr)' ', IntPtr.Zero);
-                    typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { space });
-                    Assert.That(box.Text, Is.EqualTo("the "));
-                }
+                    RichTextBox box = Behind.Find<ConstantFontTextBox>(form.EditQuestionForm.EditControl);
+                    foreach (char c in "teh ")
+                        typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
+                    typed = box.Text;
+                    form.EditQuestionForm.DoCancel();
+                });
+                Run("RibbonEditQuestion");
+                Assert.That(typed, Is.EqualTo("the "));
             }
             finally
             {

@@ -135,34 +135,24 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void InTheEditorTheCheckCoversTheQuestionAndItsLinkSelectsTheWord()
+        public void InTheEditorTheCheckCoversTheQuestionAChosenSuggestionIsKeptAndTheLinkSelectsTheWord()
         {
             NewQuiz("Teh Colors Quiz", "A bananna");
+            question.Decision.Text = "What is yelow?";
             string selected = null;
             CheckInTheEditor(delegate(SpellingDialog d)
             {
+                Click(d, "yelow", "yellow");
                 selected = string.Join(",", Words(d).ToArray());
                 d.Follow(d.Mistakes[0]);
             }, delegate(EditQuestionForm f)
             {
                 TextBoxBase cell = Find<TextBoxBase>(Find<GridList>(f));
                 selected += " / " + (cell != null ? cell.SelectedText : null);
-                f.DoCancel();
+                f.DoOK(false);
             });
             Assert.That(selected, Is.EqualTo("bananna @ Question 1 - 'What is yellow?' / bananna"));
-        }
-
-        [Test]
-        public void InTheEditorAChosenSuggestionShowsInTheEditorAndIsKept()
-        {
-            NewQuiz("Colors Quiz", "A banana");
-            question.Decision.Text = "What is yelow?";
-            CheckInTheEditor(delegate(SpellingDialog d)
-            {
-                Click(d, "yelow", "yellow");
-                d.Close();
-            }, delegate(EditQuestionForm f) { f.DoOK(false); });
-            Assert.That(Answer.GetPlainText(question.Decision.Text), Is.EqualTo("What is yellow?"));
+            Assert.That(Answer.GetPlainText(question.Decision.Text), Is.EqualTo("What is yellow?"), "the chosen word shows in the editor and is kept");
         }
 
         [Test]
@@ -195,12 +185,12 @@ namespace Zaldaren.Quizmaker.Tests
             string dictionary = checker.DictionaryFile;
             try
             {
-                foreach (string file in new[] { dictionary, "/nonexistent/en_US.dic" })
+                foreach (string[] file in new[] { new[] { dictionary, "The spelling check is complete. No mistakes were found." }, new[] { "/nonexistent/en_US.dic", "The spelling dictionary could not be read: " } })
                 {
-                    checker.DictionaryFile = file;
+                    checker.DictionaryFile = file[0];
                     Func<string> told = AnswerMessage(DialogResult.OK);
                     Command.GetCommand("RibbonSpelling").Execute();
-                    Assert.That(told(), Is.Not.Null, file);
+                    Assert.That(told(), Does.StartWith(file[1]));
                 }
             }
             finally
