@@ -412,7 +412,12 @@ namespace Zaldaren.Quizmaker
                     //chain on both sides first
                     question.QuestionGroup.Questions.FixLinks(question);
                     question.Link = GridListItemLinkType.None;
-                    question.QuestionGroup.Questions.Remove(question);
+                    // Leaving its group, it resets the group's draw count in the history as a delete
+                    // does; moving within the group keeps the count.
+                    if (question.QuestionGroup != group)
+                        question.QuestionGroup.Questions.Remove(question, false);
+                    else
+                        question.QuestionGroup.Questions.Remove(question);
 					// A target index inside the group is applied after appending; otherwise the
 					// question stays appended at the end.
 					if(info.NewIndexWithinGroup < group.Questions.Count)

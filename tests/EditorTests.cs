@@ -667,12 +667,16 @@ namespace Zaldaren.Quizmaker.Tests
             using (System.Drawing.Bitmap clear = new System.Drawing.Bitmap(300, 200))
                 clear.Save(path, System.Drawing.Imaging.ImageFormat.Png);
             System.Drawing.Color middle = System.Drawing.Color.Empty;
+            string button = null;
             Insert(false, 10, delegate(Form f)
             {
                 AnswerFileDialog(path, "Open");
                 ((Button)Editor.Controls.Find("buttonAddChange", true)[0]).PerformClick();
+                // The picture is drawn before the area is added, as the user sees it.
+                Application.DoEvents();
                 Behind.Run("HotspotAddOval");
                 Application.DoEvents();
+                button = Editor.Controls.Find("buttonAddOval", true)[0].Text;
                 // The area is added in the middle of the picture, which shows in the middle of its panel.
                 Control panel = Editor.Controls.Find("panelPicture", true)[0];
                 using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(1, 1))
@@ -684,6 +688,7 @@ namespace Zaldaren.Quizmaker.Tests
                 Ok(f);
             });
             Assert.That(middle.R - middle.G, Is.GreaterThan(40), "the area's red: " + middle);
+            Assert.That(button, Is.EqualTo("Remove &Hotspot"));
         }
 
         [Test]
@@ -692,13 +697,23 @@ namespace Zaldaren.Quizmaker.Tests
             string[] graded = { "trueFalse", "multipleChoice", "multipleResponse", "fillBlank", "wordBank", "matchingDragDrop",
                 "matchingDropDown", "sequenceDragDrop", "sequenceDropDown", "numeric", "hotspot" };
             string[] survey = { "likert", "pickOne", "pickMany", "whichWord", "shortAnswer", "essay", "rankingDragDrop", "rankingDropDown", "howMany" };
+            string blank = string.Empty;
             for (int i = 0; i < graded.Length + survey.Length; i++)
             {
                 string kind = null;
-                Insert(i >= graded.Length, i < graded.Length ? i : i - graded.Length, delegate(Form f) { kind = Editor.GetType().Name; ((EditQuestionForm)f).DoOK(false); });
+                Insert(i >= graded.Length, i < graded.Length ? i : i - graded.Length, delegate(Form f)
+                {
+                    kind = Editor.GetType().Name;
+                    // The Options tab's combos show the question's setting.
+                    foreach (string name in new[] { "RibbonFeedbackTypeOptions", "RibbonScoreTypeOptions" })
+                        if (((Divelements.SandRibbon.ComboBox)((Zaldaren.Design.Commands.Ribbon.IRibbonWidgetCommand)Command.GetCommand(name)).Widget).SelectedItem == null)
+                            blank += kind + " " + name + ",";
+                    ((EditQuestionForm)f).DoOK(false);
+                });
                 Assert.That(kind, Is.EqualTo(i < graded.Length ? graded[i] : survey[i - graded.Length]));
                 Assert.That(Group.Questions.Count, Is.EqualTo(i + 1));
             }
+            Assert.That(blank, Is.Empty, "combos showing no setting");
         }
     }
 }

@@ -182,6 +182,15 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Group(0).IncludeCount, Is.EqualTo(-1), "the two left are all drawn");
             Undo();
             Assert.That(Group(0).IncludeCount, Is.EqualTo(2), "back with the question");
+            Select(1);
+            Run("MoveQuestionsDown");
+            Assert.That(Group(0).IncludeCount, Is.EqualTo(2), "kept on a move within the group");
+            Select(3);
+            DropBelow(4);
+            Assert.That(Group(0).IncludeCount, Is.EqualTo(-1), "the two left after the drag are all drawn");
+            Undo();
+            Assert.That(Group(0).IncludeCount, Is.EqualTo(2), "back with the dragged question");
+            Undo();
             Undo();
             Assert.That(Group(0).IncludeCount, Is.EqualTo(-1));
         }
@@ -271,18 +280,16 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Order(), Is.EqualTo("1 2 3 | 4 5"));
             Undo();
             Assert.That(Order(), Is.EqualTo("1v 2^v 3^ | 4 5"));
-            Undo();
-            Undo();
 
             Select(3);
             Run("LinkTopGroup");
-            Assert.That(Order(), Is.EqualTo("3^ 1 2 | 4 5"));
+            Assert.That(Order(), Is.EqualTo("3^ 1v 2^ | 4 5"));
             Select(1);
             Run("LinkBottomGroup");
-            Assert.That(Order(), Is.EqualTo("3^ 2 1v | 4 5"));
+            Assert.That(Order(), Is.EqualTo("3^ 2 1v | 4 5"), "each leaves its chain");
             Undo();
             Undo();
-            Assert.That(Order(), Is.EqualTo("1 2 3 | 4 5"));
+            Assert.That(Order(), Is.EqualTo("1v 2^v 3^ | 4 5"));
         }
 
         [Test]

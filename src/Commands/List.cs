@@ -275,7 +275,6 @@ namespace Zaldaren.Quizmaker.Commands {
 				Quizmaker.MainForm.QuestionList.SuspendUpdates = true;
 				if (Quizmaker.CurrentQuestion.QuestionGroup.Questions.IndexOf(Quizmaker.CurrentQuestion) < Quizmaker.CurrentQuestion.QuestionGroup.Questions.Count - 1)
 				{
-					Quizmaker.CurrentQuestion.Index = Quizmaker.CurrentQuestion.QuestionGroup.Questions.Count-1;
 					// Count is used as the target, so the item is placed after the current last
 					// question.
 					int index = Quizmaker.CurrentQuestion.QuestionGroup.Questions.Count;

@@ -40,6 +40,9 @@ namespace Zaldaren.Design.Commands.Ribbon
             RectangleF p = h.Picture.Location;
             area.Location = new RectangleF(p.Left + (p.Width - size.Width) / 2, p.Top + (p.Height - size.Height) / 2, size.Width, size.Height);
             h.Choices.Add(area);
+            // The open editor draws the area and its button offers to remove it.
+            if (UI.Decision.DecisionFormBase.Instance != null)
+                UI.Decision.DecisionFormBase.Instance.UpdateDecision();
         }
     }
 

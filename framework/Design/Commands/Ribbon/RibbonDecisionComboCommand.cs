@@ -74,7 +74,11 @@ namespace Zaldaren.Design.Commands.Ribbon
                 if (decision == null)
                     return;
                 object current = GetValue(decision);
-                foreach (object value in GetValues(decision))
+                // The decision's own setting is listed even where it offers other values.
+                System.Collections.ArrayList values = new System.Collections.ArrayList(GetValues(decision));
+                if (!values.Contains(current))
+                    values.Add(current);
+                foreach (object value in values)
                 {
                     RibbonGalleryButton item = new RibbonGalleryButton();
                     item.Text = GetCaption(value);
