@@ -104,13 +104,29 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(results.Text, Is.EqualTo("Show Survey Results"));
             Assert.That(results.Popup, Is.Not.Null, "a click opens the drop-down");
             string offered = string.Empty;
+            Zaldaren.Design.UI.Ribbon.RibbonButton survey = null;
             foreach (Zaldaren.Design.UI.Ribbon.RibbonButton item in ((Divelements.SandRibbon.Menu)results.Popup.Items[0]).Items)
+            {
                 offered += item.Command.Text + ",";
+                survey = item;
+            }
             Assert.That(offered, Is.EqualTo("Pass Result,Fail Result,Survey Result,"));
+
+            results.PerformClick();
+            using (Behind.When("EditQuestionForm", delegate(Form editor) { ((Zaldaren.Quizmaker.Forms.EditQuestionForm)editor).DoCancel(); }))
+                survey.PerformClick();
+            // Mono's message loop sends every key to the drop-down that holds its keyboard.
+            Assert.That(typeof(Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null),
+                Is.Null, "the item chosen gives the keyboard back");
 
             form.ApplicationMenu.Show(ribbon, System.Drawing.Point.Empty);
             Control special = form.ApplicationMenu.SpecialItems[0].Parent;
             Assert.That(VisibleExits(special), Is.EqualTo(1));
+            form.Hide();
+            Assert.That(special.Visible, Is.False, "the menu left open closes when its window hides");
+            form.Show();
+            form.ApplicationMenu.Show(ribbon, System.Drawing.Point.Empty);
+            Assert.That(special.Visible, Is.True, "and opens again");
             Divelements.SandRibbon.Button.CloseOwningDropDown(special);
         }
 

@@ -2,6 +2,7 @@
 // registry serves): a small ribbon built on Windows Forms controls.
 using System;
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Divelements.SandRibbon
@@ -65,13 +66,18 @@ namespace Divelements.SandRibbon
             OnClick(EventArgs.Empty);
         }
 
+        /// <summary>Mono's ToolStrip.Dismiss, which a drop-down's own menu items call: it closes the
+        /// drop-down and gives the keyboard back (Close alone leaves it with the closed drop-down).</summary>
+        private static readonly MethodInfo dismiss = typeof(ToolStrip).GetMethod("Dismiss",
+            BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolStripDropDownCloseReason) }, null);
+
         /// <summary>Closes the popup or drop-down that holds the control, if any.</summary>
         public static void CloseOwningDropDown(Control control)
         {
             for (Control c = control.Parent; c != null; c = c.Parent)
             {
                 ToolStripDropDown d = c as ToolStripDropDown;
-                if (d != null) { d.Close(ToolStripDropDownCloseReason.ItemClicked); return; }
+                if (d != null) { dismiss.Invoke(d, new object[] { ToolStripDropDownCloseReason.ItemClicked }); return; }
             }
         }
     }

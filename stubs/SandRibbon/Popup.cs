@@ -58,7 +58,15 @@ namespace Divelements.SandRibbon
             panel.PerformLayout();
             // The host takes the size of the items as they are now.
             host.Size = panel.PreferredSize;
+            // Mono leaves a drop-down open when its window hides, and Show then does nothing.
+            owner.FindForm().VisibleChanged -= OwnerHidden;
+            owner.FindForm().VisibleChanged += OwnerHidden;
             dropDown.Show(owner, location);
+        }
+
+        private void OwnerHidden(object sender, EventArgs e)
+        {
+            Button.CloseOwningDropDown(panel);
         }
 
         protected virtual void OnBeforePopup(BeforePopupEventArgs e)
