@@ -181,7 +181,7 @@ namespace Zaldaren.Quizmaker.Tests
             Insert(false, 0, delegate(Form f) { QuestionBox.Text = "The sky is blue."; Ok(f); });
             Run("EditSlide", delegate(Form f)
             {
-                Assert.That(QuestionBox.Text, Is.EqualTo("The sky is blue.\n"), "RTF read back");
+                Assert.That(QuestionBox.Text, Is.EqualTo("The sky is blue."), "RTF read back, no paragraph added");
                 QuestionBox.Text = "The sky is green.";
                 Set(Row(1), "decisionCorrect", true);
                 Editor.NotifyViewChanging();
@@ -204,7 +204,7 @@ namespace Zaldaren.Quizmaker.Tests
                 QuestionBox.Text = "First, changed";
                 Command.GetCommand("EditNextQuestionItem").Execute();
                 Assert.That(Quizmaker.CurrentQuestion, Is.SameAs(Group.Questions[1]));
-                Assert.That(QuestionBox.Text.TrimEnd(), Is.EqualTo("Second"));
+                Assert.That(QuestionBox.Text, Is.EqualTo("Second"));
                 Command.GetCommand("EditPreviousQuestionItem").Execute();
                 Assert.That(Quizmaker.CurrentQuestion, Is.SameAs(First));
                 Cancel(f);

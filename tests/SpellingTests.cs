@@ -119,6 +119,13 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Answer.GetPlainText(question.Decision.Text), Is.EqualTo("What is yellow?"));
             Assert.That(question.Decision.Text, Does.Contain(@"\b yellow"), "in its formatting");
             Assert.That(Quizmaker.Quiz.Quizproject.Title, Is.EqualTo("Colors Quiz"));
+
+            // The question opens on the corrected text with no paragraph added.
+            Quizmaker.CurrentQuestion = question;
+            string shown = null;
+            When("EditQuestionForm", delegate(Form f) { shown = Find<ConstantFontTextBox>(f).Text; ((EditQuestionForm)f).DoCancel(); });
+            Command.GetCommand("RibbonEditQuestion").Execute();
+            Assert.That(shown, Is.EqualTo("What is yellow?"));
         }
 
         /// <summary>Opens the question in the editor and checks its spelling there, list taking the list; then runs then on the editor.</summary>

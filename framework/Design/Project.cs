@@ -454,7 +454,7 @@ namespace Zaldaren.Design
                     write(text.Remove(start, length).Insert(start, word));
                     return;
                 }
-                using (System.Windows.Forms.RichTextBox box = new System.Windows.Forms.RichTextBox())
+                using (RichTextBoxEx box = new RichTextBoxEx())
                 {
                     box.Rtf = text;
                     box.Select(start, length);

@@ -247,7 +247,7 @@ namespace Zaldaren.Design.UI.Decision
             }
         }
 
-        private static void SetRtf(RichTextBox box, string text)
+        private static void SetRtf(RichTextBoxEx box, string text)
         {
             if (text != null && text.StartsWith("{\\rtf"))
                 box.Rtf = text;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace Zaldaren.Windows.Forms.Spelling
@@ -49,13 +50,17 @@ namespace Zaldaren.Windows.Forms.Spelling
                 handler(this, EventArgs.Empty);
         }
 
-        /// <summary>The text as RTF. Setting it raises TextChanged, which Mono's text box does not.</summary>
+        /// <summary>
+        /// The text as RTF. Setting it raises TextChanged, which Mono's text box does not. Mono's box
+        /// reads the \par closing the last paragraph as one more, empty paragraph (Windows reads none),
+        /// so that \par is left out and a text set and read again keeps its paragraphs.
+        /// </summary>
         public new string Rtf
         {
             get { return base.Rtf; }
             set
             {
-                base.Rtf = value;
+                base.Rtf = value != null && Type.GetType("Mono.Runtime") != null ? Regex.Replace(value, @"\\par ?(?=[\s}\0]*$)", string.Empty) : value;
                 OnTextChanged(EventArgs.Empty);
             }
         }
