@@ -148,13 +148,18 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void ApplyToAllSetsTheCorrectFeedbackOfEveryGradedQuestion()
+        public void ApplyToAllSetsTheFeedbackOfEveryQuestionOfItsKindAndNoBlankSlide()
         {
             QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
             Question first = new MultipleChoiceQuestion(group);
             first.DoDecisionInit();
             Question second = new TrueFalseQuestion(group);
             second.DoDecisionInit();
+            Question likert = new LikertQuestion(group);
+            likert.DoDecisionInit();
+            // As New Blank Slide makes it.
+            Question blank = new ExplanationQuestion(group);
+            blank.IsSurvey = true;
             Func<string> told = AnswerMessage(DialogResult.OK);
             Behind.When("TabDialog", delegate(Form dialog)
             {
@@ -170,6 +175,18 @@ namespace Zaldaren.Quizmaker.Tests
 
             Run("Undo");
             Assert.That(first.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"));
+
+            told = AnswerMessage(DialogResult.OK);
+            Behind.When("TabDialog", delegate(Form dialog)
+            {
+                Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxSurvey").Text = "Thank you";
+                Find<Button>(dialog, "buttonApplyAllSurvey").PerformClick();
+                dialog.CancelButton.PerformClick();
+            });
+            Run("RibbonQuizProperties");
+            Assert.That(likert.Decision.CorrectFeedbackText, Does.Contain("Thank you"));
+            Assert.That(told(), Is.EqualTo("1 feedback message was updated."));
+            Assert.That(blank.Decision.CorrectFeedbackText, Does.Not.Contain("Thank you"), "a blank slide takes no feedback");
         }
 
         /// <summary>Saves the quiz and opens it again, as the program does.</summary>

@@ -819,7 +819,8 @@ namespace Zaldaren.Quizmaker.Forms
         /// <summary>
         /// Copies one feedback box's RTF into every matching question in all scenes. Correct and
         /// incorrect feedback go only to non-survey questions, survey feedback only to survey
-        /// questions; neither goes to a ResultsQuestion.
+        /// questions; neither goes to a ResultsQuestion or a blank slide (an ExplanationQuestion,
+        /// which counts as survey).
         /// </summary>
         private void DoApplyToAll(ApplyAllType applyAllType)
         {
@@ -858,7 +859,7 @@ namespace Zaldaren.Quizmaker.Forms
 
                             // Survey feedback is stored in CorrectFeedbackText, and the feedback
                             // type is set to Survey so that field is used.
-                            if (question.IsSurvey && question as ResultsQuestion == null)
+                            if (question.IsSurvey && question as ResultsQuestion == null && question as ExplanationQuestion == null)
                             {
                                 // Force survey type if it's not already survey
                                 question.Decision.FeedbackType = FeedbackType.Survey;
