@@ -205,6 +205,16 @@ namespace Zaldaren.Quizmaker.Tests
                 StringAssert.Contains("\"100\",\"80\",", File.ReadAllText(Directory.GetFiles(folder, "*.au")[0]));
                 targets.SaveState(lms);
                 StringAssert.Contains("type=\"AICC\"", Quizmaker.Quiz.Project.PublishSettings);
+                // A survey has no passing score for the LMS to go by.
+                Quizmaker.Quiz.Quizproject.Properties.IsSurvey = true;
+                Assert.That(lms.Publish(), Is.True);
+                StringAssert.Contains("\"100\",\"\",", File.ReadAllText(Path.Combine(folder, ((LmsTarget)lms.UI).Lms.Course.Identifier + ".au")));
+                ((LmsTarget)lms.UI).LmsType = LmsType.Scorm2004;
+                Assert.That(lms.Publish(), Is.True);
+                StringAssert.DoesNotContain("minNormalizedMeasure", File.ReadAllText(Path.Combine(folder, "imsmanifest.xml")));
+                ((LmsTarget)lms.UI).LmsType = LmsType.Scorm12;
+                Assert.That(lms.Publish(), Is.True);
+                StringAssert.DoesNotContain("masteryscore", File.ReadAllText(Path.Combine(folder, "imsmanifest.xml")));
             }
         }
 

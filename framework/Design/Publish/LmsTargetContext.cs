@@ -38,14 +38,16 @@ namespace Zaldaren.Design.Publish
         protected override void WritePackage(PublishService service)
         {
             LmsData lms = Lms;
+            // A quiz whose results are not tracked (a survey) has no passing score to give.
+            int? masteryScore = Project.QuizData.Track ? Project.QuizData.PassPercent : (int?)null;
             if (lms.Lms == LmsType.AICC)
-                WriteAicc(service.ContentFolder, lms, Project.QuizData.PassPercent);
+                WriteAicc(service.ContentFolder, lms, masteryScore);
             else
-                WriteManifest(service.ContentFolder, lms, Project.QuizData.PassPercent);
+                WriteManifest(service.ContentFolder, lms, masteryScore);
         }
 
-        /// <summary>Writes the manifest; the LMS takes masteryScore (the passing percentage) as the lesson's mastery score.</summary>
-        private static void WriteManifest(string folder, LmsData lms, int masteryScore)
+        /// <summary>Writes the manifest; the LMS takes masteryScore (the passing percentage), if any, as the lesson's mastery score.</summary>
+        private static void WriteManifest(string folder, LmsData lms, int? masteryScore)
         {
             bool scorm2004 = lms.Lms == LmsType.Scorm2004;
             using (XmlTextWriter w = new XmlTextWriter(Path.Combine(folder, "imsmanifest.xml"), new UTF8Encoding(false)))
@@ -69,7 +71,7 @@ namespace Zaldaren.Design.Publish
                 w.WriteAttributeString("identifier", lms.Lesson.Identifier);
                 w.WriteAttributeString("identifierref", "RES-1");
                 w.WriteElementString("title", lms.Lesson.Title);
-                if (scorm2004)
+                if (scorm2004 && masteryScore.HasValue)
                 {
                     const string imsss = "http://www.imsglobal.org/xsd/imsss";
                     w.WriteStartElement("imsss", "sequencing", imsss);
@@ -77,12 +79,12 @@ namespace Zaldaren.Design.Publish
                     w.WriteStartElement("imsss", "primaryObjective", imsss);
                     w.WriteAttributeString("objectiveID", "PRIMARYOBJ");
                     w.WriteAttributeString("satisfiedByMeasure", "true");
-                    w.WriteElementString("imsss", "minNormalizedMeasure", imsss, (masteryScore / 100m).ToString(CultureInfo.InvariantCulture));
+                    w.WriteElementString("imsss", "minNormalizedMeasure", imsss, (masteryScore.Value / 100m).ToString(CultureInfo.InvariantCulture));
                     w.WriteEndElement();
                     w.WriteEndElement();
                     w.WriteEndElement();
                 }
-                else
+                else if (masteryScore.HasValue)
                     w.WriteElementString("adlcp", "masteryscore", null, masteryScore.ToString());
                 w.WriteEndElement();
                 w.WriteEndElement();
@@ -106,7 +108,7 @@ namespace Zaldaren.Design.Publish
             }
         }
 
-        private static void WriteAicc(string folder, LmsData lms, int masteryScore)
+        private static void WriteAicc(string folder, LmsData lms, int? masteryScore)
         {
             string id = lms.Course.Identifier;
             File.WriteAllText(Path.Combine(folder, id + ".crs"),
