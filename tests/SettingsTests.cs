@@ -200,7 +200,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void PlayerTemplateSettingsAreKeptInTheQuizAndPublished()
         {
-            string previewXml = null;
+            string previewXml = null, flashVars = null;
             Behind.When("TabDialog", delegate(Form dialog)
             {
                 Choose(Find<ComboBox>(Page(dialog, 0), "comboBoxNumberingStyle"), (int)QuestionNumberingStyle.XofY);
@@ -221,10 +221,14 @@ namespace Zaldaren.Quizmaker.Tests
                 });
                 Find<Button>(dialog, "buttonColorFrame").PerformClick();
                 previewXml = File.ReadAllText(Path.Combine(Path.Combine(Path.GetTempPath(), "templatepreview"), "preview.xml"));
+                flashVars = Uri.UnescapeDataString(Behind.Find<AxShockwaveFlashObjects.AxShockwaveFlash>(Behind.Find<Zaldaren.Design.UI.PlayerTemplate.PlayerTemplateTab>(dialog).Properties.TemplatePreview).FlashVars);
                 dialog.AcceptButton.PerformClick();
             });
             Run("PlayerTemplateManager");
             StringAssert.Contains("<Color Name=\"Frame\" Value=\"#008000\" />", previewXml);
+            // The player is given the colours and which frame controls show.
+            StringAssert.Contains("&colors=<Colors><Color Name=\"Frame\" Value=\"#008000\" />", flashVars);
+            StringAssert.Contains("&navpane_enabled=false", flashVars);
             SaveAndReopen();
             QMPlayerTemplate template = (QMPlayerTemplate)Quizmaker.Quiz.Project.PlayerTemplate;
             Assert.That(new object[] { template.QuestionNumberingStyle, template.DisplayNavPanel, template.AnswerSubmission, template.Resume, template.GetColor(0).ToArgb() },

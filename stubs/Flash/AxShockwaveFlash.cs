@@ -1,6 +1,6 @@
 // Stands in for AxShockwaveFlashObjects.AxShockwaveFlash, the ActiveX wrapper of a Flash
-// player (a renderer outside the program): a plain control that keeps the movie it is given
-// and shows its text.
+// player (a renderer outside the program): a plain control that keeps the movie and the movie
+// variables it is given and shows its text.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -12,12 +12,20 @@ namespace AxShockwaveFlashObjects
     public class AxShockwaveFlash : Control
     {
         private string movie = string.Empty;
+        private string flashVars = string.Empty;
 
         /// <summary>The movie (or page) to play.</summary>
         public string Movie
         {
             get { return movie; }
             set { movie = value ?? string.Empty; }
+        }
+
+        /// <summary>The movie's variables: name=value pairs joined by &amp;.</summary>
+        public string FlashVars
+        {
+            get { return flashVars; }
+            set { flashVars = value ?? string.Empty; }
         }
 
         protected override void OnTextChanged(System.EventArgs e)

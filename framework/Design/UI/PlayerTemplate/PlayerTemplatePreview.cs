@@ -1,4 +1,4 @@
-using System.Collections;
+using System;
 using System.IO;
 using System.Windows.Forms;
 using AxShockwaveFlashObjects;
@@ -11,12 +11,13 @@ namespace Zaldaren.Design.UI.PlayerTemplate
 {
     /// <summary>
     /// Shows a template in the player: sample content in the template's frame, written to a temporary
-    /// folder and given to the player movie with the template's settings as movie variables.
+    /// folder and given to the player movie with the template's settings as movie variables: the
+    /// player's FlashVars (name=value pairs joined by &amp;, values URL-encoded) name the content
+    /// file, the frame, font and colours, and which frame controls show.
     /// </summary>
     public class PlayerTemplatePreview : UserControl
     {
         private readonly AxShockwaveFlash swf = new AxShockwaveFlash();
-        private readonly Hashtable flashVariables = new Hashtable();
         private readonly string folder = Path.Combine(Path.GetTempPath(), "templatepreview");
 
         public PlayerTemplatePreview()
@@ -37,8 +38,7 @@ namespace Zaldaren.Design.UI.PlayerTemplate
             EnableFrameContent(content, content.Content, playerTemplate);
             string fileName = Path.Combine(folder, "preview.xml");
             CreatePlayerXmlInstance(content).Save(fileName);
-            flashVariables.Clear();
-            flashVariables["content"] = fileName;
+            swf.FlashVars = "content=" + Uri.EscapeDataString(fileName);
             string colorsXml = string.Empty;
             foreach (ccColor color in content.Content.Display.Frame.Colors)
                 colorsXml += ContentXml.ToXml(color);
@@ -57,16 +57,15 @@ namespace Zaldaren.Design.UI.PlayerTemplate
         /// </summary>
         public virtual void SetFlashVariables(AxShockwaveFlash swf, Template playerTemplate, string colorsXml)
         {
-            flashVariables["frame"] = playerTemplate.Frame;
-            flashVariables["font"] = playerTemplate.FontName;
-            flashVariables["colors"] = colorsXml;
+            swf.FlashVars += "&frame=" + Uri.EscapeDataString(playerTemplate.Frame) + "&font=" + Uri.EscapeDataString(playerTemplate.FontName) +
+                "&colors=" + Uri.EscapeDataString(colorsXml);
             EnableFrameControl(swf, "timelimit", playerTemplate.DisplayTimer);
         }
 
         /// <summary>Shows or hides a control of the frame in the movie.</summary>
         protected void EnableFrameControl(AxShockwaveFlash swf, string name, bool enabled)
         {
-            flashVariables[name + "_enabled"] = enabled;
+            swf.FlashVars += "&" + name + "_enabled=" + (enabled ? "true" : "false");
         }
 
         /// <summary>
