@@ -149,13 +149,18 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void ApplyToAllSetsTheCorrectFeedbackOfEveryGradedQuestion()
+        public void ApplyToAllSetsTheFeedbackOfEveryQuestionOfItsKindAndNoBlankSlide()
         {
             QuestionGroup group = (QuestionGroup)Quizmaker.Quiz.Quizproject.QuestionGroups[0];
             Question first = new MultipleChoiceQuestion(group);
             first.DoDecisionInit();
             Question second = new TrueFalseQuestion(group);
             second.DoDecisionInit();
+            Question likert = new LikertQuestion(group);
+            likert.DoDecisionInit();
+            // As New Blank Slide makes it.
+            Question blank = new ExplanationQuestion(group);
+            blank.IsSurvey = true;
             Func<string> told = AnswerMessage(DialogResult.OK);
             When("TabDialog", delegate(Form dialog)
             {
@@ -171,6 +176,18 @@ namespace Zaldaren.Quizmaker.Tests
 
             Run("Undo");
             Assert.That(first.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"));
+
+            told = AnswerMessage(DialogResult.OK);
+            Behind.When("TabDialog", delegate(Form dialog)
+            {
+                Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxSurvey").Text = "Thank you";
+                Find<Button>(dialog, "buttonApplyAllSurvey").PerformClick();
+                dialog.CancelButton.PerformClick();
+            });
+            Run("RibbonQuizProperties");
+            Assert.That(likert.Decision.CorrectFeedbackText, Does.Contain("Thank you"));
+            Assert.That(told(), Is.EqualTo("1 feedback message was updated."));
+            Assert.That(blank.Decision.CorrectFeedbackText, Does.Not.Contain("Thank you"), "a blank slide takes no feedback");
         }
 
         /// <summary>Saves the quiz and opens it again, as the program does.</summary>
@@ -184,7 +201,7 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void PlayerTemplateSettingsAreKeptInTheQuizAndPublished()
         {
-            string previewXml = null;
+            string previewXml = null, flashVars = null;
             When("TabDialog", delegate(Form dialog)
             {
                 Choose(Find<ComboBox>(Page(dialog, 0), "comboBoxNumberingStyle"), (int)QuestionNumberingStyle.XofY);
@@ -205,10 +222,14 @@ namespace Zaldaren.Quizmaker.Tests
                 });
                 Find<Button>(dialog, "buttonColorFrame").PerformClick();
                 previewXml = File.ReadAllText(Path.Combine(Path.Combine(Path.GetTempPath(), "templatepreview"), "preview.xml"));
+                flashVars = Uri.UnescapeDataString(Behind.Find<AxShockwaveFlashObjects.AxShockwaveFlash>(Behind.Find<Zaldaren.Design.UI.PlayerTemplate.PlayerTemplateTab>(dialog).Properties.TemplatePreview).FlashVars);
                 dialog.AcceptButton.PerformClick();
             });
             Run("PlayerTemplateManager");
             StringAssert.Contains("<Color Name=\"Frame\" Value=\"#008000\" />", previewXml);
+            // The player is given the colours and which frame controls show.
+            StringAssert.Contains("&colors=<Colors><Color Name=\"Frame\" Value=\"#008000\" />", flashVars);
+            StringAssert.Contains("&navpane_enabled=false", flashVars);
             SaveAndReopen();
             QMPlayerTemplate template = (QMPlayerTemplate)Quizmaker.Quiz.Project.PlayerTemplate;
             Assert.That(new object[] { template.QuestionNumberingStyle, template.DisplayNavPanel, template.AnswerSubmission, template.Resume, template.GetColor(0).ToArgb() },
