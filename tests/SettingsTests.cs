@@ -178,7 +178,7 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(first.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"));
 
             told = AnswerMessage(DialogResult.OK);
-            Behind.When("TabDialog", delegate(Form dialog)
+            When("TabDialog", delegate(Form dialog)
             {
                 Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxSurvey").Text = "Thank you";
                 Find<Button>(dialog, "buttonApplyAllSurvey").PerformClick();
