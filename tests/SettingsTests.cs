@@ -161,33 +161,31 @@ namespace Zaldaren.Quizmaker.Tests
             // As New Blank Slide makes it.
             Question blank = new ExplanationQuestion(group);
             blank.IsSurvey = true;
-            Func<string> told = AnswerMessage(DialogResult.OK);
-            When("TabDialog", delegate(Form dialog)
-            {
-                Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxCorrect").Text = "Well done";
-                Find<Button>(dialog, "buttonApplyAllCorrect").PerformClick();
-                dialog.CancelButton.PerformClick();
-            });
-            Run("RibbonQuizProperties");
+            Assert.That(ApplyToAll("Correct", "Well done"), Is.EqualTo("2 feedback messages were updated."));
             Assert.That(first.Decision.CorrectFeedbackText, Does.Contain("Well done"));
             Assert.That(second.Decision.CorrectFeedbackText, Does.Contain("Well done"));
-            Assert.That(told(), Is.EqualTo("2 feedback messages were updated."));
             Assert.That(Quizmaker.Quiz.Quizproject.ResultsQuestionPass.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"), "result slides take no feedback");
 
             Run("Undo");
             Assert.That(first.Decision.CorrectFeedbackText, Does.Not.Contain("Well done"));
 
-            told = AnswerMessage(DialogResult.OK);
+            Assert.That(ApplyToAll("Survey", "Thank you"), Is.EqualTo("1 feedback message was updated."));
+            Assert.That(likert.Decision.CorrectFeedbackText, Does.Contain("Thank you"));
+            Assert.That(blank.Decision.CorrectFeedbackText, Does.Not.Contain("Thank you"), "a blank slide takes no feedback");
+        }
+
+        /// <summary>Types the text into a feedback box of Question Defaults and applies it to all; returns what the program told.</summary>
+        private string ApplyToAll(string box, string text)
+        {
+            Func<string> told = AnswerMessage(DialogResult.OK);
             When("TabDialog", delegate(Form dialog)
             {
-                Find<PlainRichTextBox>(Page(dialog, 1), "richTextBoxSurvey").Text = "Thank you";
-                Find<Button>(dialog, "buttonApplyAllSurvey").PerformClick();
+                Find<PlainRichTextBox>(Page(dialog, 1), "richTextBox" + box).Text = text;
+                Find<Button>(dialog, "buttonApplyAll" + box).PerformClick();
                 dialog.CancelButton.PerformClick();
             });
             Run("RibbonQuizProperties");
-            Assert.That(likert.Decision.CorrectFeedbackText, Does.Contain("Thank you"));
-            Assert.That(told(), Is.EqualTo("1 feedback message was updated."));
-            Assert.That(blank.Decision.CorrectFeedbackText, Does.Not.Contain("Thank you"), "a blank slide takes no feedback");
+            return told();
         }
 
         /// <summary>Saves the quiz and opens it again, as the program does.</summary>
