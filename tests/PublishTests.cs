@@ -197,14 +197,18 @@ namespace Zaldaren.Quizmaker.Tests
                 StringAssert.Contains("<schemaversion>1.2</schemaversion>", manifest);
                 StringAssert.Contains("<title>Sky Quiz</title>", manifest);
                 StringAssert.Contains("<adlcp:masteryscore>80</adlcp:masteryscore>", manifest);
+                // Each package of the page, and the settings it keeps, carry one course identifier.
+                string course = ((LmsTarget)lms.UI).Lms.Course.Identifier;
+                StringAssert.Contains("identifier=\"" + course + "\"", manifest);
                 ((LmsTarget)lms.UI).LmsType = LmsType.Scorm2004;
                 Assert.That(lms.Publish(), Is.True);
                 StringAssert.Contains("<imsss:minNormalizedMeasure>0.8</imsss:minNormalizedMeasure>", File.ReadAllText(Path.Combine(folder, "imsmanifest.xml")));
                 ((LmsTarget)lms.UI).LmsType = LmsType.AICC;
                 Assert.That(lms.Publish(), Is.True);
-                StringAssert.Contains("\"100\",\"80\",", File.ReadAllText(Directory.GetFiles(folder, "*.au")[0]));
+                StringAssert.Contains("\"100\",\"80\",", File.ReadAllText(Path.Combine(folder, course + ".au")));
                 targets.SaveState(lms);
                 StringAssert.Contains("type=\"AICC\"", Quizmaker.Quiz.Project.PublishSettings);
+                StringAssert.Contains(course, Quizmaker.Quiz.Project.PublishSettings);
                 // A survey has no passing score for the LMS to go by.
                 Quizmaker.Quiz.Quizproject.Properties.IsSurvey = true;
                 Assert.That(lms.Publish(), Is.True);

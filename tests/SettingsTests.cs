@@ -33,11 +33,6 @@ namespace Zaldaren.Quizmaker.Tests
             get { return Quizmaker.Quiz.Quizproject.Properties; }
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true)[0];
-        }
-
         /// <summary>Shows the page at index of a tab dialog, as a click in its list does.</summary>
         private static Form Page(Form dialog, int index)
         {
@@ -220,7 +215,7 @@ namespace Zaldaren.Quizmaker.Tests
                 });
                 Find<Button>(dialog, "buttonColorFrame").PerformClick();
                 previewXml = File.ReadAllText(Path.Combine(Path.Combine(Path.GetTempPath(), "templatepreview"), "preview.xml"));
-                flashVars = Uri.UnescapeDataString(Behind.Find<AxShockwaveFlashObjects.AxShockwaveFlash>(Behind.Find<Zaldaren.Design.UI.PlayerTemplate.PlayerTemplateTab>(dialog).Properties.TemplatePreview).FlashVars);
+                flashVars = Uri.UnescapeDataString(Find<AxShockwaveFlashObjects.AxShockwaveFlash>(Find<Zaldaren.Design.UI.PlayerTemplate.PlayerTemplateTab>(dialog).Properties.TemplatePreview).FlashVars);
                 dialog.AcceptButton.PerformClick();
             });
             Run("PlayerTemplateManager");
@@ -295,7 +290,7 @@ namespace Zaldaren.Quizmaker.Tests
                 string typed = null;
                 When("EditQuestionForm", delegate(Form f)
                 {
-                    RichTextBox box = Behind.Find<ConstantFontTextBox>(form.EditQuestionForm.EditControl);
+                    RichTextBox box = Find<ConstantFontTextBox>(form.EditQuestionForm.EditControl);
                     foreach (char c in "teh ")
                         typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(box, new object[] { Message.Create(box.Handle, 0x102, (IntPtr)c, IntPtr.Zero) });
                     typed = box.Text;

@@ -40,6 +40,12 @@ namespace Zaldaren.Design
             get { return string.Format("Project files (*{0})|*{0}|Quizzes (*{0};*{1};*.aqm)|*{0};*{1};*.aqm|All files (*.*)|*.*", DefaultExt, DefaultTemplateExt); }
         }
 
+        /// <summary>The program's own formats: a quiz or a quiz template.</summary>
+        public static string ProjectSaveFilter
+        {
+            get { return string.Format("Project files (*{0})|*{0}|Project templates (*{1})|*{1}", DefaultExt, DefaultTemplateExt); }
+        }
+
         public static string PictureOpenFilter
         {
             get { return "Pictures (*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.wmf;*.emf)|*.bmp;*.gif;*.jpg;*.jpeg;*.png;*.wmf;*.emf|All files (*.*)|*.*"; }

@@ -38,7 +38,7 @@ namespace Zaldaren.Design.Commands
         {
             using (SaveFileDialog dialog = new SaveFileDialog())
             {
-                dialog.Filter = Workspace.ProjectOpenFilter;
+                dialog.Filter = Workspace.ProjectSaveFilter;
                 dialog.DefaultExt = Workspace.DefaultExt;
                 dialog.InitialDirectory = Workspace.ProjectBrowseDirectory;
                 dialog.FileName = Path.GetFileName(file.FileName);

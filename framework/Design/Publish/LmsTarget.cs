@@ -11,6 +11,7 @@ namespace Zaldaren.Design.Publish
     public class LmsTarget : BaseTarget
     {
         protected ComboBox comboBoxLms;
+        private LmsData lms;
 
         public LmsTarget()
         {
@@ -22,7 +23,11 @@ namespace Zaldaren.Design.Publish
         {
             InitializeComponent();
             if (target.Project != null)
-                comboBoxLms.SelectedIndex = (int)target.Project.PublishSetting.GetLms(target.Project.QuizData).Lms;
+            {
+                // Made once: new settings get new course and lesson identifiers, which the page publishes and keeps.
+                lms = target.Project.PublishSetting.GetLms(target.Project.QuizData);
+                comboBoxLms.SelectedIndex = (int)lms.Lms;
+            }
         }
 
         private void InitializeComponent()
@@ -56,7 +61,6 @@ namespace Zaldaren.Design.Publish
         {
             get
             {
-                LmsData lms = Target.Project.PublishSetting.GetLms(Target.Project.QuizData);
                 lms.Lms = LmsType;
                 return lms;
             }

@@ -60,7 +60,7 @@ namespace Zaldaren.Windows.Forms.Spelling
             get { return base.Rtf; }
             set
             {
-                base.Rtf = value != null && Type.GetType("Mono.Runtime") != null ? Regex.Replace(value, @"\\par ?(?=[\s}\0]*$)", string.Empty) : value;
+                base.Rtf = value != null ? Regex.Replace(value, @"\\par ?(?=[\s}\0]*$)", string.Empty) : value;
                 OnTextChanged(EventArgs.Empty);
             }
         }
