@@ -429,6 +429,11 @@ namespace Zaldaren.Quizmaker
 					{
 						group.Questions.Add(question);
                     }
+                    // It enters a chain too: the new neighbours drop their locks toward it
+                    if (question.Index > 0)
+                        ((Project.Question)group.Questions[question.Index - 1]).Link &= ~GridListItemLinkType.ToNext;
+                    if (question.Index < group.Questions.Count - 1)
+                        ((Project.Question)group.Questions[question.Index + 1]).Link &= ~GridListItemLinkType.ToPrevious;
                 }
                 if (current != null)
                     Quizmaker.CurrentQuestion = current;

@@ -275,6 +275,18 @@ namespace Zaldaren.Quizmaker.Tests
             Run("MoveQuestionsDown");
             Assert.That(Order(), Is.EqualTo("1v 2^ | 3 4 5"), "a moved question leaves its chain");
             Undo();
+            Select(4);
+            Run("MoveQuestionsUp");
+            Run("MoveQuestionsUp");
+            Assert.That(Order(), Is.EqualTo("1v 2^ 4 3 | 5"), "and breaks the chain it enters");
+            Undo();
+            Assert.That(Order(), Is.EqualTo("1v 2^v 3^ 4 | 5"), "one undo locks them again");
+            Undo();
+            Select(5);
+            DropBelow(1);
+            Assert.That(Order(), Is.EqualTo("1 5 2v 3^ | 4"));
+            Undo();
+            Assert.That(Order(), Is.EqualTo("1v 2^v 3^ | 4 5"));
             Select(2);
             Run("RemoveLink");
             Assert.That(Order(), Is.EqualTo("1 2 3 | 4 5"));
