@@ -254,17 +254,42 @@ namespace Zaldaren.Quizmaker.Tests
         }
 
         [Test]
-        public void ACancelledInsertLeavesTheListViewSoTheEditorStillOffersMedia()
+        public void ACancelledInsertLeavesTheListViewSoTheEditorStillOffersMediaWhoseThumbnailShowsWhole()
         {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "red.png");
+            using (System.Drawing.Bitmap red = new System.Drawing.Bitmap(64, 64))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(red))
+                    g.Clear(System.Drawing.Color.Red);
+                red.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            }
             Run("NewQuestion", delegate(Form f) { f.DialogResult = DialogResult.Cancel; });
             bool media = false;
+            System.Drawing.Color bottom = System.Drawing.Color.Empty;
             Insert(false, 0, delegate(Form f)
             {
                 Command.GetCommand("RibbonChunkDecisionMedia").Update();
                 media = Command.GetCommand("RibbonChunkDecisionMedia").Visible;
+                AnswerFileDialog(path, "Open");
+                Behind.Run("DecisionAddPicture");
+                Application.DoEvents();
+                // The thumbnail beside the question shows down to its bottom.
+                bottom = Pixel(Field<Control>(Editor, "labelExMedia"), 32, 60);
                 Cancel(f);
             });
             Assert.That(media, Is.True);
+            Assert.That(bottom.R - bottom.G, Is.GreaterThan(200), "the thumbnail's bottom: " + bottom);
+        }
+
+        /// <summary>The colour the screen shows at the point of the control.</summary>
+        private static System.Drawing.Color Pixel(Control c, int x, int y)
+        {
+            using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(1, 1))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
+                    g.CopyFromScreen(c.PointToScreen(new System.Drawing.Point(x, y)), System.Drawing.Point.Empty, shot.Size);
+                return shot.GetPixel(0, 0);
+            }
         }
 
         [Test]
@@ -647,31 +672,38 @@ namespace Zaldaren.Quizmaker.Tests
         [Test]
         public void HotspotAreasOfEachShapeGoOnThePicture()
         {
-            Insert(false, 10, delegate(Form f)
-            {
-                Hotspot h = (Hotspot)First.Decision;
-                Picture picture = new Picture(First);
-                picture.SetBounds(new System.Drawing.RectangleF(100, 100, 200, 200));
-                h.Picture = picture;
-                QuestionBox.Text = "Click the middle";
-                foreach (string name in new[] { "HotspotAddOval", "HotspotAddRectangle", "HotspotAddPolygon" })
+            string[] names = { "HotspotAddOval", "HotspotAddRectangle", "HotspotAddPolygon" };
+            foreach (string name in names)
+                Insert(false, 10, delegate(Form f)
+                {
+                    Slide slide = Zaldaren.Design.Project.CurrentSlide;
+                    Picture picture = new Picture(slide);
+                    picture.SetBounds(new System.Drawing.RectangleF(100, 100, 200, 200));
+                    ((Hotspot)slide.Decision).Picture = picture;
+                    QuestionBox.Text = "Click the middle";
                     Behind.Run(name);
-                Ok(f);
-            });
-            Hotspot d = (Hotspot)First.Decision;
-            Assert.That(d.Choices.Count, Is.EqualTo(3));
-            Assert.That(d.Choices[0], Is.InstanceOf<Zaldaren.Design.Shapes.Controls.HotspotOval>());
-            Assert.That(d.Picture.Location.Contains(((Shape)d.Choices[2]).Location), Is.True);
+                    Ok(f);
+                });
+            // Each question holds its one area, of its own shape, on its picture.
+            for (int i = 0; i < names.Length; i++)
+            {
+                Hotspot d = (Hotspot)((Question)Group.Questions[i]).Decision;
+                Assert.That(d.Choices.Count, Is.EqualTo(1));
+                Assert.That(d.Choices[0].GetType().Name, Is.EqualTo(names[i].Replace("Add", string.Empty)));
+                Assert.That(d.Picture.Location.Contains(((Shape)d.Choices[0]).Location), Is.True);
+            }
         }
 
         [Test]
         public void HotspotPictureShowsInTheMiddleWithItsAreaDrawnOnIt()
         {
-            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "clear.png");
-            using (System.Drawing.Bitmap clear = new System.Drawing.Bitmap(300, 200))
-                clear.Save(path, System.Drawing.Imaging.ImageFormat.Png);
+            // A JPEG, with no alpha channel, shows too (Mono draws a 24-bit image at its own size on the double-buffered picture as nothing).
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "photo.jpg");
+            using (System.Drawing.Bitmap photo = new System.Drawing.Bitmap(300, 200))
+                photo.Save(path, System.Drawing.Imaging.ImageFormat.Jpeg);
             System.Drawing.Color middle = System.Drawing.Color.Empty;
             string button = null;
+            bool addAfterOne = true, addAfterRemove = false;
             Insert(false, 10, delegate(Form f)
             {
                 AnswerFileDialog(path, "Open");
@@ -681,18 +713,19 @@ namespace Zaldaren.Quizmaker.Tests
                 Behind.Run("HotspotAddOval");
                 Application.DoEvents();
                 button = Editor.Controls.Find("buttonAddOval", true)[0].Text;
+                addAfterOne = Command.GetCommand("RibbonAddHotspotChoice").Enabled;
                 // The area is added in the middle of the picture, which shows in the middle of its panel.
                 Control panel = Editor.Controls.Find("panelPicture", true)[0];
-                using (System.Drawing.Bitmap shot = new System.Drawing.Bitmap(1, 1))
-                {
-                    using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(shot))
-                        g.CopyFromScreen(panel.PointToScreen(new System.Drawing.Point(panel.Width / 2, panel.Height / 2)), System.Drawing.Point.Empty, shot.Size);
-                    middle = shot.GetPixel(0, 0);
-                }
+                middle = Pixel(panel, panel.Width / 2, panel.Height / 2);
+                ((Button)Editor.Controls.Find("buttonAddOval", true)[0]).PerformClick();
+                addAfterRemove = Command.GetCommand("RibbonAddHotspotChoice").Enabled;
+                Behind.Run("HotspotAddOval");
                 Ok(f);
             });
             Assert.That(middle.R - middle.G, Is.GreaterThan(40), "the area's red: " + middle);
             Assert.That(button, Is.EqualTo("Remove &Hotspot"));
+            Assert.That(addAfterOne, Is.False, "Add Hotspot after one area");
+            Assert.That(addAfterRemove, Is.True, "Add Hotspot after Remove Hotspot");
         }
 
         [Test]

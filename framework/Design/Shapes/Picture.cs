@@ -8,7 +8,9 @@ namespace Zaldaren.Design.Shapes
 {
     /// <summary>
     /// An image on a slide, kept as an asset of the project. Zoom scales the image to the
-    /// shape keeping its proportions; otherwise it is shown at its own size.
+    /// shape keeping its proportions; otherwise it is shown at its own size. The image is read
+    /// into a 32-bit bitmap, as Mono draws a 24-bit one (a JPEG) at its own size on a
+    /// double-buffered control as nothing.
     /// </summary>
     [Serializable]
     public class Picture : Shape
@@ -31,7 +33,7 @@ namespace Zaldaren.Design.Shapes
             if (Assets != null)
                 Asset = Assets.CreateAsset(path);
             else
-                image = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
+                image = new Bitmap(Image.FromStream(new MemoryStream(File.ReadAllBytes(path))));
             Image img = Image;
             if (img != null)
                 SetBounds(new RectangleF(Left, Top, img.Width, img.Height));
@@ -58,7 +60,7 @@ namespace Zaldaren.Design.Shapes
                     Asset a = Asset;
                     if (a != null && a.GetBuffer() != null)
                     {
-                        image = Image.FromStream(new MemoryStream(a.GetBuffer()));
+                        image = new Bitmap(Image.FromStream(new MemoryStream(a.GetBuffer())));
                         imageguid = AssetGuid;
                     }
                 }

@@ -1,13 +1,14 @@
 using System;
 using System.Drawing;
 using System.Runtime.Serialization;
+using Zaldaren.Design.Commands;
 using Zaldaren.Design.Shapes.Controls;
 
 namespace Zaldaren.Design.Shapes.Decisions
 {
     /// <summary>
-    /// A question answered by clicking a picture; its choices are the areas (ovals, rectangles,
-    /// free forms) that count as right.
+    /// A question answered by clicking a picture; its one choice is the area (an oval, rectangle
+    /// or free form) that counts as right.
     /// </summary>
     [Serializable]
     public class Hotspot : DecisionBase
@@ -24,6 +25,7 @@ namespace Zaldaren.Design.Shapes.Decisions
             base.InitializeComponent();
             SupportedFeedbackTypes = FeedbackType.Correctness | FeedbackType.None;
             CanShuffle = false;
+            MaxChoices = 1;
         }
 
         /// <summary>The picture the areas are drawn on; setting one replaces the old picture.</summary>
@@ -46,6 +48,13 @@ namespace Zaldaren.Design.Shapes.Decisions
                 }
                 MakeDirty();
             }
+        }
+
+        /// <summary>The ribbon offers Add Hotspot again once the area is removed, and no more once one is added.</summary>
+        protected internal override void OnChoicesChanged()
+        {
+            base.OnChoicesChanged();
+            Command.Notify(ProjectEvent.SlideDecisionChanged);
         }
 
         /// <summary>A new area is a rectangle in the middle of the picture.</summary>

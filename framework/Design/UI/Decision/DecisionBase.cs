@@ -186,7 +186,14 @@ namespace Zaldaren.Design.UI.Decision
                 old.Dispose();
             labelExMedia.Visible = image != null;
             if (image != null)
+            {
+                // The thumbnail is higher than the label's strip: it goes in front on the question
+                // panel, beside the question box, to show whole (moved here, as a derived editor's
+                // designer code orders it in the strip).
+                labelExMedia.Parent = panelQuestion;
+                labelExMedia.BringToFront();
                 labelExMedia.Location = new Point(panelQuestionLabel.Width - labelExMedia.Width, 0);
+            }
             SizeTextBox();
         }
 
