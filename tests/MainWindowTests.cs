@@ -87,9 +87,35 @@ namespace Zaldaren.Quizmaker.Tests
             return count;
         }
 
+        /// <summary>Opens the window's menu as a click on its ribbon's menu button does; returns its bottom row.</summary>
+        private static Control ShowMenu(Form window)
+        {
+            Divelements.SandRibbon.Ribbon ribbon = Behind.Find<Divelements.SandRibbon.Ribbon>(window);
+            ribbon.ApplicationMenu.Show(ribbon, System.Drawing.Point.Empty);
+            return ribbon.ApplicationMenu.SpecialItems[0].Parent;
+        }
+
         [Test]
         public void TheHomeTabFitsTheWindowAndTheMenusOfferOneExitAndTheResultSlides()
         {
+            // The editor is closed with its menu open; opened again on another result slide, it
+            // shows no menu until the menu is opened.
+            bool opened = false;
+            using (Behind.When("EditQuestionForm", delegate(Form editor)
+            {
+                ShowMenu(editor);
+                ((Zaldaren.Quizmaker.Forms.EditQuestionForm)editor).DoCancel();
+            }))
+                Behind.Run("RibbonEditPassResult");
+            using (Behind.When("EditQuestionForm", delegate(Form editor)
+            {
+                Control row = Behind.Find<Divelements.SandRibbon.Ribbon>(editor).ApplicationMenu.SpecialItems[0].Parent;
+                opened = !row.Visible && ShowMenu(editor).Visible;
+                ((Zaldaren.Quizmaker.Forms.EditQuestionForm)editor).DoCancel();
+            }))
+                Behind.Run("RibbonEditFailResult");
+            Assert.That(opened, Is.True, "the menu left open closes with the editor and opens again");
+
             form.Show();
             Divelements.SandRibbon.Ribbon ribbon = Behind.Find<Divelements.SandRibbon.Ribbon>(form);
             Assert.That(ribbon.SelectedTab.PreferredSize.Width, Is.LessThanOrEqualTo(ribbon.Width), "graded quiz");
@@ -104,29 +130,15 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(results.Text, Is.EqualTo("Show Survey Results"));
             Assert.That(results.Popup, Is.Not.Null, "a click opens the drop-down");
             string offered = string.Empty;
-            Zaldaren.Design.UI.Ribbon.RibbonButton survey = null;
             foreach (Zaldaren.Design.UI.Ribbon.RibbonButton item in ((Divelements.SandRibbon.Menu)results.Popup.Items[0]).Items)
-            {
                 offered += item.Command.Text + ",";
-                survey = item;
-            }
             Assert.That(offered, Is.EqualTo("Pass Result,Fail Result,Survey Result,"));
 
             results.PerformClick();
-            using (Behind.When("EditQuestionForm", delegate(Form editor) { ((Zaldaren.Quizmaker.Forms.EditQuestionForm)editor).DoCancel(); }))
-                survey.PerformClick();
-            // Mono's message loop sends every key to the drop-down that holds its keyboard.
-            Assert.That(typeof(Application).GetProperty("KeyboardCapture", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null),
-                Is.Null, "the item chosen gives the keyboard back");
-
-            form.ApplicationMenu.Show(ribbon, System.Drawing.Point.Empty);
-            Control special = form.ApplicationMenu.SpecialItems[0].Parent;
+            Assert.That(results.Popup.Items[0].Visible, Is.True);
+            Control special = ShowMenu(form);
+            Assert.That(results.Popup.Items[0].Visible, Is.False, "a drop-down closes when another opens");
             Assert.That(VisibleExits(special), Is.EqualTo(1));
-            form.Hide();
-            Assert.That(special.Visible, Is.False, "the menu left open closes when its window hides");
-            form.Show();
-            form.ApplicationMenu.Show(ribbon, System.Drawing.Point.Empty);
-            Assert.That(special.Visible, Is.True, "and opens again");
             Divelements.SandRibbon.Button.CloseOwningDropDown(special);
         }
 

@@ -1,6 +1,5 @@
-// Stands in for AxShockwaveFlashObjects.AxShockwaveFlash, the ActiveX wrapper of a Flash
-// player (a renderer outside the program): a plain control that keeps the movie and the movie
-// variables it is given and shows its text.
+// Stands in for AxShockwaveFlashObjects.AxShockwaveFlash, the ActiveX Flash player (a renderer
+// outside the program): a plain control in its place that plays nothing and shows its text.
 using System.Drawing;
 using System.Windows.Forms;
 

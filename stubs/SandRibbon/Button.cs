@@ -66,10 +66,38 @@ namespace Divelements.SandRibbon
             OnClick(EventArgs.Empty);
         }
 
-        /// <summary>Mono's ToolStrip.Dismiss, which a drop-down's own menu items call: it closes the
-        /// drop-down and gives the keyboard back (Close alone leaves it with the closed drop-down).</summary>
+        /// <summary>Closes a drop-down as a click on one of its own menu items does.</summary>
         private static readonly MethodInfo dismiss = typeof(ToolStrip).GetMethod("Dismiss",
             BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolStripDropDownCloseReason) }, null);
+
+        private static ToolStripDropDown shown;
+
+        /// <summary>
+        /// Shows a popup's or combo box's drop-down at a point of the owner control, closing the one
+        /// shown before; Escape or a click outside it closes it.
+        /// </summary>
+        internal static void ShowDropDown(ToolStripDropDown dropDown, Control owner, Point location)
+        {
+            if (shown == null) Application.AddMessageFilter(new DropDownCloser());
+            else dismiss.Invoke(shown, new object[] { ToolStripDropDownCloseReason.AppClicked });
+            shown = dropDown;
+            dropDown.Show(owner, location);
+        }
+
+        /// <summary>Closes the drop-down shown last on Escape or on a click outside it, in a loop of
+        /// Application.DoEvents too (the editor shown again from its own menu runs in one).</summary>
+        private class DropDownCloser : IMessageFilter
+        {
+            public bool PreFilterMessage(ref Message m)
+            {
+                // WM_KEYDOWN; WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN.
+                bool escape = m.Msg == 0x100 && (Keys)(int)m.WParam == Keys.Escape;
+                bool click = (m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207) && !shown.Bounds.Contains(Control.MousePosition);
+                if (!shown.Visible || !escape && !click) return false;
+                dismiss.Invoke(shown, new object[] { ToolStripDropDownCloseReason.AppClicked });
+                return escape;
+            }
+        }
 
         /// <summary>Closes the popup or drop-down that holds the control, if any.</summary>
         public static void CloseOwningDropDown(Control control)

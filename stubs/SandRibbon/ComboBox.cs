@@ -93,7 +93,7 @@ namespace Divelements.SandRibbon
             // Mono leaves a drop-down open when its window hides, and Show then does nothing.
             FindForm().VisibleChanged -= FormHidden;
             FindForm().VisibleChanged += FormHidden;
-            dropDown.Show(this, new Point(CaptionWidth, Height));
+            Button.ShowDropDown(dropDown, this, new Point(CaptionWidth, Height));
         }
 
         private void FormHidden(object sender, EventArgs e)

@@ -61,7 +61,7 @@ namespace Divelements.SandRibbon
             // Mono leaves a drop-down open when its window hides, and Show then does nothing.
             owner.FindForm().VisibleChanged -= OwnerHidden;
             owner.FindForm().VisibleChanged += OwnerHidden;
-            dropDown.Show(owner, location);
+            Button.ShowDropDown(dropDown, owner, location);
         }
 
         private void OwnerHidden(object sender, EventArgs e)
