@@ -71,17 +71,28 @@ namespace Divelements.SandRibbon
             BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolStripDropDownCloseReason) }, null);
 
         private static ToolStripDropDown shown;
+        private static Form shownForm;
 
         /// <summary>
         /// Shows a popup's or combo box's drop-down at a point of the owner control, closing the one
-        /// shown before; Escape or a click outside it closes it.
+        /// shown before; Escape, a click outside it or its window hiding closes it.
         /// </summary>
         internal static void ShowDropDown(ToolStripDropDown dropDown, Control owner, Point location)
         {
             if (shown == null) Application.AddMessageFilter(new DropDownCloser());
             else dismiss.Invoke(shown, new object[] { ToolStripDropDownCloseReason.AppClicked });
             shown = dropDown;
+            // Mono leaves a drop-down open when its window hides, and Show then does nothing.
+            shownForm = owner.FindForm();
+            shownForm.VisibleChanged -= FormVisibleChanged;
+            shownForm.VisibleChanged += FormVisibleChanged;
             dropDown.Show(owner, location);
+        }
+
+        private static void FormVisibleChanged(object sender, EventArgs e)
+        {
+            if (sender == shownForm && shown.Visible)
+                dismiss.Invoke(shown, new object[] { ToolStripDropDownCloseReason.ItemClicked });
         }
 
         /// <summary>Closes the drop-down shown last on Escape or on a click outside it, in a loop of

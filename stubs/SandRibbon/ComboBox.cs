@@ -90,15 +90,7 @@ namespace Divelements.SandRibbon
             int width = DropDownSize.Width - SystemInformation.VerticalScrollBarWidth;
             foreach (Control c in list.Controls)
                 if (Stretch) { c.AutoSize = false; c.Size = new Size(width, c.GetPreferredSize(Size.Empty).Height); }
-            // Mono leaves a drop-down open when its window hides, and Show then does nothing.
-            FindForm().VisibleChanged -= FormHidden;
-            FindForm().VisibleChanged += FormHidden;
             Button.ShowDropDown(dropDown, this, new Point(CaptionWidth, Height));
-        }
-
-        private void FormHidden(object sender, EventArgs e)
-        {
-            Button.CloseOwningDropDown(list);
         }
 
         protected override void OnPaint(PaintEventArgs e)

@@ -58,15 +58,7 @@ namespace Divelements.SandRibbon
             panel.PerformLayout();
             // The host takes the size of the items as they are now.
             host.Size = panel.PreferredSize;
-            // Mono leaves a drop-down open when its window hides, and Show then does nothing.
-            owner.FindForm().VisibleChanged -= OwnerHidden;
-            owner.FindForm().VisibleChanged += OwnerHidden;
             Button.ShowDropDown(dropDown, owner, location);
-        }
-
-        private void OwnerHidden(object sender, EventArgs e)
-        {
-            Button.CloseOwningDropDown(panel);
         }
 
         protected virtual void OnBeforePopup(BeforePopupEventArgs e)
