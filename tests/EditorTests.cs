@@ -61,6 +61,8 @@ namespace Zaldaren.Quizmaker.Tests
             try
             {
                 Command.GetCommand(command).Execute();
+                // A new question from the editor's menu starts once the editor has closed.
+                Application.DoEvents();
             }
             finally
             {
@@ -265,7 +267,7 @@ namespace Zaldaren.Quizmaker.Tests
             }
             Run("NewQuestion", delegate(Form f) { f.DialogResult = DialogResult.Cancel; });
             bool media = false;
-            System.Drawing.Color bottom = System.Drawing.Color.Empty;
+            System.Drawing.Color top = System.Drawing.Color.Empty, bottom = top;
             Insert(false, 0, delegate(Form f)
             {
                 Command.GetCommand("RibbonChunkDecisionMedia").Update();
@@ -273,11 +275,13 @@ namespace Zaldaren.Quizmaker.Tests
                 AnswerFileDialog(path, "Open");
                 Behind.Run("DecisionAddPicture");
                 Application.DoEvents();
-                // The thumbnail beside the question shows down to its bottom.
+                // The thumbnail beside the question shows whole, from its top to its bottom.
+                top = Pixel(Field<Control>(Editor, "labelExMedia"), 32, 3);
                 bottom = Pixel(Field<Control>(Editor, "labelExMedia"), 32, 60);
                 Cancel(f);
             });
             Assert.That(media, Is.True);
+            Assert.That(top.R - top.G, Is.GreaterThan(200), "the thumbnail's top: " + top);
             Assert.That(bottom.R - bottom.G, Is.GreaterThan(200), "the thumbnail's bottom: " + bottom);
         }
 
@@ -421,7 +425,15 @@ namespace Zaldaren.Quizmaker.Tests
         {
             string caption = null;
             Insert(false, 0,
-                delegate(Form f) { QuestionBox.Text = "The sky is blue"; Command.GetCommand("NewGradedQuestionItem").Execute(); },
+                delegate(Form f)
+                {
+                    QuestionBox.Text = "The sky is blue";
+                    // While the editor's loop handles a message, as a click on the menu item.
+                    PaintEventHandler click = null;
+                    click = delegate { f.Paint -= click; Command.GetCommand("NewGradedQuestionItem").Execute(); };
+                    f.Paint += click;
+                    f.Invalidate();
+                },
                 delegate(Form f) { f.DialogResult = DialogResult.Yes; },
                 delegate(Form f) { f.DialogResult = DialogResult.OK; },
                 delegate(Form f) { caption = f.Text; QuestionBox.Text = "Grass is green"; Ok(f); });
@@ -429,6 +441,9 @@ namespace Zaldaren.Quizmaker.Tests
             Assert.That(Group.Questions.Count, Is.EqualTo(2));
             Assert.That(Answer.GetPlainText(First.QuestionText), Is.EqualTo("The sky is blue"));
             Assert.That(Answer.GetPlainText(((Question)Group.Questions[1]).QuestionText), Is.EqualTo("Grass is green"));
+            // The new question is a step of its own, made after the first editor closed.
+            Run("Undo");
+            Assert.That(Group.Questions.Count, Is.EqualTo(1));
         }
 
         [Test]

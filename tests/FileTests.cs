@@ -180,8 +180,10 @@ namespace Zaldaren.Quizmaker.Tests
             string first = Path("first.quiz"), second = Path("second.quiz");
             Command.GetCommand("Save").Execute(first);
             File.Delete(second);
-            AnswerFileDialog(second, "Save");
+            Func<string> offered = AnswerFileDialog(second, "Save");
             Command.GetCommand("SaveAs").Execute();
+
+            Assert.That(offered(), Does.Contain("(*.quiztemplate)").And.Not.Contain(".aqm"), "Save As offers the program's own formats");
 
             Assert.That(File.Exists(second), Is.True);
             Assert.That(Quiz.FileName, Is.EqualTo(second));

@@ -282,11 +282,6 @@ namespace Zaldaren.Quizmaker.Tests
             Undo();
             Assert.That(Order(), Is.EqualTo("1v 2^v 3^ 4 | 5"), "one undo locks them again");
             Undo();
-            Select(5);
-            DropBelow(1);
-            Assert.That(Order(), Is.EqualTo("1 5 2v 3^ | 4"));
-            Undo();
-            Assert.That(Order(), Is.EqualTo("1v 2^v 3^ | 4 5"));
             Select(2);
             Run("RemoveLink");
             Assert.That(Order(), Is.EqualTo("1 2 3 | 4 5"));

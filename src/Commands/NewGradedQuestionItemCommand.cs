@@ -28,8 +28,8 @@ namespace Zaldaren.Quizmaker.Commands
             }
 
             // Called without arguments, so any values passed to this command are not forwarded to
-            // the base.
-            base.OnExecute();
+            // the base; it runs once the edit form has finished closing.
+            Quizmaker.MainForm.BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate { base.OnExecute(); }));
         }
 
     }

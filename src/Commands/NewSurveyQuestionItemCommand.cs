@@ -36,14 +36,15 @@ namespace Zaldaren.Quizmaker.Commands
                 Quizmaker.MainForm.EditQuestionForm.DoCancel();
             }
 
-            // Lets pending window messages run so the edit form finishes closing before the next
-            // command opens a new question.
-            System.Windows.Forms.Application.DoEvents();
-
-            // The cast throws if the registered "NewSurveyQuestion" command is not a
-            // NewSurveyQuestionCommand.
-            NewSurveyQuestionCommand c = (NewSurveyQuestionCommand)Design.Commands.Command.GetCommand("NewSurveyQuestion");
-            c.Execute();
+            // Runs once the edit form has finished closing, before the next command opens a new
+            // question.
+            Quizmaker.MainForm.BeginInvoke(new System.Windows.Forms.MethodInvoker(delegate
+            {
+                // The cast throws if the registered "NewSurveyQuestion" command is not a
+                // NewSurveyQuestionCommand.
+                NewSurveyQuestionCommand c = (NewSurveyQuestionCommand)Design.Commands.Command.GetCommand("NewSurveyQuestion");
+                c.Execute();
+            }));
         }
 
     }

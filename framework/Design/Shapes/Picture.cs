@@ -33,7 +33,7 @@ namespace Zaldaren.Design.Shapes
             if (Assets != null)
                 Asset = Assets.CreateAsset(path);
             else
-                image = new Bitmap(Image.FromStream(new MemoryStream(File.ReadAllBytes(path))));
+                image = Image.FromStream(new MemoryStream(File.ReadAllBytes(path)));
             Image img = Image;
             if (img != null)
                 SetBounds(new RectangleF(Left, Top, img.Width, img.Height));

@@ -28,7 +28,7 @@ namespace Zaldaren.Design.Shapes.Decisions
             MaxChoices = 1;
         }
 
-        /// <summary>The picture the areas are drawn on; setting one replaces the old picture.</summary>
+        /// <summary>The picture the area is drawn on; setting one replaces the old picture.</summary>
         public Picture Picture
         {
             get { return pictureguid == Guid.Empty || Shapes == null ? null : Shapes.Find(pictureguid) as Picture; }

@@ -231,9 +231,9 @@ namespace Zaldaren.Design.UI.Decision
         }
 
         /// <summary>
-        /// Shows the editor as a dialog. Shown again while its dialog is still closing (a new
-        /// question from the editor's menu), it runs again inside that dialog, as Mono refuses a
-        /// second ShowDialog of a form; the closing dialog then ends as it was closed.
+        /// Shows the editor as a dialog. Shown again while its dialog is still open (a new question
+        /// from the editor's menu when the question kept fails its check), it runs again inside
+        /// that dialog, as Mono refuses a second ShowDialog of a form; that dialog then goes on.
         /// </summary>
         public new DialogResult ShowDialog(IWin32Window owner)
         {
