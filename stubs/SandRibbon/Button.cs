@@ -66,11 +66,12 @@ namespace Divelements.SandRibbon
             OnClick(EventArgs.Empty);
         }
 
-        /// <summary>Closes a drop-down as a click on one of its own menu items does.</summary>
+        /// <summary>Closes a drop-down as a click on one of its own menu items does; unlike Close it
+        /// gives Mono's keyboard back (Close leaves Mono's keyboard capture on the closed drop-down).</summary>
         private static readonly MethodInfo dismiss = typeof(ToolStrip).GetMethod("Dismiss",
             BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(ToolStripDropDownCloseReason) }, null);
 
-        private static ToolStripDropDown shown;
+        private static ToolStripDropDown shown, closedByClick;
         private static Form shownForm;
 
         /// <summary>
@@ -79,6 +80,8 @@ namespace Divelements.SandRibbon
         /// </summary>
         internal static void ShowDropDown(ToolStripDropDown dropDown, Control owner, Point location)
         {
+            // The click on its own button or box that closed it leaves it closed.
+            if (dropDown == closedByClick) { closedByClick = null; return; }
             if (shown == null) Application.AddMessageFilter(new DropDownCloser());
             else dismiss.Invoke(shown, new object[] { ToolStripDropDownCloseReason.AppClicked });
             shown = dropDown;
@@ -103,7 +106,9 @@ namespace Divelements.SandRibbon
             {
                 // WM_KEYDOWN; WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN.
                 bool escape = m.Msg == 0x100 && (Keys)(int)m.WParam == Keys.Escape;
-                bool click = (m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207) && !shown.Bounds.Contains(Control.MousePosition);
+                bool down = m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207;
+                bool click = down && !shown.Bounds.Contains(Control.MousePosition);
+                if (down) closedByClick = click && shown.Visible ? shown : null;
                 if (!shown.Visible || !escape && !click) return false;
                 dismiss.Invoke(shown, new object[] { ToolStripDropDownCloseReason.AppClicked });
                 return escape;

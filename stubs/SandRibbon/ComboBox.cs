@@ -88,6 +88,9 @@ namespace Divelements.SandRibbon
             base.OnMouseDown(e);
             if (e.Button != MouseButtons.Left || !Enabled || e.X < CaptionWidth) return;
             int width = DropDownSize.Width - SystemInformation.VerticalScrollBarWidth;
+            // The drop-down is as wide as its widest item at least.
+            foreach (Control c in list.Controls) width = Math.Max(width, c.GetPreferredSize(Size.Empty).Width);
+            DropDownSize = new Size(width + SystemInformation.VerticalScrollBarWidth, DropDownSize.Height);
             foreach (Control c in list.Controls)
                 if (Stretch) { c.AutoSize = false; c.Size = new Size(width, c.GetPreferredSize(Size.Empty).Height); }
             Button.ShowDropDown(dropDown, this, new Point(CaptionWidth, Height));
