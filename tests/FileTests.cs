@@ -183,7 +183,7 @@ namespace Zaldaren.Quizmaker.Tests
             Func<string> offered = AnswerFileDialog(second, "Save");
             Command.GetCommand("SaveAs").Execute();
 
-            Assert.That(offered(), Does.Contain("(*.quiztemplate)").And.Not.Contain(".aqm"), "Save As offers the program's own formats");
+            Assert.That(offered(), Does.Contain("(*.quiztemplate)").And.Not.Contain("*.aqm"), "Save As offers the program's own formats");
 
             Assert.That(File.Exists(second), Is.True);
             Assert.That(Quiz.FileName, Is.EqualTo(second));

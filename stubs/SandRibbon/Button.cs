@@ -99,7 +99,8 @@ namespace Divelements.SandRibbon
         }
 
         /// <summary>Closes the drop-down shown last on Escape or on a click outside it, in a loop of
-        /// Application.DoEvents too (the editor shown again from its own menu runs in one).</summary>
+        /// Application.DoEvents too (the editor shown again from its own menu while still open runs
+        /// in one).</summary>
         private class DropDownCloser : IMessageFilter
         {
             public bool PreFilterMessage(ref Message m)
