@@ -266,6 +266,7 @@ namespace Zaldaren.Quizmaker.Tests
                 red.Save(path, System.Drawing.Imaging.ImageFormat.Png);
             }
             Run("NewQuestion", delegate(Form f) { f.DialogResult = DialogResult.Cancel; });
+            Zaldaren.Windows.Forms.CommandBase open = Command.GetCommand("Open");
             bool media = false;
             System.Drawing.Color top = System.Drawing.Color.Empty, bottom = top;
             Insert(false, 0, delegate(Form f)
@@ -278,11 +279,14 @@ namespace Zaldaren.Quizmaker.Tests
                 // The thumbnail beside the question shows whole, from its top to its bottom.
                 top = Pixel(Field<Control>(Editor, "labelExMedia"), 32, 3);
                 bottom = Pixel(Field<Control>(Editor, "labelExMedia"), 32, 60);
+                // As a typed edit refreshes the ribbon, in the editor's history.
+                Command.UpdateAll();
                 Cancel(f);
             });
             Assert.That(media, Is.True);
             Assert.That(top.R - top.G, Is.GreaterThan(200), "the thumbnail's top: " + top);
             Assert.That(bottom.R - bottom.G, Is.GreaterThan(200), "the thumbnail's bottom: " + bottom);
+            Assert.That(open.Enabled, Is.True, "the main window's commands follow the dropped question");
         }
 
         /// <summary>The colour the screen shows at the point of the control.</summary>

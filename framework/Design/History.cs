@@ -14,7 +14,7 @@ namespace Zaldaren.Design
         private readonly Stack open = new Stack();
         private int suspended;
 
-        /// <summary>Raised when the undo or redo list changes.</summary>
+        /// <summary>Raised when the undo or redo list changes, and when a transaction is rolled back.</summary>
         public event EventHandler Change;
 
         /// <summary>Raised after an item is undone or redone, with the context it was made in.</summary>
@@ -108,6 +108,7 @@ namespace Zaldaren.Design
                 return;
             HistoryTransaction t = (HistoryTransaction)open.Pop();
             Run(t, true);
+            OnChange();
         }
 
         /// <summary>Undoes the last step without keeping it for redo.</summary>
