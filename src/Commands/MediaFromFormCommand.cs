@@ -92,9 +92,10 @@ namespace Zaldaren.Quizmaker.Commands
 
 				Placeholder shapePlaceholder = GetPlaceholder();
 
-				// This return leaves the transaction begun above without a commit.
+				// This return closes the transaction begun above with a commit first.
 				if (shapePlaceholder == null)
 				{
+					history.Commit();
 					return;
 				}
 
