@@ -126,6 +126,7 @@ namespace Zaldaren.Quizmaker.Commands
 							group.Index = i;
 							
 							Quizmaker.CurrentQuestionGroup = group;
+							index = 0;
 							// Only the first CopyGroupData entry is used. Any later ones are
 							// ignored.
 							break;
