@@ -231,7 +231,7 @@ namespace Zaldaren.Quizmaker.Commands
 						foreach (Question question in questions)
 							question.QuestionGroup.Questions.Remove(question, true);
 
-						// The one before may have been deleted too; then none is current.
+						// The question chosen may have been selected, and so deleted, too; then none is current.
 						Quizmaker.CurrentQuestion = nextQuestion != null && nextQuestion.QuestionGroup != null ? nextQuestion : null;
 					}
 					else
@@ -259,12 +259,19 @@ namespace Zaldaren.Quizmaker.Commands
             {
                 Question lastQuestion = questions[questions.Length - 1];
                 // The question after the last selected one is preferred. If the last selected
-                // question ends the group, the one before it is used. In a single-question group
-                // the result is null.
+                // question ends the group, the nearest unselected one before it is used. In a
+                // single-question group the result is null.
                 if (lastQuestion.Index < lastQuestion.QuestionGroup.Questions.Count - 1)
                     nextQuestion = lastQuestion.QuestionGroup.Questions[lastQuestion.Index + 1] as Question;
-                else if (lastQuestion.Index > 0)
-                    nextQuestion = lastQuestion.QuestionGroup.Questions[lastQuestion.Index - 1] as Question;
+                else
+                {
+                    for (int i = lastQuestion.Index - 1; i >= 0 && nextQuestion == null; i--)
+                    {
+                        Question candidate = lastQuestion.QuestionGroup.Questions[i] as Question;
+                        if (Array.IndexOf(questions, candidate) < 0)
+                            nextQuestion = candidate;
+                    }
+                }
             }
 
             return nextQuestion;
