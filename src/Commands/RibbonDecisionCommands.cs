@@ -60,7 +60,7 @@ namespace Zaldaren.Quizmaker.Commands
         {
             Text = "Remove Choice";
             Tooltip = Zaldaren.Resources.StockResources.GetString("decisionremovechoicetooltip");
-            Events = ProjectEvent.CurrentSlideChanged | ProjectEvent.ShapesChanged | ProjectEvent.ShapesRemoved;
+            Events = ProjectEvent.SelectionChanged | ProjectEvent.CurrentSlideChanged | ProjectEvent.ShapesChanged | ProjectEvent.ShapesRemoved;
             Image = Zaldaren.Resources.StockResources.GetSharedImage(Zaldaren.Resources.StockImages.ImageResponseDelete);
             Enabled = false;
             Visible = true;
