@@ -172,7 +172,8 @@ namespace Zaldaren.Quizmaker.Commands
 				IChoice c = Project.CurrentSlide.Decision.Choices.Add();
 				Project.CurrentSlide.EndTimeUpdate();
 
-				SlideView.Focus();
+				if (SlideView != null)
+					SlideView.Focus();
 				// The decision is selected before the choice, and inline editing starts only if
 				// focus actually reached the slide view.
 				if (SlideFocused)
