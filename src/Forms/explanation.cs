@@ -17,6 +17,7 @@ namespace Zaldaren.Quizmaker.Forms
 	{
 		private System.ComponentModel.Container components = null;
 		private ConstantFontTextBox richTextBoxBodyText;
+		private ExplanationQuestion bodyTextSlide;
 
 		/// <summary>
 		/// The body editor is built here instead of in InitializeComponent. It is docked to fill
@@ -97,6 +98,7 @@ namespace Zaldaren.Quizmaker.Forms
 				if (rtf.StartsWith("{\\rtf")) //not template rtf -> set it
 				{
 					richTextBoxBodyText.Rtf = rtf;
+					bodyTextSlide = eq;
 				}
 				else
 				{
@@ -104,6 +106,7 @@ namespace Zaldaren.Quizmaker.Forms
 					if (baseDecision != null)
 					{
 						richTextBoxBodyText.Rtf = Answer.GetRTF(rtf, baseDecision.DefaultFont, baseDecision.DefaultForeColor.Color, true, false);
+						bodyTextSlide = eq;
 
 					}
 				}
@@ -186,10 +189,11 @@ namespace Zaldaren.Quizmaker.Forms
 				Zaldaren.Design.UI.Ribbon.FormatterContext.RtfEditor = null;
 			}
 
-			ExplanationQuestion explQ = (ExplanationQuestion) Zaldaren.Design.Project.CurrentSlide;
-			// Body text is saved to the slide only on focus loss, not per keystroke. TextChanged
-			// does nothing.
-			explQ.BodyText = richTextBoxBodyText.Rtf;
+			ExplanationQuestion explQ = bodyTextSlide;
+			// Body text is saved to the slide it was loaded from only on focus loss, not per
+			// keystroke. TextChanged does nothing.
+			if (explQ != null)
+				explQ.BodyText = richTextBoxBodyText.Rtf;
 		}
 
 		private void richTextBoxBodyText_TextChanged(object sender, EventArgs e)
