@@ -130,13 +130,17 @@ namespace Zaldaren.Quizmaker.Tests
                 Assert.That(QM2Convert.ConvertFile(aqm, true), Is.True);
                 Assert.That(Quizmaker.Quiz.Project.PublishSettings, Does.Contain("type=\"AICC\""));
                 Assert.That(Quizmaker.Quiz.Quizproject.Properties.PassingScore, Is.EqualTo(80));
+                ProjectFile.Current.Close();
+                Registry.CurrentUser.DeleteSubKeyTree(options);
+                Assert.That(QM2Convert.ConvertFile(aqm, true), Is.True);
+                Assert.That(Quizmaker.Quiz.Project.PublishSettings, Does.Not.Contain("AICC"), "the next file in the session starts from its own settings");
             }
             finally
             {
                 if (ProjectFile.Current != old)
                     ProjectFile.Current.Close();
                 ProjectFile.Current = old;
-                Registry.CurrentUser.DeleteSubKeyTree(options);
+                Registry.CurrentUser.DeleteSubKeyTree(options, false);
             }
         }
 

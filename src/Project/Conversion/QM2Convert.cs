@@ -136,6 +136,9 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                             attribute2.Value = attribute1.Value;
                             element.Attributes.Append(attribute2);
                         }
+                        XmlNode oldLms = QM2Convert.publishsettings.DocumentElement.SelectSingleNode("lms");
+                        if (oldLms != null)
+                            QM2Convert.publishsettings.DocumentElement.RemoveChild(oldLms);
                         QM2Convert.publishsettings.DocumentElement.AppendChild(element);
                         Quizmaker.Quiz.Project.PublishSettings = QM2Convert.publishsettings.OuterXml;
                         // Clearing history keeps the conversion steps from being undoable one by
@@ -177,6 +180,7 @@ namespace Zaldaren.Quizmaker.Project.Conversion
         private static void CreatePublishLmsData()
         {
             string publishSettings = Quizmaker.Quiz.Project.PublishSettings;
+            QM2Convert.lmsdata = null;
             if (publishSettings.Length > 0)
             {
                 XmlDocument xmlDocument = new XmlDocument();
@@ -185,8 +189,8 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                 if (xmlNode != null)
                     QM2Convert.lmsdata = LmsData.FromXml(Quizmaker.Quiz.Project.QuizData, xmlNode.OuterXml);
             }
-            // lmsdata is static, so a value left from an earlier conversion in the same session is
-            // kept when the project has no "lms" node.
+            // lmsdata is static, so it is cleared above and a project with no "lms" node starts
+            // from a new LmsData.
             if (QM2Convert.lmsdata == null)
                 QM2Convert.lmsdata = new LmsData(Quizmaker.Quiz.Project.QuizData);
             switch (QM2Convert.TargetLms)
