@@ -339,7 +339,7 @@ namespace Zaldaren.Quizmaker.Project.Conversion
 			}
 
 			// Copy choices
-			int changeCountPerChoice = 80 / baseQ.Decision.Choices.Count;
+			int changeCountPerChoice = baseQ.Decision.Choices.Count > 0 ? 80 / baseQ.Decision.Choices.Count : 0;
 			int progressValue = 0;
 			foreach (IChoice bc in baseQ.Decision.Choices)
 			{
