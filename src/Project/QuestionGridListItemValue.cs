@@ -32,7 +32,7 @@ namespace Zaldaren.Quizmaker.Project
                 // The thumbnail comes from the question slide this item points at; if the grid
                 // list has no design project or the GUID matches no question slide, the stored
                 // base image is used.
-                if (Item.GridList.Project as Zaldaren.Design.Project is Zaldaren.Design.Project project)
+                if (Item?.GridList.Project as Zaldaren.Design.Project is Zaldaren.Design.Project project)
                 {
                     if (project.ProjectFile.GetSlide(this.slideguid) is Question question)
                         return question.GetGridListDisplayImage(this);
