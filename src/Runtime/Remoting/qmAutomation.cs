@@ -308,12 +308,12 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
 					{
 						// Any HKCR key starting with the version-independent name is a candidate,
 						// including the key itself.
-						if (name.StartsWith(versionIndependentProgId))
+						if (name.StartsWith(versionIndependentProgId) && !name.Equals(progId))
 						{
-							// Keeps the lowest-sorting candidate; the version-independent name
-							// sorts lowest, so this only changes when a longer name sorts below
-							// it.
-							if (name.CompareTo(newProgId) < 0)
+							// Keeps the highest-sorting candidate other than the ProgID being
+							// removed; the version-independent name sorts lowest, so it is kept
+							// only when no other version remains.
+							if (name.CompareTo(newProgId) > 0)
 								newProgId = name;
 						}
 					}
@@ -381,6 +381,7 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
             }
             if (_appDomain != null)
             {
+                AppDomain.Unload(_appDomain);
                 _appDomain = null;
             }
         }
