@@ -245,13 +245,13 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
 					RegistryKey curver = viip.CreateSubKey("CurVer");
 					// Ordinal string comparison of the registered CurVer against this ProgID;
 					// negative means the registered one sorts lower.
-					int num = curver.GetValue(string.Empty, string.Empty).ToString().CompareTo(progId);
+					int curVerOrder = curver.GetValue(string.Empty, string.Empty).ToString().CompareTo(progId);
 					RegistryKey child = viip.CreateSubKey("CLSID");
-					string strA = child.GetValue(string.Empty, string.Empty).ToString();
+					string registeredClsid = child.GetValue(string.Empty, string.Empty).ToString();
 					child.Close();
 					// Takes over the version-independent key when this ProgID sorts higher, or
 					// when it is the same ProgID but with a different CLSID.
-					if ((num < 0) || ((num == 0) && !regTypeId.ToUpper().Equals(strA.ToUpper())))
+					if ((curVerOrder < 0) || ((curVerOrder == 0) && !regTypeId.ToUpper().Equals(registeredClsid.ToUpper())))
 					{
 						// Clears the default value of the version-independent key.
 						viip.SetValue(string.Empty, string.Empty);
@@ -263,9 +263,9 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
 						// viip is reused here to point at HKCR\CLSID before it is closed below.
 						viip = classesRoot.CreateSubKey("CLSID");
 						child = viip.CreateSubKey(regTypeId);
-						RegistryKey key3 = child.CreateSubKey("VersionIndependentProgID");
-                        key3.SetValue(string.Empty, versionIndependentProgId);
-						key3.Close();
+						RegistryKey versionIndependentKey = child.CreateSubKey("VersionIndependentProgID");
+                        versionIndependentKey.SetValue(string.Empty, versionIndependentProgId);
+						versionIndependentKey.Close();
 						child.Close();
 					}
 					curver.Close();
@@ -296,7 +296,7 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
 			{
 				RegistryKey classesRoot = Registry.ClassesRoot;
 				RegistryKey viip = classesRoot.CreateSubKey(versionIndependentProgId);
-				bool flag = false;
+				bool deleteVersionIndependent = false;
 				RegistryKey curVer = viip.CreateSubKey("CurVer");
 				// Only repoints CurVer when it names the ProgID being removed; otherwise the other
 				// registration is left alone.
@@ -329,30 +329,30 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
                                     // Copies the chosen ProgID's CLSID into the
                                     // version-independent key so it keeps resolving.
                                     RegistryKey child = classesRoot.CreateSubKey(newProgId);
-                                    RegistryKey key4 = child.CreateSubKey("CLSID");
-                                    string strB = key4.GetValue(string.Empty, string.Empty).ToString();
-                                    key4.Close();
+                                    RegistryKey clsidKey = child.CreateSubKey("CLSID");
+                                    string clsid = clsidKey.GetValue(string.Empty, string.Empty).ToString();
+                                    clsidKey.Close();
                                     child.Close();
-									key4 = viip.CreateSubKey("CLSID");
-                                    key4.SetValue(string.Empty, strB);
-									key4.Close();
+									clsidKey = viip.CreateSubKey("CLSID");
+                                    clsidKey.SetValue(string.Empty, clsid);
+									clsidKey.Close();
                                     curVer.SetValue(string.Empty, newProgId);
 								}
                                 else
-                                    flag = true;
+                                    deleteVersionIndependent = true;
 							}
 						}
 					}
 				}
 				// Also delete the version-independent key when CurVer has no default value.
-				flag = flag || (curVer.GetValue(string.Empty) == null);
+				deleteVersionIndependent = deleteVersionIndependent || (curVer.GetValue(string.Empty) == null);
 				curVer.Close();
 				viip.Close();
 				// Deletion failures, such as a missing key, are swallowed so unregistration does
 				// not fail.
 				try
 				{
-					if (flag)
+					if (deleteVersionIndependent)
 						classesRoot.DeleteSubKeyTree(versionIndependentProgId);
 					classesRoot.DeleteSubKeyTree(progId);
 				}
