@@ -89,13 +89,13 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                             QM2Convert.ReadLine13(line, quiz);
                             line = streamReader.ReadLine();
                         }
-                        ArrayList arrayList = new ArrayList();
+                        ArrayList lines = new ArrayList();
                         while (line != null)
                         {
-                            arrayList.Add(line);
+                            lines.Add(line);
                             line = streamReader.ReadLine();
                         }
-                        string[] questionLines = (string[])arrayList.ToArray(typeof(string));
+                        string[] questionLines = (string[])lines.ToArray(typeof(string));
                         int count = 0;
                         foreach (string questionLine in questionLines)
                         {
@@ -130,11 +130,11 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                         xmlDocument.LoadXml(QM2Convert.lmsdata.ToXml());
                         XmlNode element = QM2Convert.publishsettings.CreateElement("lms");
                         element.InnerXml = xmlDocument.DocumentElement.InnerXml;
-                        foreach (XmlAttribute attribute1 in xmlDocument.DocumentElement.Attributes)
+                        foreach (XmlAttribute sourceAttribute in xmlDocument.DocumentElement.Attributes)
                         {
-                            XmlAttribute attribute2 = QM2Convert.publishsettings.CreateAttribute(attribute1.Name);
-                            attribute2.Value = attribute1.Value;
-                            element.Attributes.Append(attribute2);
+                            XmlAttribute copiedAttribute = QM2Convert.publishsettings.CreateAttribute(sourceAttribute.Name);
+                            copiedAttribute.Value = sourceAttribute.Value;
+                            element.Attributes.Append(copiedAttribute);
                         }
                         XmlNode oldLms = QM2Convert.publishsettings.DocumentElement.SelectSingleNode("lms");
                         if (oldLms != null)
