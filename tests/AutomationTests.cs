@@ -12,7 +12,7 @@ using Zaldaren.Text;
 namespace Zaldaren.Quizmaker.Tests
 {
     /// <summary>
-    /// Automation (job 23) through qmAutomation's IServer calls and Host's dispatch. The server's
+    /// Automation through qmAutomation's IServer calls and Host's dispatch. The server's
     /// constructor would load the program in a new domain through Host.Load and its registration
     /// check, so here the server and its Host are made without their constructors, behind the check.
     /// </summary>

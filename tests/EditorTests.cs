@@ -16,7 +16,7 @@ using DecisionBase = Zaldaren.Design.UI.Decision.DecisionBase;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>Inserting and editing questions (jobs 5-9, 11) on the real main form, its commands and the question editor.</summary>
+    /// <summary>Inserting and editing questions on the real main form, its commands and the question editor.</summary>
     public class EditorTests : MainFormTest
     {
         private static QuestionGroup Group

@@ -14,7 +14,7 @@ using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>New quiz, open and save, undo and redo (jobs 2, 3, 4) through the main window's commands.</summary>
+    /// <summary>New quiz, open and save, undo and redo through the main window's commands.</summary>
     public class FileTests : MainFormTest
     {
         private static readonly string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "file-tests");

@@ -14,7 +14,7 @@ using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>Importing questions from another .quiz or an old .aqm file (job 16) through the Import command.</summary>
+    /// <summary>Importing questions from another .quiz or an old .aqm file through the Import command.</summary>
     public class ImportTests : MainFormTest
     {
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "import-tests");

@@ -11,7 +11,7 @@ using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>The question list's commands (jobs 12-15) on the real main form and a new quiz.</summary>
+    /// <summary>The question list's commands on the real main form and a new quiz.</summary>
     public class ListTests : MainFormTest
     {
         [SetUp]

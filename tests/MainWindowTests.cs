@@ -9,7 +9,7 @@ using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>The main window (job 1): the real QMMainForm behind the registration check.</summary>
+    /// <summary>The main window: the real QMMainForm behind the registration check.</summary>
     public class MainWindowTests : MainFormTest
     {
         private static QuestionGroup FirstGroup

@@ -16,7 +16,7 @@ using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>Media on a question (job 10): the editor's media and sound commands, kept in the quiz file.</summary>
+    /// <summary>Media on a question: the editor's media and sound commands, kept in the quiz file.</summary>
     public class MediaTests
     {
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "media-tests");

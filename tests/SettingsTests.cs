@@ -19,7 +19,7 @@ using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>Quiz properties, player template and options (jobs 17-19) on the real main form and a new quiz.</summary>
+    /// <summary>Quiz properties, player template and options on the real main form and a new quiz.</summary>
     public class SettingsTests : MainFormTest
     {
         [SetUp]
