@@ -954,7 +954,7 @@ namespace Zaldaren.Quizmaker.Project
         else
         {
           a = new ccActExeActionGroup();
-          ((ccActExeActionGroup)a as ccActExeActionGroup).ObjRef = "_FinishActions";
+          ((ccActExeActionGroup)a).ObjRef = "_FinishActions";
         }
 
         a.Condition = new ccCondition();
@@ -985,7 +985,7 @@ namespace Zaldaren.Quizmaker.Project
         else
         {
           a = new ccActExeActionGroup();
-           ((ccActExeActionGroup)a as ccActExeActionGroup).ObjRef = "_FinishActions";
+           ((ccActExeActionGroup)a).ObjRef = "_FinishActions";
         }
 
         a.Condition = new ccCondition();
