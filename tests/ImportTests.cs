@@ -14,7 +14,7 @@ using Command = Zaldaren.Design.Commands.Command;
 
 namespace Zaldaren.Quizmaker.Tests
 {
-    /// <summary>Importing questions from another .quiz or an old .aqm file (job 16) through the Import command.</summary>
+    /// <summary>Importing questions from another .quiz or an old .aqm file through the Import command.</summary>
     public class ImportTests : MainFormTest
     {
         private static readonly string dir = Path.Combine(Path.GetTempPath(), "import-tests");
@@ -130,13 +130,17 @@ namespace Zaldaren.Quizmaker.Tests
                 Assert.That(QM2Convert.ConvertFile(aqm, true), Is.True);
                 Assert.That(Quizmaker.Quiz.Project.PublishSettings, Does.Contain("type=\"AICC\""));
                 Assert.That(Quizmaker.Quiz.Quizproject.Properties.PassingScore, Is.EqualTo(80));
+                ProjectFile.Current.Close();
+                Registry.CurrentUser.DeleteSubKeyTree(options);
+                Assert.That(QM2Convert.ConvertFile(aqm, true), Is.True);
+                Assert.That(Quizmaker.Quiz.Project.PublishSettings, Does.Not.Contain("AICC"), "the next file in the session starts from its own settings");
             }
             finally
             {
                 if (ProjectFile.Current != old)
                     ProjectFile.Current.Close();
                 ProjectFile.Current = old;
-                Registry.CurrentUser.DeleteSubKeyTree(options);
+                Registry.CurrentUser.DeleteSubKeyTree(options, false);
             }
         }
 

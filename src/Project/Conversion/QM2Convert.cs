@@ -89,13 +89,13 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                             QM2Convert.ReadLine13(line, quiz);
                             line = streamReader.ReadLine();
                         }
-                        ArrayList arrayList = new ArrayList();
+                        ArrayList lines = new ArrayList();
                         while (line != null)
                         {
-                            arrayList.Add(line);
+                            lines.Add(line);
                             line = streamReader.ReadLine();
                         }
-                        string[] questionLines = (string[])arrayList.ToArray(typeof(string));
+                        string[] questionLines = (string[])lines.ToArray(typeof(string));
                         int count = 0;
                         foreach (string questionLine in questionLines)
                         {
@@ -130,12 +130,15 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                         xmlDocument.LoadXml(QM2Convert.lmsdata.ToXml());
                         XmlNode element = QM2Convert.publishsettings.CreateElement("lms");
                         element.InnerXml = xmlDocument.DocumentElement.InnerXml;
-                        foreach (XmlAttribute attribute1 in xmlDocument.DocumentElement.Attributes)
+                        foreach (XmlAttribute sourceAttribute in xmlDocument.DocumentElement.Attributes)
                         {
-                            XmlAttribute attribute2 = QM2Convert.publishsettings.CreateAttribute(attribute1.Name);
-                            attribute2.Value = attribute1.Value;
-                            element.Attributes.Append(attribute2);
+                            XmlAttribute copiedAttribute = QM2Convert.publishsettings.CreateAttribute(sourceAttribute.Name);
+                            copiedAttribute.Value = sourceAttribute.Value;
+                            element.Attributes.Append(copiedAttribute);
                         }
+                        XmlNode oldLms = QM2Convert.publishsettings.DocumentElement.SelectSingleNode("lms");
+                        if (oldLms != null)
+                            QM2Convert.publishsettings.DocumentElement.RemoveChild(oldLms);
                         QM2Convert.publishsettings.DocumentElement.AppendChild(element);
                         Quizmaker.Quiz.Project.PublishSettings = QM2Convert.publishsettings.OuterXml;
                         // Clearing history keeps the conversion steps from being undoable one by
@@ -177,6 +180,7 @@ namespace Zaldaren.Quizmaker.Project.Conversion
         private static void CreatePublishLmsData()
         {
             string publishSettings = Quizmaker.Quiz.Project.PublishSettings;
+            QM2Convert.lmsdata = null;
             if (publishSettings.Length > 0)
             {
                 XmlDocument xmlDocument = new XmlDocument();
@@ -185,8 +189,8 @@ namespace Zaldaren.Quizmaker.Project.Conversion
                 if (xmlNode != null)
                     QM2Convert.lmsdata = LmsData.FromXml(Quizmaker.Quiz.Project.QuizData, xmlNode.OuterXml);
             }
-            // lmsdata is static, so a value left from an earlier conversion in the same session is
-            // kept when the project has no "lms" node.
+            // lmsdata is static, so it is cleared above and a project with no "lms" node starts
+            // from a new LmsData.
             if (QM2Convert.lmsdata == null)
                 QM2Convert.lmsdata = new LmsData(Quizmaker.Quiz.Project.QuizData);
             switch (QM2Convert.TargetLms)
