@@ -231,7 +231,8 @@ namespace Zaldaren.Quizmaker.Commands
 						foreach (Question question in questions)
 							question.QuestionGroup.Questions.Remove(question, true);
 
-						// The question chosen may have been selected, and so deleted, too; then none is current.
+						// The question chosen may have been selected, and so deleted, too; then
+						// none is current.
 						Quizmaker.CurrentQuestion = nextQuestion != null && nextQuestion.QuestionGroup != null ? nextQuestion : null;
 					}
 					else

@@ -307,7 +307,7 @@ namespace Zaldaren.Quizmaker.Runtime.Remoting
 					foreach (string name in names)
 					{
 						// Any HKCR key starting with the version-independent name is a candidate,
-						// including the key itself.
+						// including the key itself but not the ProgID being removed.
 						if (name.StartsWith(versionIndependentProgId) && !name.Equals(progId))
 						{
 							// Keeps the highest-sorting candidate other than the ProgID being
